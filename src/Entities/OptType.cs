@@ -1,0 +1,16 @@
+using System;
+namespace VALRELIO.Auth.Biz.Entities
+{
+    /// <summary>
+    /// Values are distinct bits, so a mask can hold several option types at once.
+    /// </summary>
+    [Flags]
+    public enum OptType
+    {
+        Function = 0x00000001, //功能项
+        Group = 0x00000002, //功能组
+        VirtualGrp=0x00000004,//虚拟结点
+        Module = 0x00000008,//模块
+		FnTemplate=0x00000010,//功能权限模版。
+    }
+}

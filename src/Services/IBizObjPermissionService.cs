@@ -1,0 +1,175 @@
+namespace VALRELIO.Auth.Biz.Services
+{
+	using VALRELIO.Runtime.Core.Loaders;
+	using System;
+	using VALRELIO.Runtime.Metadata.Services;
+	using VALRELIO.Runtime.Biz.Service;
+	using VALRELIO.Runtime.Biz.Query;
+	using VALRELIO.Runtime.Metadata.Common;
+	using VALRELIO.Org.Entities;
+	using VALRELIO.Auth.Biz.Entities;
+
+	/// <summary>
+	/// 业务对象授权表业务接口。
+	/// </summary>
+	[VALRELIO.Runtime.Core.Loaders.Business("VALRELIO.Auth.Biz.BizObjPermission")]
+	[VALRELIO.Runtime.Core.Loaders.Version("1.0.0.0")]
+	[VALRELIO.Runtime.Core.Loaders.Generated()]
+	public interface IBizObjPermissionService : VALRELIO.Runtime.Biz.Service.IBaseEntityService, IQueryService, IGTPEntityService, IStronglyTypedService, IService, IEntityServiceConfig {
+        /// <summary>
+        /// 执行 RegPermissions 方法。
+        /// </summary>
+        /// <param name="args">方法参数。</param>
+        /// <returns>返回数据。</returns>
+        [VALRELIO.Runtime.Biz.Service.Transaction(VALRELIO.Runtime.Metadata.Common.TransactionType.Auto)]
+        [VALRELIO.Runtime.Core.Loaders.Generated()]
+        bool RegPermissions(VALRELIO.Auth.Biz.Entities.BizObjPermission[] ObjItem);
+        
+        /// <summary>
+        /// 执行 ClearPermissions 方法。
+        /// </summary>
+        /// <param name="args">方法参数。</param>
+        /// <returns>返回数据。</returns>
+        [VALRELIO.Runtime.Biz.Service.Transaction(VALRELIO.Runtime.Metadata.Common.TransactionType.Auto)]
+        [VALRELIO.Runtime.Core.Loaders.Generated()]
+        bool ClearPermissions(string[] TargetEntityID);
+        
+        /// <summary>
+        /// 执行 CheckPermission 方法。
+        /// </summary>
+        /// <param name="args">方法参数。</param>
+        /// <returns>返回数据。</returns>
+        [VALRELIO.Runtime.Biz.Service.Transaction(VALRELIO.Runtime.Metadata.Common.TransactionType.Auto)]
+        [VALRELIO.Runtime.Core.Loaders.Generated()]
+        bool CheckPermission(string TargetEntityID);
+        
+        /// <summary>
+        /// 执行 GetPermittedOrgUnitList 方法。
+        /// </summary>
+        /// <param name="args">方法参数。</param>
+        /// <returns>返回数据。</returns>
+        [VALRELIO.Runtime.Biz.Service.Transaction(VALRELIO.Runtime.Metadata.Common.TransactionType.Auto)]
+        [VALRELIO.Runtime.Core.Loaders.Generated()]
+        OrgUnit[] GetPermittedOrgUnitList(string TargetEntityID);
+        
+        /// <summary>
+        /// 执行 GetPermittedBizObjIdList 方法。
+        /// </summary>
+        /// <param name="args">方法参数。</param>
+        /// <returns>返回数据。</returns>
+        [VALRELIO.Runtime.Biz.Service.Transaction(VALRELIO.Runtime.Metadata.Common.TransactionType.Auto)]
+        [VALRELIO.Runtime.Core.Loaders.Generated()]
+        long[] GetPermittedBizObjIdList();
+        
+        /// <summary>
+        /// 执行 GetPermissionFilter 方法。
+        /// </summary>
+        /// <param name="args">方法参数。</param>
+        /// <returns>返回数据。</returns>
+        [VALRELIO.Runtime.Biz.Service.Transaction(VALRELIO.Runtime.Metadata.Common.TransactionType.Auto)]
+        [VALRELIO.Runtime.Core.Loaders.Generated()]
+        Filter GetPermissionFilter(string MetaFullName);
+        
+        /// <summary>
+        /// 执行 AppendPermissions 方法。
+        /// </summary>
+        /// <param name="args">方法参数。</param>
+        /// <returns>返回数据。</returns>
+        [VALRELIO.Runtime.Biz.Service.Transaction(VALRELIO.Runtime.Metadata.Common.TransactionType.Auto)]
+        [VALRELIO.Runtime.Core.Loaders.Generated()]
+        bool AppendPermissions(VALRELIO.Auth.Biz.Entities.BizObjPermission[] ObjItem);
+        
+        /// <summary>
+        /// 执行 GetPermissionJoinFilter 方法。
+        /// </summary>
+        /// <param name="args">方法参数。</param>
+        /// <returns>返回数据。</returns>
+        [VALRELIO.Runtime.Biz.Service.Transaction(VALRELIO.Runtime.Metadata.Common.TransactionType.Auto)]
+        [VALRELIO.Runtime.Core.Loaders.Generated()]
+        VALRELIO.Auth.Biz.Entities.BizPermissionJoinFilter GetPermissionJoinFilter(string MetaFullName1);
+
+    }
+
+    /// <summary>
+    /// 泛型的业务对象授权表业务接口。
+    /// </summary>
+    /// <typeparam name="TKey">主键类型。</typeparam>
+    /// <typeparam name="TEntity">TEntity实体类。</typeparam>
+    [VALRELIO.Runtime.Core.Loaders.Version("1.0.0.0")]
+    [VALRELIO.Runtime.Core.Loaders.Generated()]
+    public interface IBizObjPermissionService<TKey, TEntity> : VALRELIO.Runtime.Biz.Service.IBaseEntityService<TKey, TEntity>, IQueryService<TKey, TEntity>, IGTPEntityService<TKey, TEntity>, IStronglyTypedService, IService, IEntityServiceConfig
+        where TEntity : VALRELIO.Auth.Biz.Entities.BizObjPermission {
+        /// <summary>
+        /// 执行 RegPermissions 方法。
+        /// </summary>
+        /// <param name="args">方法参数。</param>
+        /// <returns>返回数据。</returns>
+        [VALRELIO.Runtime.Biz.Service.Transaction(VALRELIO.Runtime.Metadata.Common.TransactionType.Auto)]
+        [VALRELIO.Runtime.Core.Loaders.Generated()]
+        bool RegPermissions(TEntity[] ObjItem);
+        
+        /// <summary>
+        /// 执行 ClearPermissions 方法。
+        /// </summary>
+        /// <param name="args">方法参数。</param>
+        /// <returns>返回数据。</returns>
+        [VALRELIO.Runtime.Biz.Service.Transaction(VALRELIO.Runtime.Metadata.Common.TransactionType.Auto)]
+        [VALRELIO.Runtime.Core.Loaders.Generated()]
+        bool ClearPermissions(string[] TargetEntityID);
+        
+        /// <summary>
+        /// 执行 CheckPermission 方法。
+        /// </summary>
+        /// <param name="args">方法参数。</param>
+        /// <returns>返回数据。</returns>
+        [VALRELIO.Runtime.Biz.Service.Transaction(VALRELIO.Runtime.Metadata.Common.TransactionType.Auto)]
+        [VALRELIO.Runtime.Core.Loaders.Generated()]
+        bool CheckPermission(string TargetEntityID);
+        
+        /// <summary>
+        /// 执行 GetPermittedOrgUnitList 方法。
+        /// </summary>
+        /// <param name="args">方法参数。</param>
+        /// <returns>返回数据。</returns>
+        [VALRELIO.Runtime.Biz.Service.Transaction(VALRELIO.Runtime.Metadata.Common.TransactionType.Auto)]
+        [VALRELIO.Runtime.Core.Loaders.Generated()]
+        OrgUnit[] GetPermittedOrgUnitList(string TargetEntityID);
+        
+        /// <summary>
+        /// 执行 GetPermittedBizObjIdList 方法。
+        /// </summary>
+        /// <param name="args">方法参数。</param>
+        /// <returns>返回数据。</returns>
+        [VALRELIO.Runtime.Biz.Service.Transaction(VALRELIO.Runtime.Metadata.Common.TransactionType.Auto)]
+        [VALRELIO.Runtime.Core.Loaders.Generated()]
+        long[] GetPermittedBizObjIdList();
+        
+        /// <summary>
+        /// 执行 GetPermissionFilter 方法。
+        /// </summary>
+        /// <param name="args">方法参数。</param>
+        /// <returns>返回数据。</returns>
+        [VALRELIO.Runtime.Biz.Service.Transaction(VALRELIO.Runtime.Metadata.Common.TransactionType.Auto)]
+        [VALRELIO.Runtime.Core.Loaders.Generated()]
+        Filter GetPermissionFilter(string MetaFullName);
+        
+        /// <summary>
+        /// 执行 AppendPermissions 方法。
+        /// </summary>
+        /// <param name="args">方法参数。</param>
+        /// <returns>返回数据。</returns>
+        [VALRELIO.Runtime.Biz.Service.Transaction(VALRELIO.Runtime.Metadata.Common.TransactionType.Auto)]
+        [VALRELIO.Runtime.Core.Loaders.Generated()]
+        bool AppendPermissions(TEntity[] ObjItem);
+        
+        /// <summary>
+        /// 执行 GetPermissionJoinFilter 方法。
+        /// </summary>
+        /// <param name="args">方法参数。</param>
+        /// <returns>返回数据。</returns>
+        [VALRELIO.Runtime.Biz.Service.Transaction(VALRELIO.Runtime.Metadata.Common.TransactionType.Auto)]
+        [VALRELIO.Runtime.Core.Loaders.Generated()]
+        VALRELIO.Auth.Biz.Entities.BizPermissionJoinFilter GetPermissionJoinFilter(string MetaFullName1);
+
+    }
+}
