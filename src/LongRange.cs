@@ -13,7 +13,7 @@ using VALRELIO.Runtime.Core.Loaders;
 using VALRELIO.Runtime.DataObject.Extensions;
 
 
-namespace VALRELIO.Auth.Biz
+namespace VALRELIO.Auth.Biz.Entities
 {
 	/// <summary>
 	/// 传回前台的数字范围

@@ -14,7 +14,7 @@ using VALRELIO.Runtime.Core.Loaders;
 using VALRELIO.Runtime.DataObject.Extensions;
 
 
-namespace VALRELIO.Auth.Biz
+namespace VALRELIO.Auth.Biz.Entities
 {
 	/// <summary>
 	/// Register服务层进行数据传输的载体

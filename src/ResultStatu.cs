@@ -10,7 +10,7 @@ using VALRELIO.Runtime.DataObject.Exception;
 using VALRELIO.Runtime.Core.Loaders;
 
 
-namespace VALRELIO.Auth.Biz
+namespace VALRELIO.Auth.Biz.Entities
 {
     /// <summary>
     /// A closed set of three items. The private constructor prevents creating any others.

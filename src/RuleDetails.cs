@@ -12,7 +12,7 @@ using VALRELIO.Runtime.Core.Loaders;
 
 using VALRELIO.Runtime.DataObject.Extensions;
 
-namespace VALRELIO.Auth.Biz
+namespace VALRELIO.Auth.Biz.Entities
 {
 	/// <summary>
 	/// TreeNode详细列表

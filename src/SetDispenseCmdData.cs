@@ -14,7 +14,7 @@ using VALRELIO.Runtime.Core.Loaders;
 using VALRELIO.Runtime.DataObject.Extensions;
 
 
-namespace VALRELIO.Auth.Biz
+namespace VALRELIO.Auth.Biz.Entities
 {
 	/// <summary>
 	/// 设置分发指令数据

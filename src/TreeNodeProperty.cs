@@ -14,7 +14,7 @@ using VALRELIO.Runtime.Core.Loaders;
 using VALRELIO.Runtime.DataObject.Extensions;
 
 
-namespace VALRELIO.Auth.Biz
+namespace VALRELIO.Auth.Biz.Entities
 {
 	/// <summary>
 	/// 传入到numeric范围的属性树

@@ -284,30 +284,28 @@ namespace VALRELIO.Auth.Biz.Services
         /// 获取数据资源有访问权限的所有机构
         /// </summary>
         [VALRELIO.Runtime.Core.Loaders.GeneratedAttribute()]
-        protected abstract void GetPermittedOrgUnitsByResource_UnStable();
+        protected abstract VALRELIO.Org.Entities.OrgUnit[] GetPermittedOrgUnitsByResource_UnStable(string ResFullCode);
         /// <summary>
-        /// This method takes no arguments and returns nothing, so it cannot report any
-        /// organisational units to the caller. Any effect is internal to the subclass.
+        /// Same shape as GetFnPermittedOrgUnits, keyed by the resource's full code.
         /// </summary>
         [VALRELIO.Runtime.Core.Loaders.GeneratedAttribute()]
-        void IAuthAPIService.GetPermittedOrgUnitsByResource_UnStable()
+        VALRELIO.Org.Entities.OrgUnit[] IAuthAPIService.GetPermittedOrgUnitsByResource_UnStable(string ResFullCode)
         {
-            GetPermittedOrgUnitsByResource_UnStable();
+            return GetPermittedOrgUnitsByResource_UnStable(ResFullCode);
         }
         
         /// <summary>
         /// 获取数据资源有访问权限的所有用户
         /// </summary>
         [VALRELIO.Runtime.Core.Loaders.GeneratedAttribute()]
-        protected abstract void GetPermittedUsersByResource_UnStable();
+        protected abstract VALRELIO.Org.Entities.OrgUnit[] GetPermittedUsersByResource_UnStable(string ResFullCode);
         /// <summary>
-        /// It has the same void, parameterless shape as the org-unit variant above, so no users are
-        /// returned through this member.
+        /// Same shape as GetFnPermittedUsers: users come back as OrgUnit[].
         /// </summary>
         [VALRELIO.Runtime.Core.Loaders.GeneratedAttribute()]
-        void IAuthAPIService.GetPermittedUsersByResource_UnStable()
+        VALRELIO.Org.Entities.OrgUnit[] IAuthAPIService.GetPermittedUsersByResource_UnStable(string ResFullCode)
         {
-            GetPermittedUsersByResource_UnStable();
+            return GetPermittedUsersByResource_UnStable(ResFullCode);
         }
         
         /// <summary>
@@ -624,14 +622,16 @@ namespace VALRELIO.Auth.Biz.Services
         /// <summary>
         /// 针对特定用户或机构进行授权（Expression类型）
         /// </summary>
+        // <param name="OGU">被授权机构或用户</param>
+        // <param name="FnFullCode">功能的WithApplication代码</param>
+        // <param name="Expression">表达式条件（JSON 条件项数组）</param>
         [VALRELIO.Runtime.Core.Loaders.GeneratedAttribute()]
-        protected abstract void AccreditWithRangeOfExpression_UnStable();
+        protected abstract bool AccreditWithRangeOfExpression_UnStable(VALRELIO.Auth.Biz.Entities.OguParams OGU, string FnFullCode, string Expression);
         [VALRELIO.Runtime.Core.Loaders.GeneratedAttribute()]
-        void IAuthAPIService.AccreditWithRangeOfExpression_UnStable()
+        bool IAuthAPIService.AccreditWithRangeOfExpression_UnStable(VALRELIO.Auth.Biz.Entities.OguParams OGU, string FnFullCode, string Expression)
         {
-            // This takes no expression and returns no result, so success cannot be observed
-            // through this member.
-            AccreditWithRangeOfExpression_UnStable();
+            var retValue = AccreditWithRangeOfExpression_UnStable(OGU, FnFullCode, Expression);
+            return retValue;
         }
         
         /// <summary>

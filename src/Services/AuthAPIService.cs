@@ -32,6 +32,7 @@ using VALRELIO.Auth.Biz.Fn.Services;
 using VALRELIO.Auth.Biz.Entities;
 using VALRELIO.Auth.Biz.Fn.Per.Entities;
 using VALRELIO.Auth.Biz.Fn.Per.Services;
+using VALRELIO.Auth.Biz.Res.Per.Entities;
 
 using VALRELIO.Auth.Service;
 using VALRELIO.Auth.Permission;
@@ -596,6 +597,73 @@ namespace VALRELIO.Auth.Biz.Services
             return res;
         }
 
+        /// <summary>
+        /// 获取资源授权规则（未挂起）
+        /// </summary>
+        private static List<ResRuleQuery> GetResRuleList(string ResFullCode)
+        {
+            var qryService = ServiceFactory.GetService("VALRELIO.Auth.Biz.Res.Per.ResRuleQuery") as IQueryService;
+            if (qryService == null) { return new List<ResRuleQuery>(); }
+            var results = qryService.GetEntityList(new Criteria { Filter = Filter.Equal("Resource_FullCode", ResFullCode) & Filter.Equal("Suspend", false) }) as List<ResRuleQuery>;
+            return results ?? new List<ResRuleQuery>();
+        }
+
+        [Generated]
+        protected override OrgUnit[] GetPermittedOrgUnitsByResource_UnStable(string ResFullCode)
+        {
+            List<OrgUnit> rst = new List<OrgUnit>();
+            var temp = GetResRuleList(ResFullCode);
+            rst.AddRange(temp.Where(item => item.UserRel_OrgUser_UserId > 0).Select(item => new OrgUnit
+            {
+                FullId = item.FullDeptId,
+                FullName = item.UserRel_OrgUser_Name,
+                Name = item.UserRel_OrgUser_Name,
+                Id = item.UserRel_OrgUser_UserId,
+                ObjType = (int)OrgTypes.User
+            }));
+            rst.AddRange(temp.Where(item => item.Dept_DeptId > 0).Select(item => new OrgUnit
+            {
+                FullId = item.Dept_FullDeptId,
+                FullName = item.Dept_Name,
+                Name = item.Dept_Name,
+                Id = item.Dept_DeptId,
+                ObjType = (int)OrgTypes.Dept
+            }));
+            rst.AddRange(temp.Where(item => item.Role_RoleId > 0).Select(item => new OrgUnit
+            {
+                FullId = item.Role_FullGroupId,
+                FullName = item.Role_Name,
+                Name = item.Role_Name,
+                Id = item.Role_RoleId,
+                ObjType = (int)OrgTypes.Role
+            }));
+            rst.AddRange(temp.Where(item => item.RoleGroup_RoleGroupId > 0).Select(item => new OrgUnit
+            {
+                FullId = item.RoleGroup_FullRoleGroupId,
+                FullName = item.RoleGroup_Name,
+                Name = item.RoleGroup_Name,
+                Id = item.RoleGroup_RoleGroupId,
+                ObjType = (int)OrgTypes.RoleGroup
+            }));
+            IOrgObjectService orgsvr = ServiceFactory.GetService<IOrgObjectService>();
+            return orgsvr.GetOrgUnitListByOrgUnit(rst.ToArray());
+        }
+
+        [Generated]
+        protected override OrgUnit[] GetPermittedUsersByResource_UnStable(string ResFullCode)
+        {
+            var rst = GetResRuleList(ResFullCode).Where(item => item.UserRel_OrgUser_UserId > 0).Select(item => new OrgUnit
+            {
+                FullId = item.FullDeptId,
+                FullName = item.UserRel_OrgUser_Name,
+                Name = item.UserRel_OrgUser_Name,
+                Id = item.UserRel_OrgUser_UserId,
+                ObjType = (int)OrgTypes.User
+            });
+            IOrgObjectService orgsvr = ServiceFactory.GetService<IOrgObjectService>();
+            return orgsvr.GetOrgUnitListByOrgUnit(rst.ToArray());
+        }
+
         #endregion
 
         #region 权限注册及赋权
@@ -912,6 +980,45 @@ namespace VALRELIO.Auth.Biz.Services
             };
 
             var isok = OptruleSvr.BatchAccredit(info, Params);
+            return isok;
+        }
+
+        [Generated]
+        protected override bool AccreditWithRangeOfExpression_UnStable(OguParams OGU, string FnFullCode, string Expression)
+        {
+            Filter f = BuildOpRuleFilter(OGU, FnFullCode);
+
+            IOptRuleService OptruleSvr = ServiceFactory.GetService<IOptRuleService>();
+            IList<OptRule> rule1 = OptruleSvr.GetEntityList(new Criteria { Filter = f });
+            if (rule1 == null || rule1.Count <= 0) { return false; }
+            IQueryService QueryRegruleSvr = ServiceFactory.GetService("VALRELIO.Auth.Biz.Fn.Per.OptRuleQuery") as IQueryService;
+            if (QueryRegruleSvr == null) { return false; }
+            var RegRule = QueryRegruleSvr.GetEntity(rule1.First().RuleId) as OptRuleQuery;
+            if (RegRule == null) { return false; }
+            // An expression is a condition on the fields of an entity, so it needs an entity
+            // adapter resource; it is stored as the rules' RuleData with no detail rows.
+            if (RegRule.Resource_AdapterType != "EntityAdapter") { return false; }
+            AccreditInfo info = new AccreditInfo
+            {
+                Adapter = new AdapterPoco
+                {
+                    Descript = RegRule.Resource_Descript,
+                    Type = RegRule.Resource_AdapterType
+                },
+                IsAll = false,
+                IsDefRes = false,
+                IsInherit = true,
+                IsSetResRange = false,
+                RuleData = Expression ?? string.Empty,
+                RuleXml = string.Empty
+            };
+            // The fields of the expression belong to the resource's entity type.
+            if (!string.IsNullOrEmpty(RegRule.Resource_Descript))
+            {
+                info.TypeName = JsonSerializer.ToObject<EntityDescript>(new EntityDescript(), RegRule.Resource_Descript).TypeName;
+            }
+            foreach (var rule in rule1) { info.IDs.Add(rule.RuleId); }
+            var isok = OptruleSvr.BatchAccredit(info, new OptRuleDetail[0]);
             return isok;
         }
 

@@ -4,6 +4,7 @@ namespace VALRELIO.Auth.Biz.Services
     using VALRELIO.Org.Services;
     using VALRELIO.Runtime.Biz.Service;
     using VALRELIO.Runtime.Common.Context;
+    using VALRELIO.Services.Identification;
     using System.Collections.Generic;
 
     /// <summary>

@@ -835,7 +835,7 @@ namespace VALRELIO.Auth.Biz.Services
                 // 是否存在ID用户的身份
                 var hasUser = Exists(item => item.UserID != 0);
 
-                newlist.AddRange(Where(item => item.UserID != 0 || item.RoleID != 0));
+                newlist.AddRange(this.Where(item => item.UserID != 0 || item.RoleID != 0));
 
                 foreach (TempResult temp in this)
                 {

@@ -132,18 +132,18 @@ namespace VALRELIO.Auth.Biz.Services
         OrgUnit[] GetFnPermittedUsers(string FnFullCode);
 
         /// <summary>
-        /// Takes no arguments and returns nothing, so callers get no result from it.
+        /// Lists the org units that hold a resource rule on the data resource of that full code.
         /// </summary>
         [Generated]
         [Transaction(TransactionType.Required)]
-        void GetPermittedOrgUnitsByResource_UnStable();
+        OrgUnit[] GetPermittedOrgUnitsByResource_UnStable(string ResFullCode);
 
         /// <summary>
-        /// Takes no arguments and returns nothing, so callers get no result from it.
+        /// Lists the users that hold a resource rule on the data resource, as OrgUnit[] like GetFnPermittedUsers.
         /// </summary>
         [Generated]
         [Transaction(TransactionType.Required)]
-        void GetPermittedUsersByResource_UnStable();
+        OrgUnit[] GetPermittedUsersByResource_UnStable(string ResFullCode);
 
         #endregion
 
@@ -310,9 +310,10 @@ namespace VALRELIO.Auth.Biz.Services
         /// <summary>
         /// 对指定功能授权并指定表达式类型的范围。
         /// </summary>
+        /// <param name="Expression">表达式条件（JSON 条件项数组，即规则的 RuleData）</param>
         [Generated]
         [Transaction(TransactionType.Required)]
-        void AccreditWithRangeOfExpression_UnStable();
+        bool AccreditWithRangeOfExpression_UnStable(OguParams OGU, string FnFullCode, string Expression);
 
         /// <summary>
         /// 取消授权

@@ -45,6 +45,40 @@ namespace VALRELIO.Auth.Biz.Services
         }
 
         /// <summary>
+        /// Writes the text to the system log and the log file through AuthLogger; empty text or a
+        /// failed write gives false.
+        /// </summary>
+        protected override bool WriteLog(string Log)
+        {
+            if (string.IsNullOrEmpty(Log)) return false;
+            try
+            {
+                VALRELIO.Auth.Biz.Utils.AuthLogger.Instance.WriteFileLog(Log);
+                return true;
+            }
+            catch (Exception)
+            {
+                return false;
+            }
+        }
+
+        /// <summary>
+        /// Deletes every log file through AuthLogger; false when a file cannot be deleted.
+        /// </summary>
+        protected override bool ClearLog()
+        {
+            try
+            {
+                VALRELIO.Auth.Biz.Utils.AuthLogger.Instance.ClearLogFiles();
+                return true;
+            }
+            catch (Exception)
+            {
+                return false;
+            }
+        }
+
+        /// <summary>
         /// Organisation types count as supported only when at least one function comes back.
         /// Because of the range check in GetScriptFunctions, a restricted administrator sees them
         /// as unsupported. Other adapters report the controller's own flag.

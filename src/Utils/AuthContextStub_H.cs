@@ -2,6 +2,7 @@ using System;
 using System.Collections.Generic;
 using System.Linq;
 using VALRELIO.Runtime.Common.Context;
+using VALRELIO.Services.Identification;
 using VALRELIO.Org.Entities;
 using VALRELIO.Runtime.Biz.Query;
 using VALRELIO.Runtime.Biz.Service;

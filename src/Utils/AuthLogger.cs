@@ -3,6 +3,7 @@ using System.Reflection;
 using System.Runtime.ExceptionServices;
 using System.Text;
 using System.Diagnostics;
+using System.IO;
 using VALRELIO.Runtime.Common.Logging;
 
 namespace VALRELIO.Auth.Biz.Utils
@@ -78,6 +79,40 @@ namespace VALRELIO.Auth.Biz.Utils
         public void WriteSystemLog(string log)
         {
             logger.WriteSystemLog(LogLevel.Error, log);
+        }
+
+        /// <summary>
+        /// 日志文件目录（程序目录下的 Log）
+        /// </summary>
+        public static readonly string LogDirectory = Path.Combine(AppDomain.CurrentDomain.BaseDirectory, "Log");
+
+        /// <summary>
+        /// 写入日志：写入系统日志，并追加到日志文件 Log/auth.log
+        /// </summary>
+        /// <param name="log">日志内容</param>
+        public void WriteFileLog(string log)
+        {
+            logger.WriteSystemLog(LogLevel.Info, log);
+            lock (LogDirectory)
+            {
+                Directory.CreateDirectory(LogDirectory);
+                File.AppendAllText(Path.Combine(LogDirectory, "auth.log"),
+                    DateTime.Now.ToString("yyyy-MM-dd HH:mm:ss.fff") + " " + log + Environment.NewLine, Encoding.UTF8);
+            }
+        }
+
+        /// <summary>
+        /// 删除日志目录下所有的日志文件，返回删除的文件数
+        /// </summary>
+        public int ClearLogFiles()
+        {
+            lock (LogDirectory)
+            {
+                if (!Directory.Exists(LogDirectory)) return 0;
+                string[] files = Directory.GetFiles(LogDirectory, "*.log");
+                foreach (string file in files) File.Delete(file);
+                return files.Length;
+            }
         }
     }
 }

@@ -109,7 +109,7 @@ public class FnTreeServiceService : AbstractFnTreeServiceService {
                                                IsChecked = false,
                                                leaf = false,
                                                name = item.Name,
-                                               type = (long)OptType.Module
+                                               type = (int)OptType.Module
                                            };
                          // IsBizComponent travels as a string property because tree node
                          // properties hold string values.
@@ -138,7 +138,7 @@ public class FnTreeServiceService : AbstractFnTreeServiceService {
         list.AddRange(fnTplReset.Select(item => { return new FuncQueryItem() 
                                                       { id = item.Id, 
                                                         FullCode = item.FullCode, 
-                                                        type = (long)OptType.FnTemplate, 
+                                                        type = (int)OptType.FnTemplate, 
                                                         name = item.Name, 
                                                         leaf = isLeaf
                                                         , checkable = true
@@ -170,8 +170,8 @@ public class FnTreeServiceService : AbstractFnTreeServiceService {
             {
                 var fnnode = new FuncQueryItem()
                     {
-                        type = item.GroupType == 0 ? (long)OptType.Group : (long)OptType.FuncGroup,
-                        subtype = (long)0,  //保留作为功能组类型
+                        type = item.GroupType == 0 ? (int)OptType.Group : (int)OptType.FuncGroup,
+                        subtype = 0,  //保留作为功能组类型
                         name = item.Name,
                         IsChecked = false,
                         leaf = !ContainFn,
@@ -237,7 +237,7 @@ public class FnTreeServiceService : AbstractFnTreeServiceService {
                                                IsChecked = false,
                                                leaf = true,
                                                name = item.DisplayName,
-                                               type = (long)OptType.Function
+                                               type = (int)OptType.Function
                                            };
                             }));
     }

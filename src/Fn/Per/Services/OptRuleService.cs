@@ -330,7 +330,7 @@ namespace VALRELIO.Auth.Biz.Fn.Per.Services
                     var oguType = oguParam.OguType;
                     OptRule ter = new OptRule();
                     //2、获取参数optType与optFullCode
-                    switch (optParam.OpType)
+                    switch ((OptType)optParam.OpType)
                     {
                         case OptType.Function:
                             ter.Functions = new Functions { FunctionId = optParam.ID };
@@ -349,7 +349,7 @@ namespace VALRELIO.Auth.Biz.Fn.Per.Services
                         // FnTemplate maps to OptType 16. Any other unlisted OpType is stored as a
                         // function rule (OptType 1).
                         default:
-                            switch (optParam.OpType)
+                            switch ((OptType)optParam.OpType)
                             {
                                 case OptType.FnTemplate:
                                     ter.Template = new Template { TemplateId = optParam.ID };

@@ -12,6 +12,7 @@ using VALRELIO.Org.Biz.Services;
 using VALRELIO.Auth.Biz.Res.Per.Entities;
 using VALRELIO.Auth.Biz.Entities;
 using VALRELIO.Runtime.Biz.Service;
+using VALRELIO.Runtime.Core.Loaders;
 using VALRELIO.Runtime.Biz.Traceability;
 using VALRELIO.Auth.Biz.Fn.Per.Entities;
 

@@ -7,57 +7,6 @@ using VALRELIO.Runtime.Biz.Service;
 
 namespace VALRELIO.Auth.Biz.Res.Tpl.Services
 {
-    #region IService
-    /// <summary>
-    /// ITemplateService
-    /// </summary>
-    [StronglyTyped]
-    [Code("VALRELIO.Auth.Biz.Res.Tpl.Template")]
-    [Name("VALRELIO.Auth.Biz.Res.Tpl.Template")]
-    public interface ITemplateService : IBaseEntityService<long, VALRELIO.Auth.Biz.Res.Tpl.Entities.Template>
-    {
-        /// <summary>
-        /// BatchUpdateEntity
-        /// </summary>
-        void BatchUpdateEntity(VALRELIO.Auth.Biz.Res.Tpl.Entities.Template[] t);
-
-        /// <summary>
-        /// BatchDeleteEntity
-        /// </summary>
-        void BatchDeleteEntity(long[] t);
-
-        /// <summary>
-        /// BatchAccredit
-        /// </summary>
-        bool BatchAccredit(VALRELIO.Auth.Biz.Entities.AccreditInfo Info, VALRELIO.Auth.Biz.Res.Tpl.Entities.TemplateDetails[] Details);
-
-        /// <summary>
-        /// GetPagedListByPoco
-        /// </summary>
-        IPagedList GetPagedListByPoco(VALRELIO.Auth.Biz.Fn.Per.Entities.FuncPerCondition Condition, int PageIndex, int PageSize, bool NeedCount);
-
-        /// <summary>
-        /// GetDetail
-        /// </summary>
-        VALRELIO.Auth.Biz.Res.Tpl.Entities.Template GetDetail(long Arg);
-
-        /// <summary>
-        /// GetEmptyEntityByResourceId
-        /// </summary>
-        VALRELIO.Auth.Biz.Res.Tpl.Entities.Template GetEmptyEntityByResourceId(long ResourceID);
-
-        /// <summary>
-        /// UnForceInsertEntity
-        /// </summary>
-        long UnForceInsertEntity(VALRELIO.Auth.Biz.Res.Tpl.Entities.Template tpl);
-
-        /// <summary>
-        /// ForceInsertEntity
-        /// </summary>
-        long ForceInsertEntity(VALRELIO.Auth.Biz.Res.Tpl.Entities.Template tpl);
-    }
-    #endregion
-
     #region Abstract
     /// <summary>
     /// AbstractTemplateService
@@ -67,7 +16,7 @@ namespace VALRELIO.Auth.Biz.Res.Tpl.Services
     public abstract class AbstractTemplateService : BaseEntityService<long, VALRELIO.Auth.Biz.Res.Tpl.Entities.Template>, ITemplateService
     {
         /// <summary>
-        /// Must equal the Code and Name on ITemplateService so the runtime resolves this class for
+        /// Must equal the Business name on ITemplateService so the runtime resolves this class for
         /// that entity.
         /// </summary>
         protected const string METADATA_NAME = "VALRELIO.Auth.Biz.Res.Tpl.Template";

@@ -283,6 +283,53 @@ namespace VALRELIO.Auth.Biz.Res.Tpl.Services
             DeleteByFilter(filter);
         }
 
+        /// <summary>
+        /// 批量授权：把同一访问范围（规则数据、全部、继承、可见元数据及明细）写到 Info.IDs 的每个模板，
+        /// 做法同 OptRuleService.BatchAccredit 对规则：旧明细删除，明细按模板各复制一份（ID 置 0）插入。
+        /// </summary>
+        protected override bool BatchAccredit(AccreditInfo Info, TemplateDetails[] Details)
+        {
+            if (Info == null || Info.IDs.Count <= 0) return false;
+            long[] ids = Info.IDs.Distinct().ToArray();
+            // Every template must exist; otherwise nothing is changed.
+            if (GetEntityListCount(new Criteria().SetFilter(Filter.In("TemplateId", ids))) != ids.Length) return false;
+            foreach (long id in ids)
+            {
+                Template t = GetDetail(id);
+                t.TemplateRuleData = Info.RuleData ?? string.Empty;
+                t.IsAll = Info.IsAll;
+                t.Inherit = Info.IsInherit;
+                t.VisibleMetadata = Info.VisibleMeta ?? string.Empty;
+                t.TemplateDetails.Clear();
+                for (int i = 0; Details != null && i < Details.Length; i++)
+                {
+                    TemplateDetails item = Details[i].Clone() as TemplateDetails;
+                    if (item == null) continue;
+                    item.Template = new Template { TemplateId = id };
+                    item.ID = 0;
+                    item.ContainType = item.ContainType ?? string.Empty;
+                    t.TemplateDetails.Add(item);
+                }
+                // Same rule as SaveChanges: without rule data and details the stored rule is empty.
+                string xml = string.IsNullOrEmpty(t.TemplateRuleData) && t.TemplateDetails.Count <= 0
+                    ? string.Empty : AuthorizeInfo.GetAuthorizeInfoJsonString(GetXml(t));
+                var dictionary = new Dictionary<string, object>();
+                dictionary.Add("TemplateRuleData", t.TemplateRuleData);
+                dictionary.Add("TemplateRuleXml", xml);
+                dictionary.Add("IsAll", t.IsAll);
+                dictionary.Add("Inherit", t.Inherit);
+                dictionary.Add("VisibleMetadata", t.VisibleMetadata);
+                dictionary.Add("LastModifyTime", DateTime.Now);
+                EntityServiceUtils.UpdateEntity(DataSourceName, METADATA_NAME, dictionary, Condition.Equal("TemplateId", id));
+                EntityServiceUtils.DeleteEntity(DataSourceName, "VALRELIO.Auth.Biz.Res.Tpl.TemplateDetails", Condition.Equal("Template", id));
+                if (t.TemplateDetails.Count > 0)
+                {
+                    facade.InsertEntityList(t.TemplateDetails.ToArray<AbstractEntity>());
+                }
+            }
+            return true;
+        }
+
         #endregion 增删改
 
         #region 查询

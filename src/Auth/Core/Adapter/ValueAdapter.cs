@@ -1,0 +1,61 @@
+// Auth product (own code): adapters of plain values (#BoolAdapter, #NumAdapter, #DateTimeAdapter).
+using System;
+using System.Collections.Generic;
+using VALRELIO.Auth.ViewFormatter;
+
+namespace VALRELIO.Auth.Core.Adapter
+{
+    /// <summary>
+    /// A plain value has no rows: a rule on it holds a value (Bool) or a range (Num, Date), so it is
+    /// neither a tree nor a grid. Its metadata is one property "Value" of the value's type and is
+    /// named after that type ("System.Int64", ...). Dates offer the script functions $Now and $Today.
+    /// </summary>
+    internal sealed class ValueAdapter : ResAdapterBase
+    {
+        private readonly Type valueType;
+
+        private ValueAdapter(string adapterType, Type valueType, string scope) : base(adapterType, scope)
+        {
+            this.valueType = valueType;
+        }
+
+        /// <summary>Null for any other adapter type.</summary>
+        public static ValueAdapter Create(string adapterType, string scope)
+        {
+            switch (adapterType)
+            {
+                case "#BoolAdapter": return new ValueAdapter(adapterType, typeof(bool), scope);
+                case "#NumAdapter": return new ValueAdapter(adapterType, typeof(long), scope);
+                case "#DateTimeAdapter": return new ValueAdapter(adapterType, typeof(DateTime), scope);
+                default: return null;
+            }
+        }
+
+        public override bool TreeAble { get { return false; } }
+        public override bool GridAble { get { return false; } }
+        public override bool ScriptFunctionAble { get { return valueType == typeof(DateTime); } }
+
+        public override IGTPPropertyInfoCollection GetMetaInfoList()
+        {
+            VALRELIOPropertyInfoCollection meta = new VALRELIOPropertyInfoCollection
+            {
+                Name = valueType.FullName,
+                TreeAble = false,
+                ConditionAble = valueType != typeof(bool)
+            };
+            meta.Add(new VALRELIOPropertyInfo { Name = "Value", DisplayName = "Value", PropertyType = valueType.FullName });
+            return meta;
+        }
+
+        public override List<AuthResEntity> GetScriptFunctions()
+        {
+            List<AuthResEntity> result = new List<AuthResEntity>();
+            if (ScriptFunctionAble)
+            {
+                result.Add(new AuthResEntity { ID = "$Now", Name = "Now", Type = valueType.FullName, IsLeaf = true });
+                result.Add(new AuthResEntity { ID = "$Today", Name = "Today", Type = valueType.FullName, IsLeaf = true });
+            }
+            return result;
+        }
+    }
+}
