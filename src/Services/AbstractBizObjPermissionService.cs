@@ -48,9 +48,8 @@ namespace VALRELIO.Auth.Biz.Services
         [Generated]
         bool IBizObjPermissionService.RegPermissions(BizObjPermission[] ObjItem)
         {
-            // The array cast throws InvalidCastException when the array's runtime type is not
-            // TEntity[], even if every item is a TEntity.
-            return ((IBizObjPermissionService<TKey, TEntity>) this).RegPermissions((TEntity[]) ObjItem);
+            // The items are converted one by one, so a base-type array of TEntity items is accepted.
+            return ((IBizObjPermissionService<TKey, TEntity>) this).RegPermissions(ObjItem == null ? null : System.Array.ConvertAll(ObjItem, item => (TEntity) item));
         }
 
         [Generated]
@@ -86,8 +85,8 @@ namespace VALRELIO.Auth.Biz.Services
         [Generated]
         bool IBizObjPermissionService.AppendPermissions(BizObjPermission[] ObjItem)
         {
-            // Same array cast as in RegPermissions, so callers must pass an actual TEntity[].
-            return ((IBizObjPermissionService<TKey, TEntity>) this).AppendPermissions((TEntity[]) ObjItem);
+            // Same item conversion as in RegPermissions.
+            return ((IBizObjPermissionService<TKey, TEntity>) this).AppendPermissions(ObjItem == null ? null : System.Array.ConvertAll(ObjItem, item => (TEntity) item));
         }
 
         [Generated]

@@ -123,17 +123,13 @@ namespace VALRELIO.Auth.Biz.Services
         }
 
         /// <summary>
-        /// The explicit non-generic interface members cast the base-type arrays with
-        /// (TEntity[])(object). Array covariance lets this succeed only when the runtime array
-        /// really is TEntity[] or a subtype; a plain BizTreePermission[] throws
-        /// InvalidCastException.
+        /// The explicit non-generic interface members convert the base-type arrays item by item
+        /// to TEntity[], so a plain BizTreePermission[] of TEntity items is accepted.
         /// </summary>
         [Generated]
         bool IBizTreePermissionService.RegPermissions(BizTreePermission[] AuthItem)
         {
-            // The caller must pass an array created as TEntity[] or a subtype. A base-typed array
-            // fails the cast here.
-            return this.RegPermissions((TEntity[])(object)AuthItem);
+            return this.RegPermissions(AuthItem == null ? null : Array.ConvertAll(AuthItem, item => (TEntity)item));
         }
 
         [Generated]
@@ -175,9 +171,7 @@ namespace VALRELIO.Auth.Biz.Services
         [Generated]
         bool IBizTreePermissionService.AppendPermissions(BizTreePermission[] ObjItem)
         {
-            // The same cast rule as RegPermissions applies: the caller must pass a TEntity[]
-            // array.
-            return this.AppendPermissions((TEntity[])(object)ObjItem);
+            return this.AppendPermissions(ObjItem == null ? null : Array.ConvertAll(ObjItem, item => (TEntity)item));
         }
 
         [Generated]

@@ -78,7 +78,8 @@ namespace VALRELIO.Auth.Biz.Services
             List<OptRuleQuery> temp = new List<OptRuleQuery>();
             var qryService = ServiceFactory.GetService("VALRELIO.Auth.Biz.Fn.Per.OptRuleQuery") as IQueryService;
             if (qryService == null) { return temp; }
-            var results = qryService.GetEntityList(new Criteria { Filter = f }) as List<OptRuleQuery>;
+            // Suspended (banned) rules grant nothing.
+            var results = qryService.GetEntityList(new Criteria { Filter = f & Filter.Equal("Suspend", false) }) as List<OptRuleQuery>;
             if (results == null) { return temp; }
             temp.AddRange(results);
             return temp;
@@ -152,7 +153,7 @@ namespace VALRELIO.Auth.Biz.Services
             var MapItems = new List<OguMapItem>();
             // Each relation becomes a map item of its own type so the inheritance step can walk
             // parents by ParentID and the full code.
-            UserRels.ForEach(item => { MapItems.Add(new OguMapItem { OguFullCode = item.FullDeptId, OguID = item.UserRelId, OguType = OguType.User, ParentID = item.ParentDeptId }); });
+            UserRels.ForEach(item => { MapItems.Add(new OguMapItem { OguFullCode = item.FullDeptId, OguID = item.UserId, OguType = OguType.User, ParentID = item.ParentDeptId }); });
             UserDepts.ForEach(item => { MapItems.Add(new OguMapItem { OguFullCode = item.FullDeptId, OguID = item.DeptId, OguType = OguType.Dept, ParentID = item.ParentDeptId }); });
             // For a role, ParentID holds the role's own id and the full code is the role group
             // path, which links the role into its group chain.
@@ -349,9 +350,9 @@ namespace VALRELIO.Auth.Biz.Services
         private static bool _CheckFnPermission(User user, string FnFullCode)
         {
             Filter f = BuildUserAllRelationFilter(user);
-            // Combined with AND so only rules for this exact function full code count; one
-            // matching rule is enough.
-            f = f & Filter.Equal("FunctionsFullCode", FnFullCode);
+            // Combined with AND so only unsuspended rules for this exact function full code count;
+            // one matching rule is enough.
+            f = f & Filter.Equal("FunctionsFullCode", FnFullCode) & Filter.Equal("Suspend", false);
             IQueryService qryService = ServiceFactory.GetService("VALRELIO.Auth.Biz.Fn.Per.OptRuleQuery") as IQueryService;
             if (qryService == null) { return false; }
             int count = qryService.GetEntityListCount(new Criteria { Filter = f });
@@ -862,7 +863,7 @@ namespace VALRELIO.Auth.Biz.Services
             if (rule1 == null || rule1.Count <= 0) { return false; }
             // Suspends every rule that matches this holder and function, not only the first.
             var ret = svc.BatchSuspendRule(rule1.Select(item => item.RuleId).ToArray(), true);
-            return ret > 0;
+            return ret == 0;
         }
 
         [Generated]
@@ -945,6 +946,7 @@ namespace VALRELIO.Auth.Biz.Services
                 RuleData = string.Empty,
                 RuleXml = string.Empty
             };
+            foreach (var rule in rule1) { info.IDs.Add(rule.RuleId); }
             var isok = OptruleSvr.BatchAccredit(info, Params);
             return isok;
         }
@@ -978,7 +980,7 @@ namespace VALRELIO.Auth.Biz.Services
                 RuleData = string.Empty,
                 RuleXml = string.Empty
             };
-
+            foreach (var rule in rule1) { info.IDs.Add(rule.RuleId); }
             var isok = OptruleSvr.BatchAccredit(info, Params);
             return isok;
         }
@@ -1063,6 +1065,7 @@ namespace VALRELIO.Auth.Biz.Services
                 RuleData = RegRule.RuleData,
                 RuleXml = string.Empty
             };
+            info.IDs.Add(Rule.RuleId);
             var isok = OptruleSvr.SingleAccredit(info, NewDetailArray.ToArray());
             return isok;
         }
@@ -1094,6 +1097,7 @@ namespace VALRELIO.Auth.Biz.Services
                 RuleData = string.Empty,
                 RuleXml = string.Empty
             };
+            info.IDs.Add(Rule.RuleId);
             var isok = OptruleSvr.SingleAccredit(info, null);
             return isok;
         }

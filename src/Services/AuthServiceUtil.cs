@@ -175,7 +175,10 @@ namespace VALRELIO.Auth.Biz.Services
             {
                 // A missing key leaves this null, so config is read on every call until a value is
                 // found.
-                _needAccredit = ConfigurationManager.AppSettings["NeedAccredit"];
+                // The host's appSettings win; otherwise the value shipped with the component (src/App.config, built as
+                // VALRELIO.Auth.Biz.dll.config and copied next to the host with the component) is read.
+                _needAccredit = ConfigurationManager.AppSettings["NeedAccredit"]
+                    ?? ConfigurationManager.OpenExeConfiguration(typeof(AuthServiceUtil).Assembly.Location).AppSettings.Settings["NeedAccredit"]?.Value;
             }
             bool result = false;
             bool.TryParse(_needAccredit, out result);

@@ -176,7 +176,7 @@ namespace VALRELIO.Auth.Biz.Services
         /// The range flags are filled from two batch queries over all rule ids on the page, not one
         /// query per row. Rows without object or opt entries keep the flags unset.
         /// </summary>
-        protected override IPagedList GetPageListByPoco(FuncPerCondition Condition, int PageSize, int PageIndex, bool NeedCount)
+        protected override IPagedList GetPageListByPoco(FuncPerCondition Condition, int PageIndex, int PageSize, bool NeedCount)
         {
             IPagedList res = null;
             var view = ServiceFactory.GetService("VALRELIO.Auth.Biz.DispenseQuery") as IQueryService;

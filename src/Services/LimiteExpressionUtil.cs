@@ -169,11 +169,11 @@ namespace VALRELIO.Auth.Biz.Services
                     string typName=type;
                     // For user and user-relation keys the attr type is the key name itself instead
                     // of the detail's FullType.
-                    if (info.KeyName.Equals(string.Format("{0}.{1}", "VALRELIO.Org.User", "UserId")))
+                    if (string.Equals(info.KeyName, string.Format("{0}.{1}", "VALRELIO.Org.User", "UserId")))
                     {
                         typName = string.Format("{0}.{1}", "VALRELIO.Org.User", "UserId");
                     }
-                    else if (info.KeyName.Equals(string.Format("{0}.{1}", "VALRELIO.Org.UserRel", "UserRelId")))
+                    else if (string.Equals(info.KeyName, string.Format("{0}.{1}", "VALRELIO.Org.UserRel", "UserRelId")))
                     {
                         typName = string.Format("{0}.{1}", "VALRELIO.Org.UserRel", "UserRelId");
                     }

@@ -463,7 +463,7 @@ namespace VALRELIO.Auth.Biz.Services
 
         private GeneralDataPageInfo _GetPageList(ResourceController ctrl, int PageSize, int PageIndx, string Condition)
         {
-            AuthResEntityPageInfo result = ctrl.GetAuthResEntityPageInfo(String.Empty, string.Empty, PageSize, PageIndx);
+            AuthResEntityPageInfo result = ctrl.GetAuthResEntityPageInfo(Condition, string.Empty, PageSize, PageIndx);
             VALRELIOEntityPropertyInfoCollection metaInfo =
                 ctrl.GetMetaInfoList() as VALRELIOEntityPropertyInfoCollection;
             // For example, metadata named "VALRELIO.Org.Role" with key "RoleId" gives

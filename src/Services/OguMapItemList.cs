@@ -51,7 +51,7 @@ namespace VALRELIO.Auth.Biz.Services
                 if (users != null)
                     users.ForEach(item => Add(new OguMapItem()
                     {
-                        OguID = item.UserRelId,
+                        OguID = item.UserId,
                         OguFullCode = item.FullDeptId,
                         OguType = OguType.User,
                         ParentID = item.ParentDeptId,
@@ -117,10 +117,11 @@ namespace VALRELIO.Auth.Biz.Services
             depts.OrderByDescending(item => item.OguFullCode.Length);
             roleGrp.OrderByDescending(item => item.OguFullCode.Length);
 
-            // A node counts as inherited when its full code is a substring of some given node's
-            // full code, e.g. a department coded 01 matches a given user coded 0102.
-            var userResult = this.Where(i => depts.Select(item => item.OguFullCode).Any(tmpstr => tmpstr.Contains(i.OguFullCode)) && (i.OguType == OguType.Dept || i.OguType == OguType.User));
-            var depResult = this.Where(i => (i.OguType == OguType.RoleGroup || i.OguType == OguType.Role) && roleGrp.Select(item => item.OguFullCode).Any(tmpstr => tmpstr.Contains(i.OguFullCode)));
+            // A department or role group counts as inherited when its full path starts some given
+            // node's path at a '/' boundary, e.g. department 1 for a given user in "1/2" (not for "13").
+            // Users and roles are taken only as given (same id): other users and roles are not inherited.
+            var userResult = this.Where(i => (i.OguType == OguType.Dept && depts.Select(item => item.OguFullCode + "/").Any(tmpstr => tmpstr.StartsWith(i.OguFullCode + "/"))) || (i.OguType == OguType.User && depts.Any(item => item.OguType == OguType.User && item.OguID == i.OguID)));
+            var depResult = this.Where(i => (i.OguType == OguType.RoleGroup && roleGrp.Select(item => item.OguFullCode + "/").Any(tmpstr => tmpstr.StartsWith(i.OguFullCode + "/"))) || (i.OguType == OguType.Role && roleGrp.Any(item => item.OguType == OguType.Role && item.OguID == i.OguID)));
 
             // Distinct compares references, so a node is dropped only if the same instance appears
             // twice.

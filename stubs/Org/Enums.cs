@@ -126,11 +126,12 @@ namespace VALRELIO.Org.Entities
     }
 
     // Tree node types (TreeNodeItem.Type) share one number space and equal the org type of the node's kind,
-    // so a node's Type can be handed back as the OguType "scene" of that node.
+    // so a node's Type can be handed back as the OguType "scene" of that node. GetOguChild loads child depts
+    // and users only under the scenes Dummy and Group, so a department node of the tree is a Group node (-3).
 
     public enum DeptNodeTypeInt
     {
-        Dept = 0,
+        Dept = -3,
         Dummy = -2,
         Group = -3,
     }

@@ -16,8 +16,8 @@ using VALRELIO.Runtime.Metadata.Model.Table;
 
 namespace VALRELIO.Runtime.Metadata.Model
 {
-    /// <summary>Stored entities are Entity (= BusinessEntity), query rows are View (= LogicalView).</summary>
-    public enum RootObjectType { Entity = 0, BusinessEntity = 0, View = 1, LogicalView = 1, EntityQuery = 2 }
+    /// <summary>Stored entities are Entity (= BusinessEntity), query rows are View (= LogicalView = EntityQuery).</summary>
+    public enum RootObjectType { Entity = 0, BusinessEntity = 0, View = 1, LogicalView = 1, EntityQuery = 1 }
 
     public interface IPropertyInfo { string Name { get; } }
     public interface IEntityKeyInfo { IPropertyInfo KeyProperty { get; } }

@@ -244,11 +244,12 @@ namespace VALRELIO.Runtime.EntityService.Conditions
         public static Condition operator &(Condition a, Condition b) { return new Condition(a.Filter & b.Filter); }
         public static Condition operator |(Condition a, Condition b) { return new Condition(a.Filter | b.Filter); }
 
-        /// <summary>SQL boolean text over the quoted column names of the entity/view, values as literals.</summary>
+        /// <summary>SQL boolean text over the quoted column names of the entity/view, values as literals; in parentheses,
+        /// so that callers can splice it next to other conditions (e.g. "ON a = b AND {text}").</summary>
         public string ToGSQLString(IEntityInfo info)
         {
             var meta = info == null ? null : VALRELIO.Runtime.DataService.EntityMeta.Find(info.FullName);
-            return Filter.Render(meta == null ? (SqlRenderer)new TextRenderer() : new VALRELIO.Runtime.DataService.CheckedRenderer(meta, null));
+            return "(" + Filter.Render(meta == null ? (SqlRenderer)new TextRenderer() : new VALRELIO.Runtime.DataService.CheckedRenderer(meta, null)) + ")";
         }
 
         public override string ToString() { return Filter.ToString(); }

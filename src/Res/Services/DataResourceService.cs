@@ -267,6 +267,8 @@ namespace VALRELIO.Auth.Biz.Res.Services
                        Condition.In("Functions", fns.Select(item => item.FunctionId).ToArray()));
                 }
                 EntityServiceUtils.DeleteEntity(this.DataSourceName, "VALRELIO.Auth.Biz.Res.Per.ResourceRule", Condition.Equal("Resource", source.ResourceId));
+                // The rules the entity was loaded with are gone too, so the save below does not write them back.
+                entity.ResourceRule.Clear();
             }
 
             ProcessDataResource(entity);
@@ -345,8 +347,10 @@ namespace VALRELIO.Auth.Biz.Res.Services
         {
             IResModuleRelService relService = ServiceFactory.GetService<IResModuleRelService>();
             List<ResModuleRel> rels = relService.GetEntityList(new Criteria().SetFilter(Filter.Equal("DataResource", r.ResourceId))).ToList();
-            // Loaded relations are appended to whatever the entity already holds. The module names
-            // are then looked up from the module tree by FullCode.
+            // The loaded relations replace those the entity already holds (the entity may come with
+            // them), so none is listed twice. The module names are then looked up from the module
+            // tree by FullCode.
+            r.ResModuleRels.Clear();
             rels.ForEach(item => r.ResModuleRels.Add(item));
             if (r.ResModuleRels != null
                 && r.ResModuleRels.Count > 0)

@@ -37,13 +37,16 @@ namespace VALRELIO.Auth.Core.Adapter
 
         public override IGTPPropertyInfoCollection GetMetaInfoList()
         {
-            VALRELIOPropertyInfoCollection meta = new VALRELIOPropertyInfoCollection
+            // KeyProperty names the value, so the metadata service can type the script functions
+            // ("System.DateTime,Value"); the property itself is no entity key.
+            VALRELIOEntityPropertyInfoCollection meta = new VALRELIOEntityPropertyInfoCollection
             {
                 Name = valueType.FullName,
                 TreeAble = false,
                 ConditionAble = valueType != typeof(bool)
             };
-            meta.Add(new VALRELIOPropertyInfo { Name = "Value", DisplayName = "Value", PropertyType = valueType.FullName });
+            meta.KeyProperty = new VALRELIOPropertyInfo { Name = "Value", DisplayName = "Value", PropertyType = valueType.FullName };
+            meta.Add(meta.KeyProperty);
             return meta;
         }
 

@@ -394,6 +394,9 @@ namespace VALRELIO.Auth.Biz.Fn.Per.Services
                             ter.RoleGroup = new RoleGroup { RoleGroupId = oguID };
                             break;
                     }
+                    // The hooks of this org kind and of this operation kind get each rule before it is stored.
+                    foreach (var hook in OguProcesser.Where(p => (int)p.OguType == oguType)) hook.ProcessOp(ter);
+                    foreach (var hook in OpProcesser.Where(p => (int)p.OpType == ter.OptType)) hook.ProcessOp(ter);
                     ruleList.Add(ter);
                 }
             }
@@ -791,9 +794,9 @@ namespace VALRELIO.Auth.Biz.Fn.Per.Services
             // -1 later returns only logs with an ID greater than this.
             retVal.LastLogID = lastLog == null ? 1 : lastLog.ID;
             OguParams[] ogus = param.Ogus.ToArray();
-            IList<IOguProcesser> oguProcessers = null;
+            IList<IOguProcesser> oguProcessers = param.OguProcesser;
             OptParam[] funcs = param.funcs.ToArray();
-            IList<IOpProcesser> opProcessers = null;
+            IList<IOpProcesser> opProcessers = param.OpProcesser;
             bool isAll = param.isAll;
             bool isDefRes = param.isDefRes;
             bool isInherit = param.IsInherit;
@@ -1026,7 +1029,7 @@ namespace VALRELIO.Auth.Biz.Fn.Per.Services
                                               tmp.IDs.Add(item);
                                               accreditInfoList.Add(tmp);
                                           });
-            accreditInfoList.ForEach(item => this.InnerSingleAccredit(item, details.ToList()));
+            accreditInfoList.ForEach(item => this.InnerSingleAccredit(item, BuildDetails(item, details)));
             var rangeSource = accreditInfoList.Select(item => item.IDs.First());
             IList<OptRule> list = this.GetEntityList(new Criteria().SetFilter(Filter.In("RuleId", rangeSource.ToArray())));
             // In the batch path, the Modify log is written after the updates, from the rows as

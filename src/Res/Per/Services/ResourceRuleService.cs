@@ -184,6 +184,10 @@ namespace VALRELIO.Auth.Biz.Res.Per.Services
                         default:
                             break;
                     }
+                    // The org processers of the rule's org kind, then every op processer handed in
+                    // (a resource rule has no operation kind), each handle the built rule.
+                    foreach (var p in (oguProcesser ?? new IOguProcesser[0]).Where(q => q.OguType == (OguType)onguParams.OguType)) p.ProcessRes(currRule);
+                    foreach (var p in opProcesser ?? new IOpProcesser[0]) p.ProcessRes(currRule);
                     logicResRules.Add(currRule);
                 }
             }
@@ -250,7 +254,8 @@ namespace VALRELIO.Auth.Biz.Res.Per.Services
                                              q.ResType == item.ResType));
 
             result.Insert.AddRange(insert);
-            result.Update.AddRange(update);
+            // An update item takes the id of the stored rule it matched.
+            result.Update.AddRange(update.Select(item => { item.ResouceRuleId = templist.First(q => q.ObjectId == item.ObjectId && q.ObjectType == item.ObjectType && q.ResFullCode == item.ResFullCode && q.ResType == item.ResType).ResouceRuleId; return item; }));
 
             return result;
         }
@@ -263,9 +268,7 @@ namespace VALRELIO.Auth.Biz.Res.Per.Services
             var udplist = ProcessList(rule);
             var Update = udplist.Update;
 
-            // Update items come from the freshly built rules, and BuildRule always sets
-            // ResouceRuleId to 0. These IDs therefore come from the new objects and not from the
-            // matched stored rows in templist.
+            // Update items carry the ids of the matched stored rows (ProcessList).
             List<long> result = Update.Select(item => item.ResouceRuleId).ToList();
 
             // The bulk update runs only when existing rules were matched. It rewrites only the
@@ -404,14 +407,11 @@ namespace VALRELIO.Auth.Biz.Res.Per.Services
                 {
                     foreach (var id in info.IDs)
                     {
-                        // Every inner iteration reassigns the same detail object, so after the
-                        // loops each detail is linked only to the last ID in info.IDs. The list
-                        // holds that one object once per ID. With 2 details and 3 IDs, ruleDetails
-                        // has 6 entries but only 2 distinct objects, all pointing at the third
-                        // rule.
-                        item.ResRule = new ResourceRule {ResouceRuleId = id};
-                        item.ID = 0;
-                        ruleDetails.Add(item);
+                        // Each ID gets its own copy of the detail.
+                        var copy = (ResRuleDetails)item.Clone();
+                        copy.ResRule = new ResourceRule {ResouceRuleId = id};
+                        copy.ID = 0;
+                        ruleDetails.Add(copy);
                     }
                 }
 
