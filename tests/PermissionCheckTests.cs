@@ -1,6 +1,5 @@
 using System;
 using System.Linq;
-using System.Reflection;
 using VALRELIO.Auth.Biz.BizException;
 using VALRELIO.Auth.Biz.Entities;
 using VALRELIO.Auth.Biz.Fn.Per.Entities;
@@ -27,8 +26,6 @@ namespace VALRELIO.Auth.Biz.Tests
 
         public PermissionCheckTests()
         {
-            // The component builds its map of the organisation once per process; each test has a fresh database.
-            typeof(OguMapItemList).GetField("_instance", BindingFlags.NonPublic | BindingFlags.Static).SetValue(null, null);
             DataContextManager.SessionContext = new SessionContext("0", 2052, "t");
             o = CreateOrg();
             Assert.True(api.RegDataResource(NewResource("Sales.Order")));
