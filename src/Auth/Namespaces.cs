@@ -4,7 +4,6 @@ namespace VALRELIO.Auth.Biz.StringResource
     /// <summary>Texts of the component (named only through the alias SR in DataResourceService).</summary>
     public static class StringResource
     {
-        public const string InvalidAdapter = "适配器描述错误";
     }
 }
 

@@ -29,7 +29,6 @@ namespace VALRELIO.Services.Common.Entities
         public const string METADATA_NAME = "VALRELIO.Services.Common.ModuleTree";
 
         public ModuleTree() : base(METADATA_NAME) { }
-        public ModuleTree(string typeName) : base(typeName) { }
         protected ModuleTree(SerializationInfo info, StreamingContext context) : base(info, context) { }
 
         public LongKey EntityKey

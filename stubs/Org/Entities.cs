@@ -22,7 +22,6 @@ namespace VALRELIO.Org.Entities
         public const string METADATA_NAME = "VALRELIO.Org.User";
 
         public User() : base(METADATA_NAME) { }
-        public User(string typeName) : base(typeName) { }
         protected User(SerializationInfo info, StreamingContext context) : base(info, context) { }
 
         public LongKey EntityKey
@@ -55,7 +54,6 @@ namespace VALRELIO.Org.Entities
         public const string METADATA_NAME = "VALRELIO.Org.Dept";
 
         public Dept() : base(METADATA_NAME) { }
-        public Dept(string typeName) : base(typeName) { }
         protected Dept(SerializationInfo info, StreamingContext context) : base(info, context) { }
 
         public LongKey EntityKey
@@ -90,7 +88,6 @@ namespace VALRELIO.Org.Entities
         public const string METADATA_NAME = "VALRELIO.Org.UserRel";
 
         public UserRel() : base(METADATA_NAME) { }
-        public UserRel(string typeName) : base(typeName) { }
         protected UserRel(SerializationInfo info, StreamingContext context) : base(info, context) { }
 
         public LongKey EntityKey
@@ -120,7 +117,6 @@ namespace VALRELIO.Org.Entities
         public const string METADATA_NAME = "VALRELIO.Org.RoleGroup";
 
         public RoleGroup() : base(METADATA_NAME) { }
-        public RoleGroup(string typeName) : base(typeName) { }
         protected RoleGroup(SerializationInfo info, StreamingContext context) : base(info, context) { }
 
         public LongKey EntityKey
@@ -152,7 +148,6 @@ namespace VALRELIO.Org.Entities
         public const string METADATA_NAME = "VALRELIO.Org.Role";
 
         public Role() : base(METADATA_NAME) { }
-        public Role(string typeName) : base(typeName) { }
         protected Role(SerializationInfo info, StreamingContext context) : base(info, context) { }
 
         public LongKey EntityKey
@@ -181,7 +176,6 @@ namespace VALRELIO.Org.Entities
         public const string METADATA_NAME = "VALRELIO.Org.RoleCacheUser";
 
         public RoleCacheUser() : base(METADATA_NAME) { }
-        public RoleCacheUser(string typeName) : base(typeName) { }
         protected RoleCacheUser(SerializationInfo info, StreamingContext context) : base(info, context) { }
 
         public LongKey EntityKey
@@ -209,7 +203,6 @@ namespace VALRELIO.Org.Entities
         public const string METADATA_NAME = "VALRELIO.Org.OrgUnit";
 
         public OrgUnit() : base(METADATA_NAME) { }
-        public OrgUnit(string typeName) : base(typeName) { }
         protected OrgUnit(SerializationInfo info, StreamingContext context) : base(info, context) { }
 
         public long Id { get { return this.GetLong(P_Id); } set { this.SetLong(P_Id, value); } }
@@ -237,7 +230,6 @@ namespace VALRELIO.Org.Entities
         public const string METADATA_NAME = "VALRELIO.Org.QueryUser";
 
         public QueryUser() : base(METADATA_NAME) { }
-        public QueryUser(string typeName) : base(typeName) { }
         protected QueryUser(SerializationInfo info, StreamingContext context) : base(info, context) { }
 
         public long UserRelId { get { return this.GetLong(P_UserRelId); } set { this.SetLong(P_UserRelId, value); } }
@@ -262,7 +254,6 @@ namespace VALRELIO.Org.Entities
         public const string METADATA_NAME = "VALRELIO.Org.DeptLevelType";
 
         public DeptLevelType() : base(METADATA_NAME) { }
-        public DeptLevelType(string typeName) : base(typeName) { }
         protected DeptLevelType(SerializationInfo info, StreamingContext context) : base(info, context) { }
 
         public long OrId { get { return this.GetLong(P_OrId); } set { this.SetLong(P_OrId, value); } }

@@ -17,7 +17,6 @@ namespace VALRELIO.Org.Entities
         public static readonly DeptState Disabled = new DeptState("Disabled", "1");
         private DeptState(string name, string value) : base(METADATA_NAME, name, value, false) { }
         protected DeptState(SerializationInfo info, StreamingContext context) : base(info, context) { }
-        public static DeptState[] GetEnumItems() { return (DeptState[])InnerGetEnumItems(METADATA_NAME).ToArray(typeof(DeptState)); }
     }
 
     [Serializable]
@@ -29,7 +28,6 @@ namespace VALRELIO.Org.Entities
         public static readonly UserState Disabled = new UserState("Disabled", "1");
         private UserState(string name, string value) : base(METADATA_NAME, name, value, false) { }
         protected UserState(SerializationInfo info, StreamingContext context) : base(info, context) { }
-        public static UserState[] GetEnumItems() { return (UserState[])InnerGetEnumItems(METADATA_NAME).ToArray(typeof(UserState)); }
     }
 
     [Serializable]
@@ -41,7 +39,6 @@ namespace VALRELIO.Org.Entities
         public static readonly RoleState Disabled = new RoleState("Disabled", "1");
         private RoleState(string name, string value) : base(METADATA_NAME, name, value, false) { }
         protected RoleState(SerializationInfo info, StreamingContext context) : base(info, context) { }
-        public static RoleState[] GetEnumItems() { return (RoleState[])InnerGetEnumItems(METADATA_NAME).ToArray(typeof(RoleState)); }
     }
 
     [Serializable]
@@ -53,7 +50,6 @@ namespace VALRELIO.Org.Entities
         public static readonly RoleGroupState Disabled = new RoleGroupState("Disabled", "1");
         private RoleGroupState(string name, string value) : base(METADATA_NAME, name, value, false) { }
         protected RoleGroupState(SerializationInfo info, StreamingContext context) : base(info, context) { }
-        public static RoleGroupState[] GetEnumItems() { return (RoleGroupState[])InnerGetEnumItems(METADATA_NAME).ToArray(typeof(RoleGroupState)); }
     }
 
     [Serializable]
@@ -66,7 +62,6 @@ namespace VALRELIO.Org.Entities
         public static readonly Gender Female = new Gender("Female", "2");
         private Gender(string name, string value) : base(METADATA_NAME, name, value, false) { }
         protected Gender(SerializationInfo info, StreamingContext context) : base(info, context) { }
-        public static Gender[] GetEnumItems() { return (Gender[])InnerGetEnumItems(METADATA_NAME).ToArray(typeof(Gender)); }
     }
 
     /// <summary>Kind of a department node: a real department, a dummy (folder-like, never checkable) node, a group or a company.</summary>
@@ -81,7 +76,6 @@ namespace VALRELIO.Org.Entities
         public static readonly DeptNodeType Company = new DeptNodeType("Company", "3");
         private DeptNodeType(string name, string value) : base(METADATA_NAME, name, value, false) { }
         protected DeptNodeType(SerializationInfo info, StreamingContext context) : base(info, context) { }
-        public static DeptNodeType[] GetEnumItems() { return (DeptNodeType[])InnerGetEnumItems(METADATA_NAME).ToArray(typeof(DeptNodeType)); }
     }
 
     internal static class OrgEnum
@@ -103,14 +97,10 @@ namespace VALRELIO.Org.Entities
     /// <summary>Org object type of an OrgUnit (ObjType) and of stored grants.</summary>
     public enum OrgTypes
     {
-        Company = -1,
         Dept = 0,
         User = 1,
         Role = 2,
         RoleGroup = 3,
-        Post = 4,
-        Dummy = -2,
-        Group = -3,
     }
 
     /// <summary>Codes switched on in OrgUnit.ObjType (= DispenseObject.ObjectType).</summary>

@@ -132,7 +132,7 @@ namespace VALRELIO.Runtime.Common.Cache
 
 namespace VALRELIO.Runtime.Common.Logging
 {
-    public enum LogLevel { Debug, Info, Warn, Error, Fatal }
+    public enum LogLevel { Debug, Info, Error }
 
     public interface IGTPLog
     {
@@ -163,7 +163,7 @@ namespace VALRELIO.Runtime.Common.Logging
 
 namespace VALRELIO.Runtime.Biz.Event.Engine
 {
-    public enum EventType { Sync, Async, Facade }
+    public enum EventType { Async, Facade }
 
     /// <summary>Events go nowhere in the stand-in: no subscriber exists.</summary>
     public static class EventEngine
@@ -186,7 +186,6 @@ namespace VALRELIO.Runtime.Common
         public abstract string AssemblyName { get; set; }
         public abstract string ResourceName { get; set; }
         protected abstract string ErrorCodePrefix { get; }
-        public string ErrorCode { get { return code; } }
 
         public override string Message
         {
@@ -216,7 +215,5 @@ namespace VALRELIO.Runtime.Common
 
     public class ReportableError
     {
-        public string Code { get; set; }
-        public string Message { get; set; }
     }
 }

@@ -96,7 +96,6 @@ namespace VALRELIO.Runtime.NamedSql
     {
         DataTable QueryForDataTable(IDictionary<string, object> p);
         T QueryForObject<T>(IDictionary<string, object> p);
-        int Execute(IDictionary<string, object> p);
     }
 
     /// <summary>
@@ -182,13 +181,6 @@ namespace VALRELIO.Runtime.NamedSql
                 var v = Database.Scalar(text, b);
                 if (v == null) return default(T);
                 return (T)Database.FromDb(v, typeof(T));
-            }
-
-            public int Execute(IDictionary<string, object> p)
-            {
-                Dictionary<string, object> b;
-                var text = Prepare(p, out b);
-                return Database.Execute(text, b);
             }
         }
     }

@@ -27,7 +27,7 @@ namespace VALRELIO.Runtime.Biz.Query
     [Serializable]
     public class Filter
     {
-        internal enum Kinds { Compare, In, NotIn, Null, NotNull, Like, NotLike, Group, True, False, Raw, Not, SubQuery }
+        internal enum Kinds { Compare, In, Null, NotNull, Like, NotLike, Group, True, False, Raw, Not, SubQuery }
         internal Kinds Kind;
         internal string Property, Op, Alias, Sql, Column, EntityName;
         internal object Value;
@@ -43,12 +43,9 @@ namespace VALRELIO.Runtime.Biz.Query
         public static Filter Equal(string p, object v, string alias) { return Cmp(p, "=", v, alias); }
         public static Filter NotEqual(string p, object v) { return Cmp(p, "<>", v, null); }
         public static Filter GreatThan(string p, object v) { return Cmp(p, ">", v, null); }
-        public static Filter GreatEqual(string p, object v) { return Cmp(p, ">=", v, null); }
-        public static Filter LessThan(string p, object v) { return Cmp(p, "<", v, null); }
         public static Filter LessEqual(string p, object v) { return Cmp(p, "<=", v, null); }
         public static Filter In(string p, IEnumerable v) { return new Filter(Kinds.In) { Property = p, Value = v }; }
         public static Filter In(string p, IEnumerable v, string alias) { return new Filter(Kinds.In) { Property = p, Value = v, Alias = alias }; }
-        public static Filter NotIn(string p, IEnumerable v) { return new Filter(Kinds.NotIn) { Property = p, Value = v }; }
         public static Filter IsNull(string p) { return new Filter(Kinds.Null) { Property = p }; }
         public static Filter IsNotNull(string p) { return new Filter(Kinds.NotNull) { Property = p }; }
         /// <summary>LIKE by match mode (default Anywhere); an empty value matches every row.</summary>
@@ -56,7 +53,6 @@ namespace VALRELIO.Runtime.Biz.Query
         public static Filter Like(string p, string v, MatchMode m) { return Like(p, v, null, m); }
         public static Filter Like(string p, string v, string alias, MatchMode m) { return new Filter(Kinds.Like) { Property = p, Value = v, Alias = alias, Mode = m }; }
         public static Filter NotLike(string p, string v) { return new Filter(Kinds.NotLike) { Property = p, Value = v, Mode = MatchMode.Anywhere }; }
-        public static Filter NotLike(string p, string v, MatchMode m) { return new Filter(Kinds.NotLike) { Property = p, Value = v, Mode = m }; }
         public static GroupFilter Group(GroupFilterType t, params Filter[] filters)
         {
             var g = new GroupFilter { GroupType = t };
@@ -103,13 +99,12 @@ namespace VALRELIO.Runtime.Biz.Query
                     if (Op == "<>") return "(" + r.Column(Property, Alias) + " <> " + r.Value(Value) + " OR " + r.Column(Property, Alias) + " IS NULL)";
                     return r.Column(Property, Alias) + " " + Op + " " + r.Value(Value);
                 case Kinds.In:
-                case Kinds.NotIn:
                     {
                         var vals = new List<string>();
                         if (Value is string) vals.Add(r.Value(Value));
                         else if (Value != null) foreach (var v in (IEnumerable)Value) vals.Add(r.Value(v));
-                        if (vals.Count == 0) return Kind == Kinds.In ? "1=0" : "1=1";
-                        return r.Column(Property, Alias) + (Kind == Kinds.In ? " IN (" : " NOT IN (") + string.Join(", ", vals) + ")";
+                        if (vals.Count == 0) return "1=0";
+                        return r.Column(Property, Alias) + " IN (" + string.Join(", ", vals) + ")";
                     }
                 case Kinds.Null: return r.Column(Property, Alias) + " IS NULL";
                 case Kinds.NotNull: return r.Column(Property, Alias) + " IS NOT NULL";
@@ -177,7 +172,6 @@ namespace VALRELIO.Runtime.Biz.Query
         public Filter Filter { get; set; }
         public Criteria SetFilter(Filter f) { Filter = f; return this; }
         public Criteria AddSort(string p, bool asc) { Sorts.Add(new KeyValuePair<string, bool>(p, asc)); return this; }
-        public Criteria AddSorts(params string[] p) { foreach (var s in p) AddSort(s, true); return this; }
         public Criteria AddSortsDesc(params string[] p) { foreach (var s in p) AddSort(s, false); return this; }
     }
 
@@ -237,7 +231,6 @@ namespace VALRELIO.Runtime.EntityService.Conditions
         internal Condition(Filter f) { Filter = f; }
 
         public static Condition Equal(string p, object v) { return new Condition(Filter.Equal(p, v)); }
-        public static Condition NotEqual(string p, object v) { return new Condition(Filter.NotEqual(p, v)); }
         public static Condition In(string p, IEnumerable v) { return new Condition(Filter.In(p, v)); }
         public static Condition In(string p, IEnumerable v, string alias) { return new Condition(Filter.In(p, v, alias)); }
         public static Condition Not(Condition c) { return new Condition(Filter.Not(c.Filter)); }

@@ -29,8 +29,6 @@ namespace VALRELIO.Runtime.Biz.Service
     {
         IList Entities { get; }
         int TotalCount { get; }
-        int PageSize { get; }
-        int PageIndex { get; }
     }
 
     /// <summary>One page of entities; PageIndex is 1-based (below 1 = all rows).</summary>
@@ -41,13 +39,9 @@ namespace VALRELIO.Runtime.Biz.Service
         {
             Entities = entities ?? new List<T>();
             TotalCount = count;
-            PageSize = pageSize;
-            PageIndex = pageIndex;
         }
         public List<T> Entities { get; private set; }
         public int TotalCount { get; private set; }
-        public int PageSize { get; private set; }
-        public int PageIndex { get; private set; }
         IList IPagedList.Entities { get { return Entities; } }
     }
 

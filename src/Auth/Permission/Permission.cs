@@ -46,8 +46,6 @@ namespace VALRELIO.Auth.Permission
         public string BizComponentName { get; set; }
         public string AuthItemName { get; set; }
         public AuthItemLabel Label { get; set; }
-        /// <summary>Optional: metadata name of the entity whose rows the item guards.</summary>
-        public string EntityName { get; set; }
 
         public string FunctionCode
         {
@@ -58,14 +56,12 @@ namespace VALRELIO.Auth.Permission
     /// <summary>An entity's type, key and property values, offered to the data check.</summary>
     public class PropertysCheckInfo
     {
-        public string EntityName { get; private set; }
         public string Key { get; private set; }
         public IDictionary<string, object> Values { get; private set; }
 
         public PropertysCheckInfo(VALRELIOEntity entity)
         {
             if (entity == null) throw new ArgumentNullException("entity");
-            EntityName = entity.GetTypeName();
             Key = EntityAdapter.KeyOf(entity).ToString();
             Values = new Dictionary<string, object>();
             foreach (string name in Serialization.JsonSerializer.PropertyNames(entity.GetType()))

@@ -33,7 +33,7 @@ namespace VALRELIO.Auth.Core.Adapter
 
         public string EntityName { get; private set; }
 
-        private EntityAdapter(string entityName, Type clrType, string scope) : base("EntityAdapter", scope)
+        private EntityAdapter(string entityName, Type clrType, string scope) : base(scope)
         {
             EntityName = entityName;
             this.clrType = clrType;

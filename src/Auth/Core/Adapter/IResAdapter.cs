@@ -23,8 +23,6 @@ namespace VALRELIO.Auth.Core.Adapter
     /// </summary>
     public interface IResAdapter : IMetaInfoAble
     {
-        string AdapterType { get; }
-        string Scope { get; }
         bool TreeAble { get; }
         bool GridAble { get; }
         bool ScriptFunctionAble { get; }

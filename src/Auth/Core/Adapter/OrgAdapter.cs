@@ -27,7 +27,7 @@ namespace VALRELIO.Auth.Core.Adapter
 
         private readonly string kind;
 
-        public OrgAdapter(string typeName, string scope) : base("OrgAdapter", scope)
+        public OrgAdapter(string typeName, string scope) : base(scope)
         {
             string k = (typeName ?? string.Empty).TrimStart('#');
             if (k.StartsWith("VALRELIO.")) k = k.Substring("VALRELIO.".Length);

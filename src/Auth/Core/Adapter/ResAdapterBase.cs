@@ -9,13 +9,11 @@ namespace VALRELIO.Auth.Core.Adapter
 {
     internal abstract class ResAdapterBase : IResAdapter
     {
-        protected ResAdapterBase(string adapterType, string scope)
+        protected ResAdapterBase(string scope)
         {
-            AdapterType = adapterType;
             Scope = scope;
         }
 
-        public string AdapterType { get; private set; }
         public string Scope { get; private set; }
         public abstract bool TreeAble { get; }
         public abstract bool GridAble { get; }

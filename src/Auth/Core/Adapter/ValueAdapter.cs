@@ -14,7 +14,7 @@ namespace VALRELIO.Auth.Core.Adapter
     {
         private readonly Type valueType;
 
-        private ValueAdapter(string adapterType, Type valueType, string scope) : base(adapterType, scope)
+        private ValueAdapter(Type valueType, string scope) : base(scope)
         {
             this.valueType = valueType;
         }
@@ -24,9 +24,9 @@ namespace VALRELIO.Auth.Core.Adapter
         {
             switch (adapterType)
             {
-                case "#BoolAdapter": return new ValueAdapter(adapterType, typeof(bool), scope);
-                case "#NumAdapter": return new ValueAdapter(adapterType, typeof(long), scope);
-                case "#DateTimeAdapter": return new ValueAdapter(adapterType, typeof(DateTime), scope);
+                case "#BoolAdapter": return new ValueAdapter(typeof(bool), scope);
+                case "#NumAdapter": return new ValueAdapter(typeof(long), scope);
+                case "#DateTimeAdapter": return new ValueAdapter(typeof(DateTime), scope);
                 default: return null;
             }
         }

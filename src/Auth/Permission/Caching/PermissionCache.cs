@@ -33,11 +33,5 @@ namespace VALRELIO.Auth.Permission.Caching
             if (bk != null && string.IsNullOrEmpty(item.AuthItemName)) item.AuthItemName = bk.AuthItemName;
             return items.GetOrAdd(key.FullName, item);
         }
-
-        /// <summary>Forgets the kept items (after the host changes its declarations).</summary>
-        public static void Clear()
-        {
-            items.Clear();
-        }
     }
 }
