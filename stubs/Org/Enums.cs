@@ -90,7 +90,7 @@ namespace VALRELIO.Org.Entities
     }
 
     // ---- Numeric codes. One family: the org object type codes of the component (OguType, OrgUnit.ObjType,
-    // DispenseObject.ObjectType, BizObj/BizTreePermission.OrgUnitType): Dept 0, User 1, Role 2, RoleGroup 3 (Post 4).
+    // DispenseObject.ObjectType, BizObj/BizTreePermission.OrgUnitType): Dept 0, User 1, Role 2, RoleGroup 3.
     // Department-like kinds that are not the four are negative (Dummy -2 as OguType.Dummy, Company -1, Group -3), so
     // the component's test "type <= 1 = department family, > 1 = role family" (DispenseRuleService) holds for them.
 
