@@ -77,7 +77,9 @@ namespace VALRELIO.Auth.Biz.Tests
             Assert.Equal("Sales module", detail.ResModuleRels.Single().ModuleName);
             Assert.Equal("Sales.Dept", detail.Dimensions.Single().TargetDimension.FullCode);
             Assert.Equal(1, detail.ConditionSelectable);
-            Assert.Equal(-1, svc.GetDetail(dept.ResourceId).ConditionSelectable);
+            DataResource deptDetail = svc.GetDetail(dept.ResourceId);
+            Assert.Equal(-1, deptDetail.ConditionSelectable);
+            Assert.Equal(-1, deptDetail.ColumnsSelectable);
 
             detail.Name = "Orders";
             detail.ResModuleRels.Clear();

@@ -421,7 +421,7 @@ namespace VALRELIO.Auth.Biz.Res.Services
             {
                 r.InstanceSelectable = 1;
                 r.ConditionSelectable = -1;
-                r.ConditionSelectable = -1;
+                r.ColumnsSelectable = -1;
             }
         }
         #endregion
