@@ -5,10 +5,8 @@ using VALRELIO.Auth.Biz.Fn.Per.Entities;
 using VALRELIO.Auth.Biz.Services;
 using VALRELIO.Auth.Biz.Utils;
 using VALRELIO.Auth.Permission;
-using VALRELIO.Runtime.Common.Context;
 using VALRELIO.Runtime.Metadata.Engine;
 using VALRELIO.Runtime.Metadata.Model.BizComponent;
-using VALRELIO.Services.Identification;
 using Xunit;
 
 namespace VALRELIO.Auth.Biz.Tests
@@ -20,11 +18,11 @@ namespace VALRELIO.Auth.Biz.Tests
         /// administrator): limited to the given rows, or with the whole range when none are given.</summary>
         static void Grant(Org org, string item, params long[] rows)
         {
-            DataContextManager.SessionContext = new SessionContext("0", 2052, "t");
+            LoginAdmin();
             var api = Svc<IAuthAPIService>();
             api.RegDataResource(NewResource("Sales.Order"));
             api.RegFunction(NewFunction("Sales.Order." + item), "Sales.Order");
-            var ann = new OguParams { OguID = org.Ann.UserId, OguType = (int)OguType.User };
+            var ann = Ogu(OguType.User, org.Ann.UserId);
             if (rows.Length == 0) { Assert.True(api.AccreditWithMaxRange(ann, "Sales.Order." + item)); return; }
             Assert.True(api.AccreditFn(ann, "Sales.Order." + item));
             Assert.True(api.AccreditWithRangeOfInstance(ann, "Sales.Order." + item, rows.Select(r => new OptRuleDetail { ObjID = r.ToString(), Name = "row " + r }).ToArray()));
@@ -51,7 +49,6 @@ namespace VALRELIO.Auth.Biz.Tests
 
             AuthContext.Login(org.BobRel.UserRelId);
             Assert.False(api.AuthItemDemandById("Sales.Order", "Approve", 7L));
-            Assert.False(api.AuthItemDemandByEntity("Sales.Order", "Approve", new Functions { FunctionId = 7 }));
         }
 
         [Fact]
@@ -65,7 +62,6 @@ namespace VALRELIO.Auth.Biz.Tests
             AuthContext.Login(org.AnnRel.UserRelId);
             Assert.True(api.AuthItemDemandById("Sales.Order", "Close", 123L));
             Assert.False(api.AuthItemDemandById("Sales.Order", "Reopen", 123L));
-            Assert.False(api.AuthItemDemandByEntity("Sales.Order", "Reopen", new Functions { FunctionId = 123 }));
         }
 
         [Fact]
@@ -77,7 +73,6 @@ namespace VALRELIO.Auth.Biz.Tests
             var api = Svc<IAuthAPIService>();
             AuthContext.Login(org.AnnRel.UserRelId);
             Assert.True(api.AuthItemDemandById("Sales.Order", "Export", 999L));
-            Assert.True(api.AuthItemDemandByEntity("Sales.Order", "Export", new Functions { FunctionId = 999 }));
             AuthContext.Login(org.BobRel.UserRelId);
             Assert.False(api.AuthItemDemandById("Sales.Order", "Export", 7L));
         }

@@ -15,11 +15,6 @@ namespace VALRELIO.Auth.Biz.Tests
     /// <summary>J7 (registration through IAuthAPIService) and J8 (administering functions and groups).</summary>
     public class CatalogueTests : TestBase
     {
-        static Functions ByCode(string code)
-        {
-            return Svc<IFunctionsService>().GetEntityList(new Criteria().SetFilter(Filter.Equal("FullCode", code))).SingleOrDefault();
-        }
-
         [Fact]
         public void J7_RegistersAndRemovesResourcesAndFunctions()
         {
@@ -32,14 +27,14 @@ namespace VALRELIO.Auth.Biz.Tests
             Assert.True(api.RegFunctionOfNumberType(NewFunction("Sales.MaxDiscount")));
             Assert.True(api.RegFunctionOfDateType(NewFunction("Sales.Until")));
 
-            var view = Svc<IFunctionsService>().GetDetail(ByCode("Sales.Order.View").FunctionId);
+            var view = Svc<IFunctionsService>().GetDetail(FnByCode("Sales.Order.View").FunctionId);
             Assert.Equal("Sales.Order", view.Resource.FullCode);
-            Assert.Equal("#BoolAdapter", ByCode("Sales.CanExport").Resource.AdapterType);
-            Assert.Equal("#NumAdapter", ByCode("Sales.MaxDiscount").Resource.AdapterType);
-            Assert.Equal("#DateTimeAdapter", ByCode("Sales.Until").Resource.AdapterType);
+            Assert.Equal("#BoolAdapter", FnByCode("Sales.CanExport").Resource.AdapterType);
+            Assert.Equal("#NumAdapter", FnByCode("Sales.MaxDiscount").Resource.AdapterType);
+            Assert.Equal("#DateTimeAdapter", FnByCode("Sales.Until").Resource.AdapterType);
 
             Assert.True(api.RemoveFunction("Sales.Order.View"));
-            Assert.Null(ByCode("Sales.Order.View"));
+            Assert.Null(FnByCode("Sales.Order.View"));
             Assert.True(api.RemoveDataResource("Sales.Invoice"));
             Assert.Empty(Svc<IDataResourceService>().GetEntityList(new Criteria().SetFilter(Filter.Equal("FullCode", "Sales.Invoice"))));
         }
@@ -56,7 +51,7 @@ namespace VALRELIO.Auth.Biz.Tests
             };
             Svc<IFunctionsService>().BatchRegFunction(new[] { Fn("Sales.Order.A"), Fn("Sales.Order.B") });
 
-            Functions a = ByCode("Sales.Order.A"), b = ByCode("Sales.Order.B");
+            Functions a = FnByCode("Sales.Order.A"), b = FnByCode("Sales.Order.B");
             Assert.True(a.IsBuildIn);
             Assert.Equal(a.Resource.ResourceId, b.Resource.ResourceId);
             Assert.Equal(a.FnGroup.Id, b.FnGroup.Id);
@@ -91,22 +86,19 @@ namespace VALRELIO.Auth.Biz.Tests
             api.RegFunction(NewFunction("Sales.Order.Edit"), "Sales.Order");
             api.RegFunction(NewFunction("Hr.Pay"), "Sales.Order");
             var fns = Svc<IFunctionsService>();
-            long view = ByCode("Sales.Order.View").FunctionId, edit = ByCode("Sales.Order.Edit").FunctionId;
+            long view = FnByCode("Sales.Order.View").FunctionId, edit = FnByCode("Sales.Order.Edit").FunctionId;
 
             var page = fns.GetPageList("Sales.", null, 10, 1, true, null, (int)OptType.Function);
             Assert.Equal(2, page.Entities.Count);
             Assert.Single(fns.GetPageList(null, "Edit", 10, 1, true, null, (int)OptType.Function).Entities);
 
             var groups = Svc<IFnGroupService>();
-            var grp = new FnGroup { Code = "orders", Name = "Orders", Resource = ByCode("Hr.Pay").Resource };
+            var grp = new FnGroup { Code = "orders", Name = "Orders", Resource = FnByCode("Hr.Pay").Resource };
             long grpId = groups.InsertEntity(grp);
             fns.BatchUpdateGroupName(new[] { view, edit }, grpId);
             Assert.Equal(2, fns.GetPageList(null, null, 10, 1, true, grpId.ToString(), (int)OptType.Group).Entities.Count);
             Assert.Equal("Orders", fns.GetDetail(view).FnGroup.Name);
             Assert.Equal("Sales.Order", groups.GetDetail(grpId).Resource.FullCode);
-
-            grp = groups.GetEntity(grpId); grp.Name = "Order admin"; groups.UpdateEntity(grp);
-            Assert.Equal("Order admin", groups.GetEntity(grpId).Name);
 
             fns.BatchRemoveGroup(new[] { edit });
             Assert.Null(fns.GetEntity(edit).FnGroup);

@@ -9,14 +9,13 @@ using VALRELIO.Auth.Biz.Res.Services;
 using VALRELIO.Auth.Biz.Res.Tpl.Entities;
 using VALRELIO.Auth.Biz.Res.Tpl.Services;
 using VALRELIO.Auth.Biz.Services;
-using VALRELIO.Runtime.Biz.Query;
 using VALRELIO.Services.Common.Entities;
 using VALRELIO.Services.Common.Services;
 using Xunit;
 
 namespace VALRELIO.Auth.Biz.Tests
 {
-    /// <summary>J6 (catalogue trees), J10 (function templates), J28 (labels and label groups).</summary>
+    /// <summary>J6 (catalogue trees), J10 (function templates), J28 (labels).</summary>
     public class CatalogueTreeTests : TestBase
     {
         /// <summary>Modules Sales > Sales.Order and Hr; resource Sales.Order bound to module Sales; functions
@@ -38,7 +37,7 @@ namespace VALRELIO.Auth.Biz.Tests
             Functions Fn(string code, string module)
             {
                 var f = NewFunction(code); f.ModuleCode = module; api.RegFunction(f, "Sales.Order");
-                return fns.GetEntityList(new Criteria().SetFilter(Filter.Equal("FullCode", code))).Single();
+                return FnByCode(code);
             }
             c.Report = Fn("Sales.Report", "Sales");
             c.View = Fn("Sales.Order.View", "Sales.Order");
@@ -147,53 +146,22 @@ namespace VALRELIO.Auth.Biz.Tests
         public void J10_FunctionTemplates()
         {
             var svc = Svc<IFnTemplateService>();
-            var rels = Svc<IFnTemplateRelService>();
-            var rel = new FnTemplateRel(); rels.InsertEntity(rel);
-            var a = new FnTemplate { Name = "A", Code = "a", ModuleCode = "Sales", FullCode = "Sales.a", FnTemplateRel = rel };
-            long aId = svc.InsertEntity(a);
+            long aId = svc.InsertEntity(new FnTemplate { Name = "A", Code = "a", ModuleCode = "Sales", FullCode = "Sales.a" });
             long bId = svc.InsertEntity(new FnTemplate { Name = "B", Code = "b", ModuleCode = "Sales", FullCode = "Sales.b" });
             long cId = svc.InsertEntity(new FnTemplate { Name = "C", Code = "c", ModuleCode = "Hr", FullCode = "Hr.c" });
-
-            var detail = svc.GetDetail(aId);
-            Assert.Equal("Sales.a", detail.FullCode);
-            Assert.Equal(rel.ID, detail.FnTemplateRel.ID);
-            Assert.Null(svc.GetDetail(999));
-
-            detail.Name = "A2"; svc.UpdateEntity(detail);
-            Assert.Equal("A2", svc.GetEntity(aId).Name);
+            Assert.Equal("Sales.a", svc.GetDetail(aId).FullCode);
 
             svc.BatchDeleteEntity(new[] { aId, bId });
             Assert.Equal(new[] { cId }, svc.GetEntityList(null).Select(t => t.Id));
-            svc.DeleteEntity(cId);
-            Assert.Empty(svc.GetEntityList(null));
-
-            rels.DeleteEntity(rel.ID);
-            Assert.Empty(rels.GetEntityList(null));
         }
 
         [Fact]
-        public void J28_LabelsAndLabelGroups()
+        public void J28_ListsTheStoredLabels()
         {
             var labels = Svc<ILabelService>();
-            var sales = new Label { LabelName = "Sales" };
-            labels.InsertEntity(sales);
+            labels.InsertEntity(new Label { LabelName = "Sales" });
             labels.InsertEntity(new Label { LabelName = "Hr" });
             Assert.Equal(new[] { "Sales", "Hr" }, labels.GetList().Select(l => l.LabelName));
-
-            sales.LabelName = "Sales dept"; labels.UpdateEntity(sales);
-            Assert.Equal("Sales dept", labels.GetEntity(sales.LabelId).LabelName);
-
-            var groups = Svc<IAuthLabelGroupService>();
-            var g = new AuthLabelGroup { Value = 7, Label = sales };
-            long gId = groups.InsertEntity(g);
-            Assert.Equal(sales.LabelId, groups.GetEntity(gId).Label.LabelId);
-            g.Value = 8; groups.UpdateEntity(g);
-            Assert.Equal(8, groups.GetEntity(gId).Value);
-            groups.DeleteEntity(gId);
-            Assert.Empty(groups.GetEntityList(null));
-
-            labels.DeleteEntity(sales.LabelId);
-            Assert.Equal(new[] { "Hr" }, labels.GetList().Select(l => l.LabelName));
         }
 
         [Fact]

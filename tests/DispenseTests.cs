@@ -9,8 +9,6 @@ using VALRELIO.Org.Entities;
 using VALRELIO.Org.Services;
 using VALRELIO.Runtime.Biz.Query;
 using VALRELIO.Runtime.Biz.Service;
-using VALRELIO.Runtime.Common.Context;
-using VALRELIO.Services.Identification;
 using Xunit;
 
 namespace VALRELIO.Auth.Biz.Tests
@@ -18,8 +16,6 @@ namespace VALRELIO.Auth.Biz.Tests
     /// <summary>J21 (sub-administrator scopes), J22 (the current administrator's scope), J26 (org picker in that scope).</summary>
     public class DispenseTests : TestBase
     {
-        static void LoginAdmin() { DataContextManager.SessionContext = new SessionContext("0", 2052, "t"); }
-
         /// <summary>Makes the user a sub-administrator over the given departments (no module range).</summary>
         static long MakeSubAdmin(User user, params Dept[] depts)
         {
@@ -146,7 +142,7 @@ namespace VALRELIO.Auth.Biz.Tests
             api.RegFunction(NewFunction("Sales.Order.View"), "Sales.Order");
             api.RegDataResource(NewResource("Buy.Order"));
             api.RegFunction(NewFunction("Buy.Order.View"), "Buy.Order");
-            var ann = new OguParams { OguID = org.Ann.UserId, OguType = (int)OguType.User };
+            var ann = Ogu(OguType.User, org.Ann.UserId);
             api.AccreditFn(ann, "Sales.Order.View");
             api.AccreditFn(ann, "Buy.Order.View");
 

@@ -7,7 +7,6 @@ using VALRELIO.Auth.Biz.Fn.Per.Entities;
 using VALRELIO.Auth.Biz.Fn.Per.Services;
 using VALRELIO.Auth.Biz.Fn.Tpl.Entities;
 using VALRELIO.Auth.Biz.Interface;
-using VALRELIO.Auth.Biz.Fn.Services;
 using VALRELIO.Auth.Biz.Res.Services;
 using VALRELIO.Auth.Biz.Res.Per.Entities;
 using VALRELIO.Auth.Biz.Res.Tpl.Entities;
@@ -36,7 +35,7 @@ namespace VALRELIO.Auth.Biz.Tests
         public FunctionRuleTests()
         {
             org = CreateOrg();
-            DataContextManager.SessionContext = new SessionContext("0", 2052, "t");
+            LoginAdmin();
             api = Svc<IAuthAPIService>();
             rules = Svc<IOptRuleService>();
             api.RegDataResource(NewResource("Sales.Order"));
@@ -47,7 +46,6 @@ namespace VALRELIO.Auth.Biz.Tests
             api.RegFunctionOfOrgType(NewFunction(DeptFn), OguType.Dept);
         }
 
-        static OguParams Ogu(OguType type, long id) { return new OguParams { OguID = id, OguType = (int)type }; }
         OguParams Ann { get { return Ogu(OguType.User, org.Ann.UserId); } }
         OguParams Bob { get { return Ogu(OguType.User, org.Bob.UserId); } }
 
@@ -56,13 +54,11 @@ namespace VALRELIO.Auth.Biz.Tests
             return rules.GetEntityList(new Criteria().SetFilter(Filter.Equal("OptFullCode", code))).ToList();
         }
 
-        long FnId(string code) { return Svc<IFunctionsService>().GetEntityList(new Criteria().SetFilter(Filter.Equal("FullCode", code))).Single().FunctionId; }
-
         RegParam Reg(IEnumerable<OguParams> ogus, params string[] codes)
         {
             var p = new RegParam();
             foreach (var o in ogus) p.Ogus.Add(o);
-            foreach (var c in codes) p.funcs.Add(new OptParam { ID = FnId(c), OptFullCode = c, OpType = (int)OptType.Function });
+            foreach (var c in codes) p.funcs.Add(new OptParam { ID = FnByCode(c).FunctionId, OptFullCode = c, OpType = (int)OptType.Function });
             return p;
         }
 

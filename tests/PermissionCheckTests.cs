@@ -10,10 +10,8 @@ using VALRELIO.Auth.Biz.Utils;
 using VALRELIO.Org.Entities;
 using VALRELIO.Org.Services;
 using VALRELIO.Runtime.Biz.Query;
-using VALRELIO.Runtime.Common.Context;
 using VALRELIO.Runtime.Metadata.Engine;
 using VALRELIO.Runtime.Metadata.Model.BizForm;
-using VALRELIO.Services.Identification;
 using Xunit;
 
 namespace VALRELIO.Auth.Biz.Tests
@@ -26,7 +24,7 @@ namespace VALRELIO.Auth.Biz.Tests
 
         public PermissionCheckTests()
         {
-            DataContextManager.SessionContext = new SessionContext("0", 2052, "t");
+            LoginAdmin();
             o = CreateOrg();
             Assert.True(api.RegDataResource(NewResource("Sales.Order")));
             foreach (var code in new[] { "Sales.Order.Approve", "Sales.Order.View" })
@@ -35,7 +33,7 @@ namespace VALRELIO.Auth.Biz.Tests
 
         bool Grant(OguType type, long id, string code = "Sales.Order.Approve")
         {
-            return api.AccreditFn(new OguParams { OguID = id, OguType = (int)type }, code);
+            return api.AccreditFn(Ogu(type, id), code);
         }
 
         bool Check(User user, string code = "Sales.Order.Approve") { return api.CheckFnPermission(new User { UserId = user.UserId }, code); }
@@ -74,7 +72,7 @@ namespace VALRELIO.Auth.Biz.Tests
         public void J4_ReadsTheIdRangeOfTheUsersRules()
         {
             Assert.True(api.RegFunctionOfOrgType(NewFunction("Sales.Order.ForDepts"), OguType.Dept));
-            var ann = new OguParams { OguID = o.Ann.UserId, OguType = (int)OguType.User };
+            var ann = Ogu(OguType.User, o.Ann.UserId);
             Assert.True(api.AccreditFn(ann, "Sales.Order.ForDepts"));
             Assert.True(api.AccreditWithRangeOfOrgType(ann, "Sales.Order.ForDepts",
                 new[] { new OptRuleDetail { ObjID = o.Sales.DeptId.ToString(), FullType = "Org.Dept" } }));
@@ -97,8 +95,7 @@ namespace VALRELIO.Auth.Biz.Tests
 
             long resId = Svc<IDataResourceService>().GetEntityList(new Criteria().SetFilter(Filter.Equal("FullCode", "Sales.Order"))).Single().ResourceId;
             Svc<IResourceRuleService>().RegRules(
-                new[] { new OguParams { OguID = o.Managers.RoleGroupId, OguType = (int)OguType.RoleGroup },
-                        new OguParams { OguID = o.AnnRel.UserRelId, OguType = (int)OguType.User } }, null,
+                new[] { Ogu(OguType.RoleGroup, o.Managers.RoleGroupId), Ogu(OguType.User, o.AnnRel.UserRelId) }, null,
                 new[] { new ResParams { ID = (int)resId, ResType = (int)ResNodeType.Resource, ResFullCode = "Sales.Order" } }, null, false, 0, false, false);
             Assert.Equal(new[] { "Ann", "Managers" }, api.GetPermittedOrgUnitsByResource_UnStable("Sales.Order").Select(u => u.Name).OrderBy(n => n));
             Assert.Equal(new[] { o.Ann.UserId }, api.GetPermittedUsersByResource_UnStable("Sales.Order").Select(u => u.Id));
@@ -147,7 +144,7 @@ namespace VALRELIO.Auth.Biz.Tests
             Assert.Empty(api.GetPermissionRange(ann, "Sales.Order.View"));
 
             // A banned (suspended) grant counts nowhere.
-            var bob = new OguParams { OguID = o.Bob.UserId, OguType = (int)OguType.User };
+            var bob = Ogu(OguType.User, o.Bob.UserId);
             Assert.True(api.AccreditFn(bob, "Sales.Order.View"));
             api.BanAuthority(bob, "Sales.Order.View");
             Assert.False(Check(o.Bob, "Sales.Order.View"));
@@ -159,7 +156,7 @@ namespace VALRELIO.Auth.Biz.Tests
         public void NumberRange_GrantedAndReadBack()
         {
             Assert.True(api.RegFunctionOfNumberType(NewFunction("Sales.MaxDiscount")));
-            var ann = new OguParams { OguID = o.Ann.UserId, OguType = (int)OguType.User };
+            var ann = Ogu(OguType.User, o.Ann.UserId);
             Assert.True(api.AccreditFn(ann, "Sales.MaxDiscount"));
             Assert.True(api.AccreditWithRangeOfNumberType(ann, "Sales.MaxDiscount",
                 new LongRange { BeginVal = 5, EndVal = 20, EnableBegin = true, EnableEnd = true }));

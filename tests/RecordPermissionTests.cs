@@ -7,14 +7,12 @@ using VALRELIO.Auth.Biz.Utils;
 using VALRELIO.Org.Entities;
 using VALRELIO.Runtime.Biz.Query;
 using VALRELIO.Runtime.Biz.Service;
-using VALRELIO.Runtime.Common.Context;
 using VALRELIO.Runtime.Core.Loaders;
 using VALRELIO.Runtime.DataObject;
 using VALRELIO.Runtime.DataObject.Entity;
 using VALRELIO.Runtime.DataObject.Extensions;
 using VALRELIO.Runtime.DataService;
 using VALRELIO.Runtime.EntityService;
-using VALRELIO.Services.Identification;
 using Xunit;
 
 namespace VALRELIO.Auth.Biz.Tests
@@ -107,8 +105,6 @@ namespace VALRELIO.Auth.Biz.Tests
         {
             return new DocTreePermission { OrgUnitID = unit, OrgUnitType = (int)type, OrgUnitCode = "u" + unit, TargetID = doc, TargetCode = "D." + doc };
         }
-
-        static void LoginAdmin() { DataContextManager.SessionContext = new SessionContext("0", 2052, "t"); }
 
         /// <summary>Ids of the view's rows that the filter lets through.</summary>
         static long[] Visible(Filter f)

@@ -53,8 +53,6 @@ namespace VALRELIO.Auth.Biz.Tests
             return new TemplateDetails { ObjID = objId, Name = "Ann", Type = 1, FullType = "VALRELIO.Org.User" };
         }
 
-        static OguParams Ogu(long id, OguType type) { return new OguParams { OguID = id, OguType = (int)type }; }
-
         static ResParams Res(DataResource r) { return new ResParams { ID = (int)r.ResourceId, ResType = (int)ResNodeType.Resource, ResFullCode = r.FullCode }; }
 
         static List<ResourceRule> Rules() { return Svc<IResourceRuleService>().GetEntityList(null).ToList(); }
@@ -142,7 +140,7 @@ namespace VALRELIO.Auth.Biz.Tests
             fn.Template = new Template { TemplateId = used };
             Assert.True(Svc<IAuthAPIService>().RegFunction(fn, "Sales.Order"));
             var o = CreateOrg();
-            var rule = Svc<IResourceRuleService>().RegRules(new[] { Ogu(o.Sales.DeptId, OguType.Dept) }, null,
+            var rule = Svc<IResourceRuleService>().RegRules(new[] { Ogu(OguType.Dept, o.Sales.DeptId) }, null,
                 new[] { new ResParams { ID = (int)free, ResType = (int)ResNodeType.Template, ResFullCode = "T" } }, null, false, 0, false, false).Single();
 
             var ex = Assert.Throws<AuthBizException>(() => svc.BatchDeleteEntity(new[] { used, free }));
@@ -163,7 +161,7 @@ namespace VALRELIO.Auth.Biz.Tests
             var dept = new Seen { OguType = OguType.Dept };
             var role = new Seen { OguType = OguType.Role };
             var op = new Seen();
-            long[] ids = svc.RegRules(new[] { Ogu(o.Sales.DeptId, OguType.Dept), Ogu(o.Boss.RoleId, OguType.Role), Ogu(o.AnnRel.UserRelId, OguType.User) },
+            long[] ids = svc.RegRules(new[] { Ogu(OguType.Dept, o.Sales.DeptId), Ogu(OguType.Role, o.Boss.RoleId), Ogu(OguType.User, o.AnnRel.UserRelId) },
                 new IOguProcesser[] { dept, role }, new[] { Res(res) }, new IOpProcesser[] { op }, true, 0, false, false);
             Assert.Equal(3, ids.Length);
             Assert.Equal(o.Sales.DeptId, Assert.Single(dept.Rules).Dept.DeptId);
@@ -194,7 +192,7 @@ namespace VALRELIO.Auth.Biz.Tests
             var o = CreateOrg();
             var res = Resource("Sales.Order");
             var svc = Svc<IResourceRuleService>();
-            var ogus = new[] { Ogu(o.Sales.DeptId, OguType.Dept) };
+            var ogus = new[] { Ogu(OguType.Dept, o.Sales.DeptId) };
             svc.RegRules(ogus, null, new[] { Res(res) }, null, false, 0, false, false);
             svc.RegRules(ogus, null, new[] { Res(res) }, null, true, 5, true, true);
             var rule = Assert.Single(Rules());
@@ -209,7 +207,7 @@ namespace VALRELIO.Auth.Biz.Tests
             var o = CreateOrg();
             var res = Resource("Sales.Order");
             var svc = Svc<IResourceRuleService>();
-            long[] ids = svc.RegRules(new[] { Ogu(o.Sales.DeptId, OguType.Dept), Ogu(o.AnnRel.UserRelId, OguType.User) }, null,
+            long[] ids = svc.RegRules(new[] { Ogu(OguType.Dept, o.Sales.DeptId), Ogu(OguType.User, o.AnnRel.UserRelId) }, null,
                 new[] { Res(res) }, null, false, 0, false, false);
 
             var all = svc.GetPageListByPoco(new FuncPerCondition { IsSuspend = -1, Status = -2, OrgType = -1 }, 10, 1, true);
@@ -236,7 +234,7 @@ namespace VALRELIO.Auth.Biz.Tests
             var o = CreateOrg();
             var res = Resource("Sales.Order");
             var svc = Svc<IResourceRuleService>();
-            long[] ids = svc.RegRules(new[] { Ogu(o.Sales.DeptId, OguType.Dept), Ogu(o.Boss.RoleId, OguType.Role) }, null,
+            long[] ids = svc.RegRules(new[] { Ogu(OguType.Dept, o.Sales.DeptId), Ogu(OguType.Role, o.Boss.RoleId) }, null,
                 new[] { Res(res) }, null, false, 0, false, false);
             int before = svc.GetEntity(ids[0]).Status;
             Assert.True(svc.BatchSuspend(new[] { ids[0] }, true));

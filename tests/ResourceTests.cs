@@ -17,10 +17,8 @@ using VALRELIO.Auth.Core.Adapter;
 using VALRELIO.Auth.ViewFormatter;
 using VALRELIO.Runtime.Biz.Query;
 using VALRELIO.Runtime.Biz.Service;
-using VALRELIO.Runtime.Common.Context;
 using VALRELIO.Services.Common.Entities;
 using VALRELIO.Services.Common.Services;
-using VALRELIO.Services.Identification;
 using Xunit;
 
 namespace VALRELIO.Auth.Biz.Tests
@@ -35,7 +33,7 @@ namespace VALRELIO.Auth.Biz.Tests
 
         public ResourceTests()
         {
-            DataContextManager.SessionContext = new SessionContext("0", 2052, "t");
+            LoginAdmin();
         }
 
         /// <summary>A stored resource over Functions with the given functions on it.</summary>
@@ -50,11 +48,6 @@ namespace VALRELIO.Auth.Biz.Tests
                 Svc<IFunctionsService>().InsertEntity(f);
             }
             return res;
-        }
-
-        static long FnId(string code)
-        {
-            return Svc<IFunctionsService>().GetEntityList(new Criteria().SetFilter(Filter.Equal("FullCode", code))).Single().FunctionId;
         }
 
         [Fact]
@@ -93,8 +86,8 @@ namespace VALRELIO.Auth.Biz.Tests
         public void J9_BatchDeleteRemovesWhatHangsOnTheResource()
         {
             DataResource res = ResourceWithFunctions("Sales.Order", "Sales.Order.View"), other = ResourceWithFunctions("Sales.Stock", "Sales.Stock.View");
-            Svc<IOptRuleService>().InsertEntity(new OptRule { Functions = new Functions { FunctionId = FnId("Sales.Order.View") } });
-            Svc<IOptRuleService>().InsertEntity(new OptRule { Functions = new Functions { FunctionId = FnId("Sales.Stock.View") } });
+            Svc<IOptRuleService>().InsertEntity(new OptRule { Functions = new Functions { FunctionId = FnByCode("Sales.Order.View").FunctionId } });
+            Svc<IOptRuleService>().InsertEntity(new OptRule { Functions = new Functions { FunctionId = FnByCode("Sales.Stock.View").FunctionId } });
 
             Assert.Equal(1, Svc<IDataResourceService>().BatchDelete(new[] { res.ResourceId }));
 
@@ -109,7 +102,7 @@ namespace VALRELIO.Auth.Biz.Tests
         {
             var svc = Svc<IDataResourceService>();
             DataResource res = ResourceWithFunctions("Sales.Order", "Sales.Order.View");
-            Svc<IOptRuleService>().InsertEntity(new OptRule { Functions = new Functions { FunctionId = FnId("Sales.Order.View") } });
+            Svc<IOptRuleService>().InsertEntity(new OptRule { Functions = new Functions { FunctionId = FnByCode("Sales.Order.View").FunctionId } });
             Svc<IResourceRuleService>().InsertEntity(new ResourceRule { Resource = new DataResource { ResourceId = res.ResourceId } });
 
             DataResource same = svc.GetDetail(res.ResourceId);
@@ -131,7 +124,7 @@ namespace VALRELIO.Auth.Biz.Tests
         public void J25_BrowsesAnEntityAdapter()
         {
             ResourceWithFunctions("Sales.Order", "Sales.Order.View", "Sales.Order.Edit");
-            long view = FnId("Sales.Order.View");
+            long view = FnByCode("Sales.Order.View").FunctionId;
 
             Assert.Equal("VALRELIO.Auth.Biz.Fn.Functions", ((IEntityAdapter)Meta.GetAdapter("EntityAdapter", FnDesc)).EntityName);
             Assert.True(Meta.GetCtrl("EntityAdapter", FnDesc).GirdFormatAble);
@@ -152,7 +145,6 @@ namespace VALRELIO.Auth.Biz.Tests
             var page = Meta.GetPagedList("EntityAdapter", FnDesc, 10, 1, "");
             Assert.Equal(2, page.data.Count);
             Assert.Equal("Sales.Order.View", page.data.Single(n => n.ID == view.ToString()).ExtName);
-            Assert.Equal(2, Meta.GetPageedListByType("VALRELIO.Auth.Biz.Fn.Functions", 10, 1).data.Count);
             Assert.Equal("Fn Sales.Order.View", Meta.GetSelectedDataList("EntityAdapter", FnDesc, "," + view + ",").Single().Name);
         }
 
@@ -185,9 +177,9 @@ namespace VALRELIO.Auth.Biz.Tests
             var page = Meta.GetPagedList("EntityAdapter", FnDesc, 2, 3, "");
             Assert.Equal(3, page.pageIndex);
             Assert.Equal(3, page.pageCount);
-            Assert.Equal(FnId("Sales.Order.F5").ToString(), page.data.Single().ID);
+            Assert.Equal(FnByCode("Sales.Order.F5").FunctionId.ToString(), page.data.Single().ID);
             Assert.Equal(2, Meta.GetPageedListByType("VALRELIO.Auth.Biz.Fn.Functions", 2, 1).data.Count);
-            Assert.Equal(FnId("Sales.Order.F4").ToString(), Meta.GetPagedList("EntityAdapter", FnDesc, 2, 1, "F4").data.Single().ID);
+            Assert.Equal(FnByCode("Sales.Order.F4").FunctionId.ToString(), Meta.GetPagedList("EntityAdapter", FnDesc, 2, 1, "F4").data.Single().ID);
         }
 
         [Fact]

@@ -1,13 +1,19 @@
 using System;
+using System.Linq;
 using System.Reflection;
+using VALRELIO.Auth.Biz.Entities;
 using VALRELIO.Auth.Biz.Fn.Entities;
+using VALRELIO.Auth.Biz.Fn.Services;
 using VALRELIO.Auth.Biz.Res.Entities;
 using VALRELIO.Auth.Biz.Services;
 using VALRELIO.Auth.Biz.Utils;
 using VALRELIO.Org.Entities;
 using VALRELIO.Org.Services;
+using VALRELIO.Runtime.Biz.Query;
 using VALRELIO.Runtime.Biz.Service;
+using VALRELIO.Runtime.Common.Context;
 using VALRELIO.Runtime.DataService;
+using VALRELIO.Services.Identification;
 using Xunit;
 
 [assembly: CollectionBehavior(DisableTestParallelization = true)]
@@ -25,6 +31,17 @@ namespace VALRELIO.Auth.Biz.Tests
         }
 
         protected static T Svc<T>() { return ServiceFactory.GetService<T>(); }
+
+        /// <summary>The session of the administrator (user "0").</summary>
+        protected static void LoginAdmin() { DataContextManager.SessionContext = new SessionContext("0", 2052, "t"); }
+
+        protected static OguParams Ogu(OguType type, long id) { return new OguParams { OguID = id, OguType = (int)type }; }
+
+        /// <summary>The stored function with that full code, or null.</summary>
+        protected static Functions FnByCode(string code)
+        {
+            return Svc<IFunctionsService>().GetEntityList(new Criteria().SetFilter(Filter.Equal("FullCode", code))).SingleOrDefault();
+        }
 
         /// <summary>A stored organisation: Head office (1) with Sales (2) below it; role group All with Managers below;
         /// role Boss in Managers; users Ann (in Sales, role Boss) and Bob (in Head office).</summary>

@@ -86,6 +86,8 @@ namespace VALRELIO.Auth.Biz.Utils
         /// </summary>
         public static readonly string LogDirectory = Path.Combine(AppDomain.CurrentDomain.BaseDirectory, "Log");
 
+        private static readonly object fileLock = new object();
+
         /// <summary>
         /// 写入日志：写入系统日志，并追加到日志文件 Log/auth.log
         /// </summary>
@@ -93,7 +95,7 @@ namespace VALRELIO.Auth.Biz.Utils
         public void WriteFileLog(string log)
         {
             logger.WriteSystemLog(LogLevel.Info, log);
-            lock (LogDirectory)
+            lock (fileLock)
             {
                 Directory.CreateDirectory(LogDirectory);
                 File.AppendAllText(Path.Combine(LogDirectory, "auth.log"),
@@ -106,7 +108,7 @@ namespace VALRELIO.Auth.Biz.Utils
         /// </summary>
         public int ClearLogFiles()
         {
-            lock (LogDirectory)
+            lock (fileLock)
             {
                 if (!Directory.Exists(LogDirectory)) return 0;
                 string[] files = Directory.GetFiles(LogDirectory, "*.log");

@@ -77,13 +77,6 @@ namespace VALRELIO.Services.Common.Services
             return base.UpdateEntity(entity);
         }
 
-        protected override int SaveChanges(ModuleTree entity)
-        {
-            if (entity.ID > 0 && GetEntity(entity.ID) != null) return UpdateEntity(entity);
-            InsertEntity(entity);
-            return 1;
-        }
-
         private void SetFullCode(ModuleTree entity)
         {
             if (string.IsNullOrEmpty(entity.Code)) return; // FullCode given as is

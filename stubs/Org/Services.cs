@@ -29,7 +29,7 @@ namespace VALRELIO.Org.Services
         {
             var ids = ServiceFactory.GetService<IRoleCacheUserService>()
                 .GetEntityList(new Criteria().SetFilter(Filter.Equal(RoleCacheUser.P_UserId, userId))).Select(r => r.RoleId).ToList();
-            return Roles().Where(r => ids.Contains(r.RoleId) && Valid(r.State)).ToList();
+            return Roles().Where(r => ids.Contains(r.RoleId) && Valid(r.State)).OrderBy(r => r.RoleId).ToList();
         }
 
         /// <summary>Ids on a full path "1/3/7".</summary>
@@ -99,14 +99,6 @@ namespace VALRELIO.Org.Services
             if (old != null && (old.FullDeptId != entity.FullDeptId || old.FullDeptName != entity.FullDeptName))
                 foreach (var child in Children(entity.DeptId)) UpdateEntity(child);
             return n;
-        }
-
-        /// <summary>Inserts (new key) or updates through the overrides above, so the paths are kept.</summary>
-        protected override int SaveChanges(Dept entity)
-        {
-            if (entity.DeptId > 0 && GetEntity(entity.DeptId) != null) return UpdateEntity(entity);
-            InsertEntity(entity);
-            return 1;
         }
 
         private void SetPath(Dept entity)
@@ -241,14 +233,6 @@ namespace VALRELIO.Org.Services
             return n;
         }
 
-        /// <summary>Inserts (new key) or updates through the overrides above, so the paths are kept.</summary>
-        protected override int SaveChanges(RoleGroup entity)
-        {
-            if (entity.RoleGroupId > 0 && GetEntity(entity.RoleGroupId) != null) return UpdateEntity(entity);
-            InsertEntity(entity);
-            return 1;
-        }
-
         private void SetPath(RoleGroup entity)
         {
             var parent = entity.ParentRoleGroupId > 0 ? GetEntity(entity.ParentRoleGroupId) : null;
@@ -287,14 +271,6 @@ namespace VALRELIO.Org.Services
             return base.UpdateEntity(entity);
         }
 
-        /// <summary>Inserts (new key) or updates through the overrides above, so the paths are kept.</summary>
-        protected override int SaveChanges(Role entity)
-        {
-            if (entity.RoleId > 0 && GetEntity(entity.RoleId) != null) return UpdateEntity(entity);
-            InsertEntity(entity);
-            return 1;
-        }
-
         private static void SetGroupPath(Role entity)
         {
             var group = entity.RoleGroupId > 0 ? ServiceFactory.GetService<IRoleGroupService>().GetEntity(entity.RoleGroupId) : null;
@@ -313,7 +289,7 @@ namespace VALRELIO.Org.Services
     {
         public RoleCacheUserService() : base(RoleCacheUser.METADATA_NAME) { }
 
-        public Role[] GetRolesByUserId(long userId) { return OrgData.RolesOfUser(userId).OrderBy(r => r.RoleId).ToArray(); }
+        public Role[] GetRolesByUserId(long userId) { return OrgData.RolesOfUser(userId).ToArray(); }
     }
 
     [Business("VALRELIO.Org.OrgObject", MetadataRuntimeType.Service)]
@@ -382,7 +358,7 @@ namespace VALRELIO.Org.Services
     {
         protected override string GetMetadataName() { return "VALRELIO.Org.OrgAPI"; }
 
-        public Role[] GetUserRoleList(long userId) { return OrgData.RolesOfUser(userId).OrderBy(r => r.RoleId).ToArray(); }
+        public Role[] GetUserRoleList(long userId) { return OrgData.RolesOfUser(userId).ToArray(); }
 
         public Dept[] GetUserBelonesDeptList(long userId, bool includeAncestors, bool includeDummy, bool includeDisabled, bool includeDisabledRels)
         {

@@ -10,34 +10,23 @@ using VALRELIO.Runtime.DataObject.Enums;
 namespace VALRELIO.Runtime.DataObject.Entity
 {
     [Serializable]
-    public abstract class AbstractEntity : ISerializable
+    public abstract class AbstractEntity
     {
         protected AbstractEntity() { }
+        /// <summary>The deserialization constructor that the component's entities chain to; nothing deserializes here.</summary>
         protected AbstractEntity(SerializationInfo info, StreamingContext context) { }
-        public virtual void GetObjectData(SerializationInfo info, StreamingContext context) { }
     }
 
     /// <summary>Entity whose properties live in a bag keyed by property name.</summary>
     [Serializable]
     public abstract class VALRELIOEntity : AbstractEntity, ICloneable
     {
-        private const string TypeKey = "$TypeName";
         private Dictionary<string, object> values = new Dictionary<string, object>();
         private string typeName;
 
         protected VALRELIOEntity(string typeName) { this.typeName = typeName; }
 
-        protected VALRELIOEntity(SerializationInfo info, StreamingContext context) : base(info, context)
-        {
-            foreach (SerializationEntry e in info)
-                if (e.Name == TypeKey) typeName = (string)e.Value; else values[e.Name] = e.Value;
-        }
-
-        public override void GetObjectData(SerializationInfo info, StreamingContext context)
-        {
-            info.AddValue(TypeKey, typeName);
-            foreach (var kv in values) info.AddValue(kv.Key, kv.Value);
-        }
+        protected VALRELIOEntity(SerializationInfo info, StreamingContext context) : base(info, context) { }
 
         public string GetTypeName() { return typeName; }
 
@@ -196,7 +185,7 @@ namespace VALRELIO.Runtime.DataObject.Enums
 {
     /// <summary>Entity enum: named string values, registered per metadata name.</summary>
     [Serializable]
-    public abstract class VALRELIOEnum : ISerializable
+    public abstract class VALRELIOEnum
     {
         private readonly string metadataName;
 
@@ -208,23 +197,11 @@ namespace VALRELIO.Runtime.DataObject.Enums
             EnumFactory.Register(this);
         }
 
-        protected VALRELIOEnum(SerializationInfo info, StreamingContext context)
-        {
-            metadataName = info.GetString("MetadataName");
-            Name = info.GetString("Name");
-            Value = info.GetString("Value");
-        }
+        protected VALRELIOEnum(SerializationInfo info, StreamingContext context) { }
 
         public string MetadataName { get { return metadataName; } }
         public string Name { get; private set; }
         public string Value { get; private set; }
-
-        public virtual void GetObjectData(SerializationInfo info, StreamingContext context)
-        {
-            info.AddValue("MetadataName", metadataName);
-            info.AddValue("Name", Name);
-            info.AddValue("Value", Value);
-        }
 
         protected static ArrayList InnerGetEnumItems(string metadataName) { return new ArrayList(EnumFactory.Items(metadataName)); }
 
@@ -261,7 +238,7 @@ namespace VALRELIO.Runtime.DataObject.Enums
                 List<VALRELIOEnum> list;
                 if (!items.TryGetValue(metadataName, out list))
                 {
-                    var t = VALRELIO.Runtime.Biz.Service.TypeCatalog.FindByMetadataName(metadataName);
+                    var t = VALRELIO.Runtime.Biz.Service.TypeCatalog.FindEntity(metadataName);
                     if (t != null) System.Runtime.CompilerServices.RuntimeHelpers.RunClassConstructor(t.TypeHandle);
                     items.TryGetValue(metadataName, out list);
                 }

@@ -2,8 +2,6 @@
 //
 // Public API for tests and hosts:
 //   MetadataHelper.Instance.SetExtData(entityName, key, value)     ExtData of an entity (e.g. "TargetEntityPath").
-//   MetadataHelper.Instance.SetQueryEntity(queryName, entityName)  the stored entity behind a query view (default: the
-//                                                                  entity named like the query without "Query"/trailing words).
 //   MetadataEngineFactory.Register(name, obj)                      objects answered by MetadataEngineFactory.Engine.GetObject<T>(name).
 using System;
 using System.Collections.Generic;
@@ -77,7 +75,6 @@ namespace VALRELIO.Runtime.DataObject
     {
         private static readonly MetadataHelper instance = new MetadataHelper();
         private readonly Dictionary<string, Dictionary<string, string>> extData = new Dictionary<string, Dictionary<string, string>>();
-        private readonly Dictionary<string, string> queryEntities = new Dictionary<string, string>();
 
         public static MetadataHelper Instance { get { return instance; } }
 
@@ -90,8 +87,6 @@ namespace VALRELIO.Runtime.DataObject
                 d[key] = value;
             }
         }
-
-        public void SetQueryEntity(string queryName, string entityName) { lock (queryEntities) queryEntities[queryName] = entityName; }
 
         public IEntityInfo GetEntityInfo(string fullName) { return Info(EntityMeta.Find(fullName)); }
         public IEntityInfo GetEntityInfo(Type entityType) { return entityType == null ? null : Info(EntityMeta.Of(entityType)); }
@@ -111,9 +106,6 @@ namespace VALRELIO.Runtime.DataObject
         internal IEntityInfo BehindQuery(EntityMeta m)
         {
             if (!m.IsQuery) return Info(m);
-            string target;
-            lock (queryEntities) queryEntities.TryGetValue(m.Name, out target);
-            if (target != null) return GetEntityInfo(target);
             string name = m.Name.EndsWith("Query", StringComparison.Ordinal) ? m.Name.Substring(0, m.Name.Length - 5) : m.Name;
             while (name.Length > 0 && name != m.Name)
             {

@@ -113,15 +113,14 @@ namespace VALRELIO.Runtime.Biz.Query
                     {
                         string v = Convert.ToString(Value) ?? "";
                         if (v.Length == 0) return Kind == Kinds.Like ? "1=1" : "1=0";
-                        string esc = v; // a '%' that the caller writes is a wildcard
-                        string pattern;
+                        string pattern; // a '%' that the caller writes is a wildcard
                         switch (Mode)
                         {
-                            case MatchMode.Start: pattern = esc + "%"; break;
-                            case MatchMode.End: pattern = "%" + esc; break;
-                            case MatchMode.Exact: pattern = esc; break;
+                            case MatchMode.Start: pattern = v + "%"; break;
+                            case MatchMode.End: pattern = "%" + v; break;
+                            case MatchMode.Exact: pattern = v; break;
                             case MatchMode.BeginsWithAndEndsWith: pattern = v.Replace("*", "%"); break;
-                            default: pattern = "%" + esc + "%"; break;
+                            default: pattern = "%" + v + "%"; break;
                         }
                         string col = r.Column(Property, Alias);
                         string expr = col + " LIKE " + r.Value(pattern);

@@ -303,7 +303,5 @@ namespace VALRELIO.Runtime.Biz.Service
                 return t;
             }
         }
-
-        public static Type FindByMetadataName(string name) { return FindEntity(name); }
     }
 }

@@ -454,7 +454,7 @@ namespace VALRELIO.Runtime.DataService
             if (c != null) foreach (var s in c.Sorts) order.Add(m.Column(s.Key) + (s.Value ? " ASC" : " DESC"));
             if (m.Key != null && m.HasColumn(m.Key.Name)) order.Add(m.KeyColumn + (keyDesc ? " DESC" : " ASC"));
             if (order.Count > 0) sql += " ORDER BY " + string.Join(", ", order);
-            if (limit > 0) sql += " LIMIT " + limit + " OFFSET " + Math.Max(0, offset);
+            if (limit > 0) { sql += " LIMIT @limit OFFSET @offset"; pars["@limit"] = limit; pars["@offset"] = Math.Max(0, offset); }
             return Database.Query(sql, pars);
         }
 

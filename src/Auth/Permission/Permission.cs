@@ -1,7 +1,5 @@
 // Auth product (own code): auth items of business components and the checks made against them.
 using System;
-using System.Collections.Generic;
-using System.Reflection;
 using System.Threading;
 using VALRELIO.Auth.Core.Adapter;
 using VALRELIO.Auth.Permission.Impl;
@@ -53,22 +51,15 @@ namespace VALRELIO.Auth.Permission
         }
     }
 
-    /// <summary>An entity's type, key and property values, offered to the data check.</summary>
+    /// <summary>An entity's key, offered to the data check.</summary>
     public class PropertysCheckInfo
     {
         public string Key { get; private set; }
-        public IDictionary<string, object> Values { get; private set; }
 
         public PropertysCheckInfo(VALRELIOEntity entity)
         {
             if (entity == null) throw new ArgumentNullException("entity");
             Key = EntityAdapter.KeyOf(entity).ToString();
-            Values = new Dictionary<string, object>();
-            foreach (string name in Serialization.JsonSerializer.PropertyNames(entity.GetType()))
-            {
-                PropertyInfo p = entity.GetType().GetProperty(name, BindingFlags.Public | BindingFlags.Instance);
-                Values[name] = p != null && p.GetIndexParameters().Length == 0 ? p.GetValue(entity) : entity.Get(name);
-            }
         }
     }
 

@@ -240,10 +240,9 @@ namespace VALRELIO.Auth.Core.Adapter
             Filter f = string.IsNullOrEmpty(condition) || nameProp == keyProp ? null : Filter.Like(nameProp, condition);
             object svc = Service();
             IQueryService q = svc as IQueryService;
-            IQueryEntityService qe = svc as IQueryEntityService;
-            total = q != null ? q.GetEntityListCount(Crit(f, sort)) : qe.GetEntityListCount(Crit(f, sort));
-            IPagedList page = q != null ? q.GetPagedEntityList(Crit(f, sort), pageSize, pageIndex, false)
-                : qe.GetPagedEntityList(Crit(f, sort), pageSize, pageIndex, false);
+            IPagedList page = q != null ? q.GetPagedEntityList(Crit(f, sort), pageSize, pageIndex, true)
+                : ((IQueryEntityService)svc).GetPagedEntityList(Crit(f, sort), pageSize, pageIndex, true);
+            total = page == null ? 0 : page.TotalCount;
             return ToRes(page == null || page.Entities == null ? new List<object>() : page.Entities);
         }
     }

@@ -111,7 +111,7 @@ namespace VALRELIO.Auth.Core.Adapter
                 if (Users)
                 {
                     result.AddRange(ServiceFactory.GetService<IUserRelService>().GetUsersInDept(id, false, true, true)
-                        .Select(u => new AuthResEntity { ID = u.UserId.ToString(), Name = u.UserName, Type = UserType, ParentID = pid, IsLeaf = true, ExtData = u.UserCode }));
+                        .Select(u => new AuthResEntity { ID = u.UserId.ToString(), Name = u.UserName, Type = UserType, IsLeaf = true, ExtData = u.UserCode }));
                 }
             }
             else if (type == GroupType && Groups)
@@ -120,7 +120,7 @@ namespace VALRELIO.Auth.Core.Adapter
                 if (Roles)
                 {
                     result.AddRange(ServiceFactory.GetService<IRoleService>().GetChildRoles(id)
-                        .Select(r => new AuthResEntity { ID = r.RoleId.ToString(), Name = r.Name, Type = RoleType, ParentID = pid, IsLeaf = true }));
+                        .Select(r => new AuthResEntity { ID = r.RoleId.ToString(), Name = r.Name, Type = RoleType, IsLeaf = true }));
                 }
             }
             result.ForEach(r => r.ParentID = pid);
