@@ -41,7 +41,7 @@ namespace VALRELIO.Auth.Biz.Tests
         [Fact]
         public void J1_ChecksTheGrantedUserOnly_AlsoForTheSessionUser()
         {
-            // Ann gets a second place (UserRel 3) before Carl (user 3, UserRel 4) joins her department.
+            // Ann gets a second place (UserRel 3) before Carl (UserRel 4) joins her department.
             Svc<IUserRelService>().InsertEntity(new UserRel { UserId = o.Ann.UserId, DeptId = o.Head.DeptId });
             var carl = new User { Name = "Carl" };
             Svc<IUserService>().InsertEntity(carl);
@@ -90,7 +90,7 @@ namespace VALRELIO.Auth.Biz.Tests
             Assert.True(Grant(OguType.User, o.Bob.UserId));
             var units = api.GetFnPermittedOrgUnits("Sales.Order.Approve");
             Assert.Equal(new[] { "Bob", "Sales" }, units.Select(u => u.Name).OrderBy(n => n));
-            Assert.Equal(o.Head.DeptId + "/" + o.Sales.DeptId, units.Single(u => u.Name == "Sales").FullId);
+            Assert.Equal(o.Sales.FullDeptId, units.Single(u => u.Name == "Sales").FullId);
             Assert.Equal(new[] { o.Bob.UserId }, api.GetFnPermittedUsers("Sales.Order.Approve").Select(u => u.Id));
 
             long resId = Svc<IDataResourceService>().GetEntityList(new Criteria().SetFilter(Filter.Equal("FullCode", "Sales.Order"))).Single().ResourceId;
@@ -104,7 +104,7 @@ namespace VALRELIO.Auth.Biz.Tests
         [Fact]
         public void Inheritance_GoesUpThroughParentDepartments()
         {
-            // Depts 3..13 are roots, so dept 13 does not lie below dept 3 (paths are compared by whole ids).
+            // Eleven root depts: the last one's id holds the first one's digits (e.g. 8 and 18), yet it does not lie below it.
             var depts = Svc<IDeptService>();
             Dept d3 = null, d13 = null;
             for (int i = 3; i <= 13; i++) { var d = new Dept { Name = "D" + i }; depts.InsertEntity(d); if (i == 3) d3 = d; d13 = d; }
@@ -118,6 +118,56 @@ namespace VALRELIO.Auth.Biz.Tests
             Assert.False(Check(o.Bob, "Sales.Order.View")); // not down
             Assert.True(Grant(OguType.Dept, d3.DeptId, "Sales.Order.View"));
             Assert.False(Check(carl, "Sales.Order.View"));
+        }
+
+        [Fact]
+        public void MembersAddedAfterTheFirstCheck_GetTheirOwnGrants()
+        {
+            Assert.False(Check(o.Ann));
+            var paint = new Dept { Name = "Paint", ParentDeptId = o.Head.DeptId };
+            Svc<IDeptService>().InsertEntity(paint);
+            var inspector = new Role { Name = "Inspector", RoleGroupId = o.Managers.RoleGroupId };
+            Svc<IRoleService>().InsertEntity(inspector);
+            var gus = new User { Name = "Gus" };
+            var hal = new User { Name = "Hal" };
+            Svc<IUserService>().InsertEntity(gus);
+            Svc<IUserService>().InsertEntity(hal);
+            Svc<IUserRelService>().InsertEntity(new UserRel { UserId = gus.UserId, DeptId = o.Sales.DeptId });
+            Svc<IUserRelService>().InsertEntity(new UserRel { UserId = hal.UserId, DeptId = paint.DeptId });
+            Svc<IRoleCacheUserService>().InsertEntity(new RoleCacheUser { UserId = gus.UserId, RoleId = inspector.RoleId });
+
+            Assert.True(Grant(OguType.User, gus.UserId));
+            Assert.True(Grant(OguType.Role, inspector.RoleId, "Sales.Order.View"));
+            Assert.True(Grant(OguType.Dept, paint.DeptId));
+            Assert.True(Check(gus) && Check(gus, "Sales.Order.View") && Check(hal));
+            Assert.Equal(new[] { "Sales.Order.Approve", "Sales.Order.View" }, api.GetPermittedFunctions(new User { UserId = gus.UserId }).Select(f => f.FullCode).OrderBy(c => c));
+        }
+
+        [Fact]
+        public void AnIdHoldingAnothersDigits_NamesAnotherOrgUnit()
+        {
+            var clerk = new Role { Name = "Clerk", RoleGroupId = o.All.RoleGroupId }; Svc<IRoleService>().InsertEntity(clerk);
+            // J4: a root role group whose id holds the digits of another root group's id does not inherit its range.
+            var groups = Svc<IRoleGroupService>();
+            var first = new RoleGroup { Name = "First" }; groups.InsertEntity(first);
+            var last = first;
+            while (!last.RoleGroupId.ToString().Contains(first.RoleGroupId.ToString()) || last == first) { last = new RoleGroup { Name = "G" }; groups.InsertEntity(last); }
+            var role = new Role { Name = "R", RoleGroupId = last.RoleGroupId }; Svc<IRoleService>().InsertEntity(role);
+            Svc<IRoleCacheUserService>().InsertEntity(new RoleCacheUser { UserId = o.Bob.UserId, RoleId = role.RoleId });
+            Assert.True(api.RegFunctionOfOrgType(NewFunction("Sales.Order.ForDepts"), OguType.Dept));
+            var grp = Ogu(OguType.RoleGroup, first.RoleGroupId);
+            Assert.True(api.AccreditFn(grp, "Sales.Order.ForDepts"));
+            Assert.True(api.AccreditWithRangeOfOrgType(grp, "Sales.Order.ForDepts", new[] { new OptRuleDetail { ObjID = o.Sales.DeptId.ToString(), FullType = "Org.Dept" } }));
+            Assert.Empty(api.GetPermissionRangeOfOrgType(new User { UserId = o.Bob.UserId }, "Sales.Order.ForDepts"));
+
+            // J22: a role in All is outside a sub-admin range of role group Managers, whatever their ids.
+            var svc = Svc<IDispenseRuleService>();
+            var cmd = new SetDispenseCmdData();
+            cmd.ID.Add(svc.RegDispense(new[] { new DispenseRule { User = new User { UserId = o.Ann.UserId } } }).Single());
+            cmd.OrgObjects.Add(new DispenseObject { ObjectId = o.Managers.RoleGroupId, ObjectType = (int)OrgTypes.RoleGroup, ObjectFullCode = o.Managers.FullRoleGroupId });
+            svc.SetDispenseRange(cmd);
+            Assert.True(AuthContext.Login(o.AnnRel.UserRelId));
+            Assert.Equal(new[] { "Boss" }, svc.GetCurrentDispenseOrgUnits(new[] { o.Boss, clerk }.Select(r => new OrgUnit { Id = r.RoleId, ObjType = (int)OrgTypes.Role }).ToArray()).Select(u => u.Name));
         }
 
         [Fact]

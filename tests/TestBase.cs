@@ -1,6 +1,5 @@
 using System;
 using System.Linq;
-using System.Reflection;
 using VALRELIO.Auth.Biz.Entities;
 using VALRELIO.Auth.Biz.Fn.Entities;
 using VALRELIO.Auth.Biz.Fn.Services;
@@ -26,8 +25,6 @@ namespace VALRELIO.Auth.Biz.Tests
         protected TestBase()
         {
             Database.Use("Data Source=t" + Guid.NewGuid().ToString("N") + ";Mode=Memory;Cache=Shared");
-            // The component builds its map of the organisation once per process; each test has a fresh database.
-            typeof(OguMapItemList).GetField("_instance", BindingFlags.NonPublic | BindingFlags.Static).SetValue(null, null);
         }
 
         protected static T Svc<T>() { return ServiceFactory.GetService<T>(); }

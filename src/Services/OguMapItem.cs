@@ -21,7 +21,7 @@ namespace VALRELIO.Auth.Biz.Services
         }
 
         /// <summary>
-        /// Path-like code ("1/3/7") that OguMapItemList compares by leading whole segments.
+        /// Path-like code that containment checks in OguMapItemList compare by substring.
         /// </summary>
         public string OguFullCode
         {

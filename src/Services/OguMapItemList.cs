@@ -10,8 +10,8 @@ using VALRELIO.Runtime.Biz.Query;
 namespace VALRELIO.Auth.Biz.Services
 {
     /// <summary>
-    /// Flat list of active users, departments, roles and role groups, built once and shared so
-    /// inheritance can be resolved by full code and parent ID.
+    /// Flat list of active users, departments, roles and role groups, built once and shared (and
+    /// reloaded when a node it is given is missing) so inheritance can be resolved by full code and parent ID.
     /// </summary>
     internal class OguMapItemList : List<OguMapItem>
     {
@@ -108,6 +108,8 @@ namespace VALRELIO.Auth.Biz.Services
         /// </summary>
         internal List<OguMapItem> GetAllInheritItems(List<OguMapItem> lst)
         {
+            // The organisation changes while the map is shared: a given node it lacks reloads it.
+            if (lst.Any(n => !this.Any(i => i.OguType == n.OguType && i.OguID == n.OguID && i.OguFullCode == n.OguFullCode))) Reload();
             // Departments and users share one code tree, roles and role groups another, so each
             // side is matched only against its own kind.
             var depts = lst.Where(item => item.OguType == OguType.Dept || item.OguType == OguType.User).ToList();
@@ -117,11 +119,11 @@ namespace VALRELIO.Auth.Biz.Services
             depts.OrderByDescending(item => item.OguFullCode.Length);
             roleGrp.OrderByDescending(item => item.OguFullCode.Length);
 
-            // A department or role group counts as inherited when its full path starts some given
-            // node's path at a '/' boundary, e.g. department 1 for a given user in "1/2" (not for "13").
-            // Users and roles are taken only as given (same id): other users and roles are not inherited.
-            var userResult = this.Where(i => (i.OguType == OguType.Dept && depts.Select(item => item.OguFullCode + "/").Any(tmpstr => tmpstr.StartsWith(i.OguFullCode + "/"))) || (i.OguType == OguType.User && depts.Any(item => item.OguType == OguType.User && item.OguID == i.OguID)));
-            var depResult = this.Where(i => (i.OguType == OguType.RoleGroup && roleGrp.Select(item => item.OguFullCode + "/").Any(tmpstr => tmpstr.StartsWith(i.OguFullCode + "/"))) || (i.OguType == OguType.Role && roleGrp.Any(item => item.OguType == OguType.Role && item.OguID == i.OguID)));
+            // A node counts as inherited when its full code is a substring of some given node's
+            // full code, e.g. a department coded 01 matches a given user coded 0102. Users and
+            // roles are taken only as given (same id): other users and roles are not inherited.
+            var userResult = this.Where(i => depts.Select(item => item.OguFullCode).Any(tmpstr => tmpstr.Contains(i.OguFullCode)) && (i.OguType == OguType.Dept || i.OguType == OguType.User && depts.Any(item => item.OguType == OguType.User && item.OguID == i.OguID)));
+            var depResult = this.Where(i => (i.OguType == OguType.RoleGroup || i.OguType == OguType.Role && roleGrp.Any(item => item.OguType == OguType.Role && item.OguID == i.OguID)) && roleGrp.Select(item => item.OguFullCode).Any(tmpstr => tmpstr.Contains(i.OguFullCode)));
 
             // Distinct compares references, so a node is dropped only if the same instance appears
             // twice.

@@ -32,7 +32,14 @@ namespace VALRELIO.Org.Services
             return Roles().Where(r => ids.Contains(r.RoleId) && Valid(r.State)).OrderBy(r => r.RoleId).ToList();
         }
 
-        /// <summary>Ids on a full path "1/3/7".</summary>
+        /// <summary>The next id of the one sequence shared by users, departments, roles and role groups, so that an id
+        /// names one org unit.</summary>
+        internal static long NextId() { return VALRELIO.Runtime.DataService.Database.Insert("INSERT INTO \"OrgId\" DEFAULT VALUES", null); }
+
+        /// <summary>An id as a path segment, fixed-width so that no segment can be read inside another ("000003").</summary>
+        internal static string Segment(long id) { return id.ToString("D6", CultureInfo.InvariantCulture); }
+
+        /// <summary>Ids on a full path "000001/000003/000007".</summary>
         internal static List<long> PathIds(string fullId)
         {
             var ids = new List<long>();
@@ -67,6 +74,7 @@ namespace VALRELIO.Org.Services
         {
             if (entity.State == null) entity.State = UserState.Valid;
             if (entity.Sex == null) entity.Sex = Gender.Unknown;
+            if (entity.UserId == 0) entity.UserId = OrgData.NextId();
             return base.InsertEntity(entity);
         }
 
@@ -82,12 +90,9 @@ namespace VALRELIO.Org.Services
         {
             if (entity.NodeType == null) entity.NodeType = DeptNodeType.Dept;
             if (entity.State == null) entity.State = DeptState.Valid;
+            if (entity.DeptId == 0) entity.DeptId = OrgData.NextId();
             SetPath(entity);
-            long id = base.InsertEntity(entity);
-            entity.DeptId = id;
-            SetPath(entity);
-            base.UpdateEntity(entity);
-            return id;
+            return base.InsertEntity(entity);
         }
 
         /// <summary>Recomputes the paths of the dept, and of its descendants when they changed (rename or move).</summary>
@@ -105,7 +110,7 @@ namespace VALRELIO.Org.Services
         {
             var parent = entity.ParentDeptId > 0 ? GetEntity(entity.ParentDeptId) : null;
             if (parent != null) OrgData.CheckNoCycle(parent.FullDeptId, entity.DeptId, "Dept");
-            string id = entity.DeptId.ToString(CultureInfo.InvariantCulture);
+            string id = OrgData.Segment(entity.DeptId);
             entity.FullDeptId = parent == null ? id : parent.FullDeptId + "/" + id;
             entity.FullDeptName = parent == null ? entity.Name : parent.FullDeptName + "/" + entity.Name;
         }
@@ -208,12 +213,9 @@ namespace VALRELIO.Org.Services
         protected override long InsertEntity(RoleGroup entity)
         {
             if (entity.State == null) entity.State = RoleGroupState.Valid;
+            if (entity.RoleGroupId == 0) entity.RoleGroupId = OrgData.NextId();
             SetPath(entity);
-            long id = base.InsertEntity(entity);
-            entity.RoleGroupId = id;
-            SetPath(entity);
-            base.UpdateEntity(entity);
-            return id;
+            return base.InsertEntity(entity);
         }
 
         /// <summary>Recomputes the path; when it changed, also of the child groups and of the roles of the group.</summary>
@@ -237,7 +239,7 @@ namespace VALRELIO.Org.Services
         {
             var parent = entity.ParentRoleGroupId > 0 ? GetEntity(entity.ParentRoleGroupId) : null;
             if (parent != null) OrgData.CheckNoCycle(parent.FullRoleGroupId, entity.RoleGroupId, "RoleGroup");
-            string id = entity.RoleGroupId.ToString(CultureInfo.InvariantCulture);
+            string id = OrgData.Segment(entity.RoleGroupId);
             entity.FullRoleGroupId = parent == null ? id : parent.FullRoleGroupId + "/" + id;
         }
 
@@ -261,6 +263,7 @@ namespace VALRELIO.Org.Services
         protected override long InsertEntity(Role entity)
         {
             if (entity.State == null) entity.State = RoleState.Valid;
+            if (entity.RoleId == 0) entity.RoleId = OrgData.NextId();
             SetGroupPath(entity);
             return base.InsertEntity(entity);
         }

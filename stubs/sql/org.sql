@@ -1,5 +1,8 @@
 -- Stand-in of the VALRELIO platform (stubs/): Org tables and views, module tree. Idempotent.
--- States: '0' valid, '1' disabled. Full paths: ids from the root down to the node joined by '/'.
+-- States: '0' valid, '1' disabled. Full paths: ids from the root down to the node, six digits each, joined by '/'.
+-- Users, departments, roles and role groups take their ids from the one sequence OrgId.
+
+CREATE TABLE IF NOT EXISTS "OrgId"("Id" INTEGER PRIMARY KEY AUTOINCREMENT);
 
 CREATE TABLE IF NOT EXISTS "User"(
     "UserId" INTEGER PRIMARY KEY,
