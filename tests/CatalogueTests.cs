@@ -113,6 +113,31 @@ namespace VALRELIO.Auth.Biz.Tests
         }
 
         [Fact]
+        public void J7_J8_J12_DuplicateResourceUnknownFunctionAndGroupingAFunctionRegisteredWithoutOne()
+        {
+            var api = Svc<IAuthAPIService>();
+            Assert.True(api.RegDataResource(NewResource("Sales.Order")));
+            Assert.False(api.RegResourceAndFunction(NewResource("Sales.Order"), NewFunction("Sales.Order.Dup")));
+            Assert.Null(FnByCode("Sales.Order.Dup"));
+            Assert.False(api.AccreditFn(Ogu(OguType.User, 1), "No.Such.Function"));
+
+            Assert.True(api.RegFunction(NewFunction("Sales.Order.View"), "Sales.Order"));
+            Assert.True(api.RegFunction(NewFunction("Sales.Order.Edit"), "Sales.Order"));
+            var fns = Svc<IFunctionsService>();
+            var groups = Svc<IFnGroupService>();
+            var view = fns.GetEntity(FnByCode("Sales.Order.View").FunctionId);
+            view.FnGroup = new FnGroup { Id = groups.InsertEntity(new FnGroup { Code = "pay", Name = "Payments", Resource = view.Resource }) };
+            fns.UpdateEntity(view);
+            Assert.Equal("pay", FnByCode("Sales.Order.View").FnGroup.Code);
+
+            var label = new Label { LabelName = "Sales" };
+            Svc<ILabelService>().InsertEntity(label);
+            fns.BatchRegFunction(new[] { new Functions { DisplayName = "Edit", FullCode = "Sales.Order.Edit", ModuleCode = "Sales",
+                Label = new Label { LabelId = label.LabelId }, Resource = NewResource("Sales.Order"), FnGroup = new FnGroup { Code = "payaudit", Name = "Payments" } } });
+            Assert.Equal("payaudit", FnByCode("Sales.Order.Edit").FnGroup.Code);
+        }
+
+        [Fact]
         public void J8_GroupWithoutResourceFallsBackToBoolResource()
         {
             long id = Svc<IFnGroupService>().InsertEntity(new FnGroup { Code = "g", Name = "G" });

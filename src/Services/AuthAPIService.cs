@@ -697,8 +697,9 @@ namespace VALRELIO.Auth.Biz.Services
         protected override bool RegResourceAndFunction(DataResource DataRes, Functions Fn)
         {
             IDataResourceService DataResSvr = ServiceFactory.GetService<IDataResourceService>();
-            // The function is linked to the new resource id without checking the insert result.
+            // A resource that was not stored (e.g. -2 for a duplicate full code) stores no function.
             var resId = DataResSvr.InsertEntity(DataRes);
+            if (resId <= 0) { return false; }
             IFunctionsService FnSvr = ServiceFactory.GetService<IFunctionsService>();
             Fn.Resource = new DataResource { ResourceId = resId };
             var newId = FnSvr.InsertEntity(Fn);
@@ -869,9 +870,9 @@ namespace VALRELIO.Auth.Biz.Services
         [Generated]
         protected override bool AccreditFn(OguParams OGU, string FnFullCode)
         {
-            // BuildRegParam returns null when the function or rule service is not found, and that
-            // null is passed straight to RegRules.
+            // BuildRegParam returns null when the function or rule service is not found.
             var param = BuildRegParam(OGU, FnFullCode);
+            if (param == null) { return false; }
             IOptRuleService OptruleSvr = ServiceFactory.GetService<IOptRuleService>();
             RegRuleRetVal ret = OptruleSvr.RegRules(param);
             if (ret == null || ret.RuleIDs.Count <= 0) { return false; }

@@ -169,7 +169,8 @@ namespace VALRELIO.Runtime.Biz.Query
     {
         internal readonly List<KeyValuePair<string, bool>> Sorts = new List<KeyValuePair<string, bool>>();
         public Filter Filter { get; set; }
-        public Criteria SetFilter(Filter f) { Filter = f; return this; }
+        /// <summary>Sets the filter; a filter already set is kept, joined with AND.</summary>
+        public Criteria SetFilter(Filter f) { Filter = Filter == null ? f : Filter & f; return this; }
         public Criteria AddSort(string p, bool asc) { Sorts.Add(new KeyValuePair<string, bool>(p, asc)); return this; }
         public Criteria AddSortsDesc(params string[] p) { foreach (var s in p) AddSort(s, false); return this; }
     }

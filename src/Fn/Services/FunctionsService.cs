@@ -136,13 +136,13 @@ namespace VALRELIO.Auth.Biz.Fn.Services
             {
                 #region 处理资源
                 // Reads the stored record so the check below compares the group and resource as
-                // they are now, not as submitted; ff and ff.FnGroup must exist, or this throws.
+                // they are now, not as submitted; ff must exist, or this throws.
                 Functions ff = GetEntity(entity.FunctionId);
 
                 // When the stored resource differs from the stored group's resource, existing
                 // operation rules for this function point are deleted so none refer to the old
-                // pairing.
-                if (ff.FnGroup.Resource != null
+                // pairing. A function that had no group yet has no such pairing.
+                if (ff.FnGroup != null && ff.FnGroup.Resource != null
                     && ff.Resource.ResourceId != ff.FnGroup.Resource.ResourceId)
                 {
                     // Group type 1 accepts a differing resource only if the submitted resource
@@ -345,8 +345,7 @@ namespace VALRELIO.Auth.Biz.Fn.Services
                     if (!fg.ContainsKey(key))
                     {
                         Criteria c = new Criteria();
-                        // The second SetFilter call may replace the first, so whether Code still
-                        // filters depends on Criteria.SetFilter.
+                        // Both calls filter: SetFilter joins the second filter to the first with AND.
                         c.SetFilter(Filter.Equal("Code", funcx.FnGroup.Code));
                         c.SetFilter(Filter.Equal("Name", funcx.FnGroup.Name));
 
