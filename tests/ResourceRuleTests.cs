@@ -81,8 +81,11 @@ namespace VALRELIO.Auth.Biz.Tests
             var forced = NewTemplate(res.ResourceId, "Mine");
             forced.Code = detail.Code;
             forced.IsAll = true;
+            forced.TemplateDetails.Add(TplDetail("2"));
+            forced.TemplateDetails.Add(TplDetail("3"));
             Assert.Equal(id, svc.ForceInsertEntity(forced));
             Assert.True(svc.GetDetail(id).IsAll);
+            Assert.Equal(new[] { "2", "3" }, svc.GetDetail(id).TemplateDetails.Select(d => d.ObjID).OrderBy(x => x));
             Assert.Throws<AuthBizException>(() => svc.ForceInsertEntity(NewTemplate(res.ResourceId, "Nobody")));
 
             svc.UnForceInsertEntity(NewTemplate(Resource("Sales.Invoice").ResourceId, "Other"));

@@ -239,7 +239,8 @@ namespace VALRELIO.Runtime.Biz.Service
         public static string GetServiceDataSourceName(string entityName) { return "default"; }
     }
 
-    /// <summary>The VALRELIO.* assemblies: this one first, then the loaded ones and VALRELIO.*.dll of the base directory (plug-ins).</summary>
+    /// <summary>The assemblies on the platform: this one first, then the loaded ones that reference it (VALRELIO.*.dll of the base
+    /// directory are loaded first as plug-ins).</summary>
     internal static class TypeCatalog
     {
         private static List<Type> types;
@@ -261,7 +262,8 @@ namespace VALRELIO.Runtime.Biz.Service
                 }
             pluginsLoaded = true;
             var list = new List<Assembly> { own };
-            list.AddRange(AppDomain.CurrentDomain.GetAssemblies().Where(a => a != own && !a.IsDynamic && a.GetName().Name.StartsWith("VALRELIO.", StringComparison.Ordinal))
+            // The assemblies that build on the platform: those that reference this one, whatever their name.
+            list.AddRange(AppDomain.CurrentDomain.GetAssemblies().Where(a => a != own && !a.IsDynamic && a.GetReferencedAssemblies().Any(r => r.Name == own.GetName().Name))
                 .GroupBy(a => a.GetName().Name).Select(g => g.First()).OrderBy(a => a.GetName().Name, StringComparer.Ordinal));
             return list;
         }

@@ -65,7 +65,7 @@ namespace VALRELIO.Runtime.DataService
             return connection;
         }
 
-        /// <summary>Every embedded "*.sql" (not "*.named.sql"): the stubs assembly first, then the other VALRELIO.* assemblies.</summary>
+        /// <summary>Every embedded "*.sql" (not "*.named.sql"): the stubs assembly first, then the other assemblies on the platform.</summary>
         private static void RunScripts()
         {
             foreach (var asm in TypeCatalog.Assemblies())
@@ -525,8 +525,8 @@ namespace VALRELIO.Runtime.DataService
             try { return Database.ToDb(p.Info.GetValue(e)); } catch (Exception) { return Database.ToDb(e.Get(p.Name)); }
         }
 
-        /// <summary>Insert; key 0 takes the new id (written back). Child lists are saved.</summary>
-        public static long Insert(EntityMeta m, VALRELIOEntity e)
+        /// <summary>Insert; key 0 takes the new id (written back). Child lists are saved unless withChildren is false.</summary>
+        public static long Insert(EntityMeta m, VALRELIOEntity e, bool withChildren = true)
         {
             if (m.IsQuery) throw new InvalidOperationException(m.Name + " is a query entity (view); it cannot be inserted.");
             long key = m.KeyOf(e);
@@ -540,32 +540,28 @@ namespace VALRELIO.Runtime.DataService
             long id = Database.Insert(sql, pars);
             if (key == 0) key = id;
             m.SetKey(e, key);
-            SaveChildren(m, e, key);
+            if (withChildren) SaveChildren(m, e, key);
             return key;
         }
 
-        /// <summary>Update of the properties that the entity holds; child lists that were read or filled are saved.</summary>
+        /// <summary>Update of the properties that the entity holds. Child lists are not written: the services write their
+        /// child rows around updates and saves themselves.</summary>
         public static int Update(EntityMeta m, VALRELIOEntity e)
         {
             long key = m.KeyOf(e);
             var props = WritableProps(m, e, false);
             var pars = new Dictionary<string, object> { { "@k", key } };
-            int n;
-            if (props.Count == 0) n = Row(m, key) == null ? 0 : 1;
-            else
-            {
-                for (int i = 0; i < props.Count; i++) pars["@p" + i] = Value(props[i], e);
-                n = Database.Execute("UPDATE " + SqlRenderer.Quote(m.Table) + " SET " + string.Join(", ", props.Select((p, i) => SqlRenderer.Quote(p.Name) + " = @p" + i))
-                    + " WHERE " + m.KeyColumn + " = @k", pars);
-            }
-            if (n > 0) SaveChildren(m, e, key);
-            return n;
+            if (props.Count == 0) return Row(m, key) == null ? 0 : 1;
+            for (int i = 0; i < props.Count; i++) pars["@p" + i] = Value(props[i], e);
+            return Database.Execute("UPDATE " + SqlRenderer.Quote(m.Table) + " SET " + string.Join(", ", props.Select((p, i) => SqlRenderer.Quote(p.Name) + " = @p" + i))
+                + " WHERE " + m.KeyColumn + " = @k", pars);
         }
 
+        /// <summary>Insert or update of the row; like Update, child lists are not written.</summary>
         public static int Save(EntityMeta m, VALRELIOEntity e)
         {
             long key = m.KeyOf(e);
-            if (key == 0 || Row(m, key) == null) { Insert(m, e); return 1; }
+            if (key == 0 || Row(m, key) == null) { Insert(m, e, false); return 1; }
             return Update(m, e);
         }
 

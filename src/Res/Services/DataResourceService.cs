@@ -267,8 +267,6 @@ namespace VALRELIO.Auth.Biz.Res.Services
                        Condition.In("Functions", fns.Select(item => item.FunctionId).ToArray()));
                 }
                 EntityServiceUtils.DeleteEntity(this.DataSourceName, "VALRELIO.Auth.Biz.Res.Per.ResourceRule", Condition.Equal("Resource", source.ResourceId));
-                // The rules the entity was loaded with are gone too, so the save below does not write them back.
-                entity.ResourceRule.Clear();
             }
 
             ProcessDataResource(entity);
