@@ -106,6 +106,30 @@ namespace VALRELIO.Auth.Biz.Tests
         }
 
         [Fact]
+        public void J26_RestrictedSubAdminPicksTheUsersAndRolesInTheirRange()
+        {
+            var org = CreateOrg();
+            var clerk = new Role { Name = "Clerk", RoleGroupId = org.All.RoleGroupId };
+            Svc<IRoleService>().InsertEntity(clerk);
+            LoginAdmin();
+            var svc = Svc<IDispenseRuleService>();
+            var cmd = new SetDispenseCmdData();
+            cmd.ID.Add(svc.RegDispense(new[] { new DispenseRule { User = new User { UserId = org.Ann.UserId } } }).Single());
+            cmd.OrgObjects.Add(new DispenseObject { ObjectId = org.Sales.DeptId, ObjectType = (int)OrgTypes.Dept, ObjectFullCode = org.Sales.FullDeptId });
+            cmd.OrgObjects.Add(new DispenseObject { ObjectId = org.Managers.RoleGroupId, ObjectType = (int)OrgTypes.RoleGroup, ObjectFullCode = org.Managers.FullRoleGroupId });
+            svc.SetDispenseRange(cmd);
+
+            AuthContext.Login(org.AnnRel.UserRelId);
+            var picker = Svc<IMateDataServiceService>();
+            Assert.Equal(new[] { "Ann" }, picker.GetOguChild((int)VicType.UserAndDept, org.Sales.DeptId, OguType.Group).Select(n => n.Name));
+            Assert.DoesNotContain(picker.GetOguChild((int)VicType.UserAndDept, org.Head.DeptId, OguType.Group), n => n.Name == "Bob");
+            var role = Assert.Single(picker.GetOguChild((int)VicType.RoleGroupAndRole, org.Managers.RoleGroupId, OguType.RoleGroup));
+            Assert.True(role.Name == "Boss" && role.checkable);
+            var group = Assert.Single(picker.GetOguChild((int)VicType.RoleGroupAndRole, org.All.RoleGroupId, OguType.RoleGroup));
+            Assert.True(group.Name == "Managers" && !group.checkable);
+        }
+
+        [Fact]
         public void ScriptFunctionsOfOrgTypesAreForFullAdministratorsOnly()
         {
             var org = CreateOrg();

@@ -249,8 +249,8 @@ namespace VALRELIO.Auth.Biz.Services
                                 {
                                     // Only role groups on the path down to the granted group,
                                     // including the group itself, are kept, and they are never
-                                    // checkable. A role passes only when its ID equals the range
-                                    // object ID.
+                                    // checkable. A role passes when it lies in the granted group,
+                                    // tested on its path as in the Role case.
                                     string scopeFullId = orgFullId + "/";
                                     if (scopeFullId.IndexOf(itemRelatedId + "/") == 0)
                                     {
@@ -258,7 +258,7 @@ namespace VALRELIO.Auth.Biz.Services
                                         result.Add(item);
                                     }
                                 }
-                                else if (item.Type == (int)RoleGroupNodeTypeInt.Role && orgObjId == item.ID)
+                                else if (item.Type == (int)RoleGroupNodeTypeInt.Role && (itemRelatedId + "/").IndexOf(orgFullId + "/") == 0)
                                 {
                                     item.checkable = true;
                                     result.Add(item);

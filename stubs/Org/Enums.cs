@@ -115,15 +115,16 @@ namespace VALRELIO.Org.Entities
         public const int Group = -3;
     }
 
-    // Tree node types (TreeNodeItem.Type) share one number space and equal the org type of the node's kind,
-    // so a node's Type can be handed back as the OguType "scene" of that node. GetOguChild loads child depts
-    // and users only under the scenes Dummy and Group, so a department node of the tree is a Group node (-3).
+    // Tree node types (TreeNodeItem.Type) share one number space with the OguType "scene" that a node's Type is
+    // handed back as. GetOguChild loads child depts and users only under the scenes Dummy and Group, so a
+    // department node of the tree carries -3 (Group). A user node carries User (1); the picker's range filter
+    // passes users of a department in range as its "Group" nodes, so DeptNodeTypeInt.Group is that value.
 
     public enum DeptNodeTypeInt
     {
         Dept = -3,
         Dummy = -2,
-        Group = -3,
+        Group = 1,
     }
 
     public enum UserOrGrp
