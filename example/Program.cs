@@ -3,7 +3,6 @@
 using System;
 using System.IO;
 using System.Linq;
-using VALRELIO.Auth.Biz;
 using VALRELIO.Auth.Biz.Entities;
 using VALRELIO.Auth.Biz.Fn.Entities;
 using VALRELIO.Auth.Biz.Fn.Services;

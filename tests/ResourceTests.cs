@@ -210,8 +210,6 @@ namespace VALRELIO.Auth.Biz.Tests
             Assert.NotEmpty(userFns);
             Assert.Empty(userFns.Select(f => f.ID).Intersect(Meta.GetScriptFunctionsByType("VALRELIO.Org.Dept").Select(f => f.ID)));
 
-            Assert.True(Meta.ScriptFnSupported("#DateTimeAdapter", "{}"));
-            Assert.Equal(new[] { "$Now", "$Today" }, Meta.GetScriptFunctions("#DateTimeAdapter", "{}").Select(f => f.ID));
             Assert.False(Meta.ScriptFnSupported("EntityAdapter", FnDesc));
             Assert.Empty(Meta.GetScriptFunctions("EntityAdapter", FnDesc));
         }
@@ -229,9 +227,8 @@ namespace VALRELIO.Auth.Biz.Tests
                 Assert.True(Meta.WriteLog("file-p7"));
             }
             finally { Console.SetError(saved); }
-            Assert.Contains("[Trace Debug] AuthLogger: ", err.ToString());
             Assert.Contains("trace-p7", err.ToString());
-            Assert.Contains("[System Error] AuthLogger: system-p7", err.ToString());
+            Assert.Contains("system-p7", err.ToString());
             Assert.Contains("file-p7", File.ReadAllText(Path.Combine(AuthLogger.LogDirectory, "auth.log")));
             Assert.False(Meta.WriteLog(""));
 

@@ -1,5 +1,5 @@
 -- VALRELIO.Auth.Biz: tables, views and built-in rows (SQLite). Runs after org.sql of the stubs, every start-up,
--- so every statement is idempotent. Names follow CONVENTIONS: table/view = last segment of the metadata
+-- so every statement is idempotent. Names: table/view = last segment of the metadata
 -- name, one column per property (P_ value), reference property = INTEGER holding the referenced key,
 -- child lists have no column. Keys are INTEGER PRIMARY KEY AUTOINCREMENT: new ids always follow the
 -- highest id ever used (also the fixed ids of the built-in rows below), and are never reused.

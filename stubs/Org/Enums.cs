@@ -58,13 +58,11 @@ namespace VALRELIO.Org.Entities
     {
         public const string METADATA_NAME = "VALRELIO.Org.Gender";
         public static readonly Gender Unknown = new Gender("Unknown", "0");
-        public static readonly Gender Male = new Gender("Male", "1");
-        public static readonly Gender Female = new Gender("Female", "2");
         private Gender(string name, string value) : base(METADATA_NAME, name, value, false) { }
         protected Gender(SerializationInfo info, StreamingContext context) : base(info, context) { }
     }
 
-    /// <summary>Kind of a department node: a real department, a dummy (folder-like, never checkable) node, a group or a company.</summary>
+    /// <summary>Kind of a department node: a real department or a dummy (folder-like, never checkable) node.</summary>
     [Serializable]
     [Business(METADATA_NAME, MetadataRuntimeType.EntityEnum)]
     public class DeptNodeType : VALRELIOEnum
@@ -72,8 +70,6 @@ namespace VALRELIO.Org.Entities
         public const string METADATA_NAME = "VALRELIO.Org.DeptNodeType";
         public static readonly DeptNodeType Dept = new DeptNodeType("Dept", "0");
         public static readonly DeptNodeType Dummy = new DeptNodeType("Dummy", "1");
-        public static readonly DeptNodeType Group = new DeptNodeType("Group", "2");
-        public static readonly DeptNodeType Company = new DeptNodeType("Company", "3");
         private DeptNodeType(string name, string value) : base(METADATA_NAME, name, value, false) { }
         protected DeptNodeType(SerializationInfo info, StreamingContext context) : base(info, context) { }
     }

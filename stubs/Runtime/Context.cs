@@ -3,8 +3,6 @@ using System;
 using System.Collections.Generic;
 using System.Globalization;
 using System.Linq;
-using System.Reflection;
-using System.Resources;
 
 namespace VALRELIO.Services.Identification
 {
@@ -68,10 +66,9 @@ namespace VALRELIO.Runtime.Common.Cache
         void Set(string key, object value, VALRELIOCacheItemPolicy policy);
     }
 
-    /// <summary>Expiry of a cache item: absolute time and/or sliding span.</summary>
+    /// <summary>Expiry of a cache item: a sliding span.</summary>
     public class VALRELIOCacheItemPolicy
     {
-        public DateTime? AbsoluteExpiration { get; set; }
         public TimeSpan? SlidingExpiration { get; set; }
     }
 
@@ -124,7 +121,7 @@ namespace VALRELIO.Runtime.Common.Cache
             public void Set(string key, object value, int milliseconds) { Put(key, value, DateTime.Now.AddMilliseconds(milliseconds), null); }
             public void Set(string key, object value, VALRELIOCacheItemPolicy policy)
             {
-                Put(key, value, policy == null ? null : policy.AbsoluteExpiration, policy == null ? null : policy.SlidingExpiration);
+                Put(key, value, null, policy == null ? null : policy.SlidingExpiration);
             }
         }
     }
@@ -174,7 +171,7 @@ namespace VALRELIO.Runtime.Biz.Event.Engine
 
 namespace VALRELIO.Runtime.Common
 {
-    /// <summary>Business exception: message = the resource text of the code (ResourceName in AssemblyName) formatted with the args, else the code and args.</summary>
+    /// <summary>Business exception: message = the code and its args.</summary>
     public abstract class VALRELIOBizException : Exception
     {
         private readonly string code;
@@ -191,25 +188,9 @@ namespace VALRELIO.Runtime.Common
         {
             get
             {
-                string text = Lookup();
                 var flat = args.SelectMany(a => a is Array && !(a is byte[]) ? ((Array)a).Cast<object>() : new[] { a }).ToArray();
-                if (text != null) { try { return string.Format(text, flat); } catch (FormatException) { return text; } }
                 return (string.IsNullOrEmpty(ErrorCodePrefix) ? "" : ErrorCodePrefix + ":") + code + (flat.Length > 0 ? " (" + string.Join(", ", flat) + ")" : "");
             }
-        }
-
-        private string Lookup()
-        {
-            try
-            {
-                var asm = AppDomain.CurrentDomain.GetAssemblies().FirstOrDefault(a => a.GetName().Name == AssemblyName);
-                if (asm == null || string.IsNullOrEmpty(ResourceName)) return null;
-                var res = asm.GetManifestResourceNames().FirstOrDefault(n => n.EndsWith(ResourceName + ".resources", StringComparison.Ordinal));
-                if (res == null) return null;
-                var rm = new ResourceManager(res.Substring(0, res.Length - ".resources".Length), asm);
-                return rm.GetString(code) ?? (code.Contains("$") ? rm.GetString(code.Substring(code.IndexOf('$') + 1)) : null);
-            }
-            catch (Exception) { return null; }
         }
     }
 

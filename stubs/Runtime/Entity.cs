@@ -114,8 +114,7 @@ namespace VALRELIO.Runtime.DataObject.Entity
     [Serializable]
     public class LongKey
     {
-        public LongKey(string typeName) { TypeName = typeName; }
-        public string TypeName { get; private set; }
+        public LongKey(string typeName) { }
         public long Value { get; set; }
         public override string ToString() { return Value.ToString(CultureInfo.InvariantCulture); }
     }

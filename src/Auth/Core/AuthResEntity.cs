@@ -36,7 +36,6 @@ namespace VALRELIO.Auth.Core
     {
         public int pageIndex { get; set; }
         public int pageCount { get; set; }
-        public int TotalCount { get; set; }
         public List<AuthResEntity> EntityList { get; set; }
 
         public AuthResEntityPageInfo()

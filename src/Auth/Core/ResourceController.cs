@@ -70,7 +70,6 @@ namespace VALRELIO.Auth.Core
             return new AuthResEntityPageInfo
             {
                 pageIndex = pageIndex,
-                TotalCount = total,
                 pageCount = pageSize < 1 || pageIndex < 1 ? 1 : (total + pageSize - 1) / pageSize,
                 EntityList = list
             };

@@ -11,12 +11,9 @@ namespace VALRELIO.Auth.Service
     /// </summary>
     public class AuthOptService
     {
-        /// <summary>Data source of the calling business component (the rules live in the component's own store).</summary>
-        public string DataSource { get; private set; }
-
+        /// <summary>dataSource: data source of the calling business component; the rules live in the component's own store.</summary>
         public AuthOptService(string dataSource)
         {
-            DataSource = dataSource;
         }
 
         /// <summary>False for a null/non-numeric user id or an empty code.</summary>

@@ -26,10 +26,6 @@ namespace VALRELIO.Auth.ViewFormatter
     public class VALRELIOPropertyInfo : IGTPPropertyInfo
     {
         public string Name { get; set; }
-        /// <summary>Display text; the name when none is known.</summary>
-        public string DisplayName { get; set; }
-        /// <summary>CLR type name of the value ("System.Int64", "System.String", ...) or the referenced entity's metadata name.</summary>
-        public string PropertyType { get; set; }
 
         public override string ToString()
         {
@@ -41,10 +37,6 @@ namespace VALRELIO.Auth.ViewFormatter
     public class VALRELIOEntityPropertyInfo : VALRELIOPropertyInfo
     {
         public bool IsKey { get; set; }
-        /// <summary>The property points at the parent row of the same entity.</summary>
-        public bool IsParent { get; set; }
-        /// <summary>The property holds a reference to another entity (PropertyType is its metadata name).</summary>
-        public bool IsReference { get; set; }
     }
 
     [Serializable]

@@ -16,7 +16,7 @@ namespace VALRELIO.Auth.Core.Adapter
 {
     /// <summary>
     /// Describes the entity class whose METADATA_NAME is the given name: its properties (the
-    /// values of its P_ constants), its key (from MetadataHelper, else found on the class), and
+    /// values of its P_ constants), its key (from MetadataHelper), and
     /// its parent property (a reference to its own type, or a long "Parent..." property), which
     /// makes its rows a tree. Rows come from ServiceFactory.GetService(name) as IQueryService
     /// (or GetQueryService(name)).
@@ -38,25 +38,16 @@ namespace VALRELIO.Auth.Core.Adapter
             EntityName = entityName;
             this.clrType = clrType;
             List<string> names = Serialization.JsonSerializer.PropertyNames(clrType);
-            keyProp = FindKey(entityName, clrType, names);
+            keyProp = FindKey(entityName);
             meta = new VALRELIOEntityPropertyInfoCollection { Name = entityName };
             foreach (string name in names)
             {
                 PropertyInfo p = clrType.GetProperty(name, BindingFlags.Public | BindingFlags.Instance);
                 if (p == null || (typeof(IEnumerable).IsAssignableFrom(p.PropertyType) && p.PropertyType != typeof(string))) continue;
-                bool isRef = typeof(VALRELIOEntity).IsAssignableFrom(p.PropertyType);
                 bool isParent = parentProp == null && name != keyProp
                     && (p.PropertyType == clrType || (p.PropertyType == typeof(long) && name.StartsWith("Parent")));
                 if (isParent) parentProp = name;
-                VALRELIOEntityPropertyInfo info = new VALRELIOEntityPropertyInfo
-                {
-                    Name = name,
-                    DisplayName = name,
-                    PropertyType = isRef ? MetadataName(p.PropertyType) : p.PropertyType.FullName,
-                    IsKey = name == keyProp,
-                    IsParent = isParent,
-                    IsReference = isRef
-                };
+                VALRELIOEntityPropertyInfo info = new VALRELIOEntityPropertyInfo { Name = name, IsKey = name == keyProp };
                 meta.Add(info);
                 if (info.IsKey) meta.KeyProperty = info;
             }
@@ -80,12 +71,6 @@ namespace VALRELIO.Auth.Core.Adapter
             return new EntityAdapter(entityName, t, scope);
         }
 
-        private static string MetadataName(Type t)
-        {
-            FieldInfo f = t.GetField("METADATA_NAME", BindingFlags.Public | BindingFlags.Static | BindingFlags.FlattenHierarchy);
-            return f != null && f.IsLiteral ? (string)f.GetRawConstantValue() : t.FullName;
-        }
-
         private static Type FindType(string entityName)
         {
             foreach (Assembly a in AppDomain.CurrentDomain.GetAssemblies())
@@ -106,26 +91,10 @@ namespace VALRELIO.Auth.Core.Adapter
             return null;
         }
 
-        /// <summary>
-        /// The key property: as the platform metadata names it; else the long property that the
-        /// entity's EntityKey getter returns (each long property gets a distinct value and the
-        /// one read back through EntityKey is the key).
-        /// </summary>
-        private static string FindKey(string entityName, Type t, List<string> names)
+        /// <summary>The key property, as the platform metadata names it.</summary>
+        private static string FindKey(string entityName)
         {
-            try
-            {
-                var info = MetadataHelper.Instance.GetEntityInfo(entityName);
-                if (info != null && info.EntityKey != null && info.EntityKey.KeyProperty != null) return info.EntityKey.KeyProperty.Name;
-            }
-            catch (Exception) { /* not described by the metadata: look at the class */ }
-            VALRELIOEntity probe = (VALRELIOEntity)Activator.CreateInstance(t);
-            List<PropertyInfo> longs = names.Select(n => t.GetProperty(n, BindingFlags.Public | BindingFlags.Instance))
-                .Where(p => p != null && p.PropertyType == typeof(long) && p.CanWrite).ToList();
-            for (int i = 0; i < longs.Count; i++) longs[i].SetValue(probe, 7001L + i);
-            long key = KeyOf(probe);
-            PropertyInfo k = longs.FirstOrDefault(p => (long)p.GetValue(probe) == key);
-            return k != null ? k.Name : names.FirstOrDefault();
+            return MetadataHelper.Instance.GetEntityInfo(entityName).EntityKey.KeyProperty.Name;
         }
 
         /// <summary>Value of an entity's EntityKey (LongKey.Value), 0 when it has none.</summary>

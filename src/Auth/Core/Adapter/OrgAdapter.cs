@@ -69,9 +69,9 @@ namespace VALRELIO.Auth.Core.Adapter
             meta.Name = EntityName;
             meta.TreeAble = TreeAble;
             meta.ConditionAble = false;
-            VALRELIOEntityPropertyInfo id = new VALRELIOEntityPropertyInfo { Name = key ?? "Id", DisplayName = "Id", PropertyType = typeof(long).FullName, IsKey = true };
+            VALRELIOEntityPropertyInfo id = new VALRELIOEntityPropertyInfo { Name = key ?? "Id", IsKey = true };
             meta.Add(id);
-            meta.Add(new VALRELIOEntityPropertyInfo { Name = "Name", DisplayName = "Name", PropertyType = typeof(string).FullName });
+            meta.Add(new VALRELIOEntityPropertyInfo { Name = "Name" });
             if (meta is VALRELIOEntityPropertyInfoCollection) ((VALRELIOEntityPropertyInfoCollection)meta).KeyProperty = id;
             return meta;
         }

@@ -1,6 +1,5 @@
 // Auth product (own code): adapters of plain values (#BoolAdapter, #NumAdapter, #DateTimeAdapter).
 using System;
-using System.Collections.Generic;
 using VALRELIO.Auth.ViewFormatter;
 
 namespace VALRELIO.Auth.Core.Adapter
@@ -8,7 +7,7 @@ namespace VALRELIO.Auth.Core.Adapter
     /// <summary>
     /// A plain value has no rows: a rule on it holds a value (Bool) or a range (Num, Date), so it is
     /// neither a tree nor a grid. Its metadata is one property "Value" of the value's type and is
-    /// named after that type ("System.Int64", ...). Dates offer the script functions $Now and $Today.
+    /// named after that type ("System.Int64", ...).
     /// </summary>
     internal sealed class ValueAdapter : ResAdapterBase
     {
@@ -33,32 +32,19 @@ namespace VALRELIO.Auth.Core.Adapter
 
         public override bool TreeAble { get { return false; } }
         public override bool GridAble { get { return false; } }
-        public override bool ScriptFunctionAble { get { return valueType == typeof(DateTime); } }
 
         public override IGTPPropertyInfoCollection GetMetaInfoList()
         {
-            // KeyProperty names the value, so the metadata service can type the script functions
-            // ("System.DateTime,Value"); the property itself is no entity key.
+            // KeyProperty names the value; the property itself is no entity key.
             VALRELIOEntityPropertyInfoCollection meta = new VALRELIOEntityPropertyInfoCollection
             {
                 Name = valueType.FullName,
                 TreeAble = false,
                 ConditionAble = valueType != typeof(bool)
             };
-            meta.KeyProperty = new VALRELIOPropertyInfo { Name = "Value", DisplayName = "Value", PropertyType = valueType.FullName };
+            meta.KeyProperty = new VALRELIOPropertyInfo { Name = "Value" };
             meta.Add(meta.KeyProperty);
             return meta;
-        }
-
-        public override List<AuthResEntity> GetScriptFunctions()
-        {
-            List<AuthResEntity> result = new List<AuthResEntity>();
-            if (ScriptFunctionAble)
-            {
-                result.Add(new AuthResEntity { ID = "$Now", Name = "Now", Type = valueType.FullName, IsLeaf = true });
-                result.Add(new AuthResEntity { ID = "$Today", Name = "Today", Type = valueType.FullName, IsLeaf = true });
-            }
-            return result;
         }
     }
 }
