@@ -16,26 +16,13 @@ namespace VALRELIO.Auth.Biz.Tests
     /// <summary>J21 (sub-administrator scopes), J22 (the current administrator's scope), J26 (org picker in that scope).</summary>
     public class DispenseTests : TestBase
     {
-        /// <summary>Makes the user a sub-administrator over the given departments (no module range).</summary>
-        static long MakeSubAdmin(User user, params Dept[] depts)
-        {
-            var svc = Svc<IDispenseRuleService>();
-            long id = svc.RegDispense(new[] { new DispenseRule { User = new User { UserId = user.UserId } } }).Single();
-            var cmd = new SetDispenseCmdData();
-            cmd.ID.Add(id);
-            foreach (var d in depts)
-                cmd.OrgObjects.Add(new DispenseObject { ObjectId = d.DeptId, ObjectType = (int)OrgTypes.Dept, ObjectFullCode = d.FullDeptId });
-            svc.SetDispenseRange(cmd);
-            return id;
-        }
-
         [Fact]
         public void J21_DefinesListsAndDeletesSubAdminScopes()
         {
             var org = CreateOrg();
             LoginAdmin();
             var svc = Svc<IDispenseRuleService>();
-            long ann = MakeSubAdmin(org.Ann, org.Sales);
+            long ann = MakeSubAdmin(org.Ann, InRange(org.Sales));
             long bob = svc.RegDispense(new[] { new DispenseRule { User = new User { UserId = org.Bob.UserId }, DisOptAll = true } }).Single();
             Assert.Equal(new[] { ann }, svc.RegDispense(new[] { new DispenseRule { User = new User { UserId = org.Ann.UserId } } }));
 
@@ -64,7 +51,7 @@ namespace VALRELIO.Auth.Biz.Tests
             var org = CreateOrg();
             LoginAdmin();
             var svc = Svc<IDispenseRuleService>();
-            MakeSubAdmin(org.Ann, org.Sales);
+            MakeSubAdmin(org.Ann, InRange(org.Sales));
             var all = svc.GetCurrentDispense();
             Assert.True(all.DisObjectAll && all.DisOptAll && svc.IsDeipenseAdmin());
 
@@ -88,7 +75,7 @@ namespace VALRELIO.Auth.Biz.Tests
             var plant = new Dept { Name = "Plant", ParentDeptId = org.Head.DeptId };
             Svc<IDeptService>().InsertEntity(plant);
             LoginAdmin();
-            MakeSubAdmin(org.Ann, org.Sales);
+            MakeSubAdmin(org.Ann, InRange(org.Sales));
             var picker = Svc<IMateDataServiceService>();
             int type = (int)VicType.Dept;
 
@@ -112,12 +99,7 @@ namespace VALRELIO.Auth.Biz.Tests
             var clerk = new Role { Name = "Clerk", RoleGroupId = org.All.RoleGroupId };
             Svc<IRoleService>().InsertEntity(clerk);
             LoginAdmin();
-            var svc = Svc<IDispenseRuleService>();
-            var cmd = new SetDispenseCmdData();
-            cmd.ID.Add(svc.RegDispense(new[] { new DispenseRule { User = new User { UserId = org.Ann.UserId } } }).Single());
-            cmd.OrgObjects.Add(new DispenseObject { ObjectId = org.Sales.DeptId, ObjectType = (int)OrgTypes.Dept, ObjectFullCode = org.Sales.FullDeptId });
-            cmd.OrgObjects.Add(new DispenseObject { ObjectId = org.Managers.RoleGroupId, ObjectType = (int)OrgTypes.RoleGroup, ObjectFullCode = org.Managers.FullRoleGroupId });
-            svc.SetDispenseRange(cmd);
+            MakeSubAdmin(org.Ann, InRange(org.Sales), InRange(org.Managers));
 
             AuthContext.Login(org.AnnRel.UserRelId);
             var picker = Svc<IMateDataServiceService>();
@@ -134,7 +116,7 @@ namespace VALRELIO.Auth.Biz.Tests
         {
             var org = CreateOrg();
             LoginAdmin();
-            MakeSubAdmin(org.Ann, org.Sales);
+            MakeSubAdmin(org.Ann, InRange(org.Sales));
             var meta = Svc<IMateDataServiceService>();
             string desc = "{\"TypeName\":\"VALRELIO.Org.User\"}";
             Assert.NotEmpty(meta.GetScriptFunctions("EntityAdapter", desc));
@@ -149,7 +131,7 @@ namespace VALRELIO.Auth.Biz.Tests
             var team = new Dept { Name = "Team", ParentDeptId = org.Sales.DeptId };
             Svc<IDeptService>().InsertEntity(team);
             LoginAdmin();
-            MakeSubAdmin(org.Ann, org.Sales);
+            MakeSubAdmin(org.Ann, InRange(org.Sales));
             AuthContext.Login(org.AnnRel.UserRelId);
             OrgUnit Unit(Dept d) { return new OrgUnit { Id = d.DeptId, ObjType = (int)OrgTypes.Dept }; }
             var units = Svc<IDispenseRuleService>().GetCurrentDispenseOrgUnits(new[] { Unit(org.Head), Unit(org.Sales), Unit(team) });

@@ -161,13 +161,9 @@ namespace VALRELIO.Auth.Biz.Tests
             Assert.Empty(api.GetPermissionRangeOfOrgType(new User { UserId = o.Bob.UserId }, "Sales.Order.ForDepts"));
 
             // J22: a role in All is outside a sub-admin range of role group Managers, whatever their ids.
-            var svc = Svc<IDispenseRuleService>();
-            var cmd = new SetDispenseCmdData();
-            cmd.ID.Add(svc.RegDispense(new[] { new DispenseRule { User = new User { UserId = o.Ann.UserId } } }).Single());
-            cmd.OrgObjects.Add(new DispenseObject { ObjectId = o.Managers.RoleGroupId, ObjectType = (int)OrgTypes.RoleGroup, ObjectFullCode = o.Managers.FullRoleGroupId });
-            svc.SetDispenseRange(cmd);
+            MakeSubAdmin(o.Ann, InRange(o.Managers));
             Assert.True(AuthContext.Login(o.AnnRel.UserRelId));
-            Assert.Equal(new[] { "Boss" }, svc.GetCurrentDispenseOrgUnits(new[] { o.Boss, clerk }.Select(r => new OrgUnit { Id = r.RoleId, ObjType = (int)OrgTypes.Role }).ToArray()).Select(u => u.Name));
+            Assert.Equal(new[] { "Boss" }, Svc<IDispenseRuleService>().GetCurrentDispenseOrgUnits(new[] { o.Boss, clerk }.Select(r => new OrgUnit { Id = r.RoleId, ObjType = (int)OrgTypes.Role }).ToArray()).Select(u => u.Name));
         }
 
         [Fact]

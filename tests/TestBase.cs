@@ -68,6 +68,22 @@ namespace VALRELIO.Auth.Biz.Tests
             return o;
         }
 
+        /// <summary>Makes the user a sub-administrator over the given org objects (no module range).</summary>
+        protected static long MakeSubAdmin(User user, params DispenseObject[] range)
+        {
+            var svc = Svc<IDispenseRuleService>();
+            long id = svc.RegDispense(new[] { new DispenseRule { User = new User { UserId = user.UserId } } }).Single();
+            var cmd = new SetDispenseCmdData();
+            cmd.ID.Add(id);
+            foreach (var o in range) cmd.OrgObjects.Add(o);
+            svc.SetDispenseRange(cmd);
+            return id;
+        }
+
+        protected static DispenseObject InRange(Dept d) { return new DispenseObject { ObjectId = d.DeptId, ObjectType = (int)OrgTypes.Dept, ObjectFullCode = d.FullDeptId }; }
+
+        protected static DispenseObject InRange(RoleGroup g) { return new DispenseObject { ObjectId = g.RoleGroupId, ObjectType = (int)OrgTypes.RoleGroup, ObjectFullCode = g.FullRoleGroupId }; }
+
         protected static DataResource NewResource(string code)
         {
             var res = new DataResource { Name = code, FullCode = code, AdapterType = "EntityAdapter", AdapterName = code,

@@ -540,7 +540,7 @@ namespace VALRELIO.Runtime.DataService
             long id = Database.Insert(sql, pars);
             if (key == 0) key = id;
             m.SetKey(e, key);
-            if (withChildren) SaveChildren(m, e, key);
+            if (withChildren) SaveChildren(m, e);
             return key;
         }
 
@@ -577,8 +577,8 @@ namespace VALRELIO.Runtime.DataService
             return Database.Execute("DELETE FROM " + SqlRenderer.Quote(m.Table) + " WHERE " + m.KeyColumn + " = @k", new Dictionary<string, object> { { "@k", key } });
         }
 
-        /// <summary>Child rows: insert new, update existing, delete those no longer in the list.</summary>
-        private static void SaveChildren(EntityMeta m, VALRELIOEntity e, long key)
+        /// <summary>Child rows of a parent just inserted: each item is inserted, or updated when its row exists already.</summary>
+        private static void SaveChildren(EntityMeta m, VALRELIOEntity e)
         {
             foreach (var c in m.Children)
             {
@@ -586,17 +586,13 @@ namespace VALRELIO.Runtime.DataService
                 var list = c.Info.GetValue(e) as IList;
                 if (list == null) continue;
                 var cm = EntityMeta.Of(c.ElementType);
-                var existing = new HashSet<long>(Select(cm, new Criteria().SetFilter(Filter.Equal(c.BackRef.Name, key)), 0, 0, false).Select(r => Convert.ToInt64(r[cm.Key.Name])));
-                var keep = new HashSet<long>();
                 foreach (VALRELIOEntity item in list)
                 {
                     if (item == null) continue;
                     c.BackRef.Info.SetValue(item, e);
                     long ck = cm.KeyOf(item);
-                    if (ck == 0 || Row(cm, ck) == null) ck = Insert(cm, item); else Update(cm, item);
-                    keep.Add(ck);
+                    if (ck == 0 || Row(cm, ck) == null) Insert(cm, item); else Update(cm, item);
                 }
-                foreach (var gone in existing.Where(k => !keep.Contains(k))) Delete(cm, gone);
             }
         }
     }
