@@ -609,19 +609,27 @@ namespace VALRELIO.Auth.Biz.Services
             return results ?? new List<ResRuleQuery>();
         }
 
-        [Generated]
-        protected override OrgUnit[] GetPermittedOrgUnitsByResource_UnStable(string ResFullCode)
+        /// <summary>
+        /// 资源授权规则中的用户
+        /// </summary>
+        private static IEnumerable<OrgUnit> UsersOf(List<ResRuleQuery> rules)
         {
-            List<OrgUnit> rst = new List<OrgUnit>();
-            var temp = GetResRuleList(ResFullCode);
-            rst.AddRange(temp.Where(item => item.UserRel_OrgUser_UserId > 0).Select(item => new OrgUnit
+            return rules.Where(item => item.UserRel_OrgUser_UserId > 0).Select(item => new OrgUnit
             {
                 FullId = item.FullDeptId,
                 FullName = item.UserRel_OrgUser_Name,
                 Name = item.UserRel_OrgUser_Name,
                 Id = item.UserRel_OrgUser_UserId,
                 ObjType = (int)OrgTypes.User
-            }));
+            });
+        }
+
+        [Generated]
+        protected override OrgUnit[] GetPermittedOrgUnitsByResource_UnStable(string ResFullCode)
+        {
+            List<OrgUnit> rst = new List<OrgUnit>();
+            var temp = GetResRuleList(ResFullCode);
+            rst.AddRange(UsersOf(temp));
             rst.AddRange(temp.Where(item => item.Dept_DeptId > 0).Select(item => new OrgUnit
             {
                 FullId = item.Dept_FullDeptId,
@@ -653,14 +661,7 @@ namespace VALRELIO.Auth.Biz.Services
         [Generated]
         protected override OrgUnit[] GetPermittedUsersByResource_UnStable(string ResFullCode)
         {
-            var rst = GetResRuleList(ResFullCode).Where(item => item.UserRel_OrgUser_UserId > 0).Select(item => new OrgUnit
-            {
-                FullId = item.FullDeptId,
-                FullName = item.UserRel_OrgUser_Name,
-                Name = item.UserRel_OrgUser_Name,
-                Id = item.UserRel_OrgUser_UserId,
-                ObjType = (int)OrgTypes.User
-            });
+            var rst = UsersOf(GetResRuleList(ResFullCode));
             IOrgObjectService orgsvr = ServiceFactory.GetService<IOrgObjectService>();
             return orgsvr.GetOrgUnitListByOrgUnit(rst.ToArray());
         }
