@@ -88,6 +88,8 @@ namespace VALRELIO.Auth.Biz.Tests
             var resNode = new ResQueryItem { FullCode = "Sales.Order", type = (int)ResNodeType.Resource, id = res.ResourceId };
             var below = Svc<IResourceTreeServiceService>().GetNodes(resNode, (int)(ResNodeType.Template | ResNodeType.Dimension));
             Assert.Equal("4:Own 8:Dept", string.Join(" ", below.Select(n => n.type + ":" + n.name)));
+            // A module node lists no templates, even when its id equals a resource id.
+            Assert.Empty(Svc<IResourceTreeServiceService>().GetNodes(new ResQueryItem { FullCode = "Hr", type = (int)ResNodeType.Module, id = res.ResourceId }, (int)ResNodeType.Template));
 
             // Search by full codes (below "Sales.": ungrouped functions, then groups, whose Code is their module's) and by ids.
             Assert.Equal("1:Sales.Report 1:Sales.Order.View 2:Sales.Order 2:Sales.Order",
@@ -131,7 +133,7 @@ namespace VALRELIO.Auth.Biz.Tests
         }
 
         [Fact]
-        public void J6_GetFunctionsByModuleCodeMatchesTheEndOfTheModuleCode()
+        public void J6_GetFunctionsByModuleCodeMatchesOnlyThatModule()
         {
             var api = Svc<IAuthAPIService>();
             api.RegDataResource(NewResource("Sales.Order"));
@@ -139,7 +141,7 @@ namespace VALRELIO.Auth.Biz.Tests
             {
                 var f = NewFunction(code); f.ModuleCode = module; api.RegFunction(f, "Sales.Order");
             }
-            Assert.Equal(new[] { "A", "B" }, api.GetFunctionsByModuleCode("Sales.Order").Select(f => f.FullCode));
+            Assert.Equal(new[] { "A" }, api.GetFunctionsByModuleCode("Sales.Order").Select(f => f.FullCode));
         }
 
         [Fact]

@@ -43,6 +43,20 @@ namespace VALRELIO.Auth.Biz.Tests
             Assert.True(svc.BatchDelete(new[] { ann }));
             Assert.Null(svc.GetEntityList(new Criteria().SetFilter(Filter.Equal("DispenseRuleId", ann))).SingleOrDefault());
             Assert.Empty(Svc<IDispenseObjectService>().GetEntityList(new Criteria().SetFilter(Filter.Equal("DispenseRule", ann))));
+            // Role Boss (id 5) and role group Managers (id 4) are two scopes, though type ^ id is 7 for both.
+            long boss = svc.RegDispense(new[] { new DispenseRule { Role = new Role { RoleId = org.Boss.RoleId } } }).Single();
+            var both = svc.RegDispense(new[] { new DispenseRule { Role = new Role { RoleId = org.Boss.RoleId } },
+                new DispenseRule { RoleGroup = new RoleGroup { RoleGroupId = org.Managers.RoleGroupId } } });
+            Assert.Equal(boss, both.Last());
+            Assert.NotEqual(boss, both.First());
+
+            // Rules 2 and 3 both given users 6 and 7 of Sales: four rows, though rule ^ id meets for (2, 6) and (3, 7).
+            var cmd = new SetDispenseCmdData();
+            cmd.ID.Add(bob); cmd.ID.Add(boss);
+            foreach (var u in new[] { org.Ann, org.Bob })
+                cmd.OrgObjects.Add(new DispenseObject { ObjectId = u.UserId, ObjectType = (int)OrgTypes.User, ObjectFullCode = org.Sales.FullDeptId });
+            svc.SetDispenseRange(cmd);
+            Assert.Equal(4, Svc<IDispenseObjectService>().GetEntityList(new Criteria().SetFilter(Filter.In("DispenseRule", new[] { bob, boss }))).Count);
         }
 
         [Fact]
@@ -134,8 +148,9 @@ namespace VALRELIO.Auth.Biz.Tests
             MakeSubAdmin(org.Ann, InRange(org.Sales));
             AuthContext.Login(org.AnnRel.UserRelId);
             OrgUnit Unit(Dept d) { return new OrgUnit { Id = d.DeptId, ObjType = (int)OrgTypes.Dept }; }
-            var units = Svc<IDispenseRuleService>().GetCurrentDispenseOrgUnits(new[] { Unit(org.Head), Unit(org.Sales), Unit(team) });
-            Assert.Equal(new[] { "Sales", "Team" }, units.Select(u => u.Name).OrderBy(n => n));
+            OrgUnit[] Users() { return new[] { org.Ann, org.Bob }.Select(u => new OrgUnit { Id = u.UserId, ObjType = (int)OrgTypes.User }).ToArray(); }
+            var units = Svc<IDispenseRuleService>().GetCurrentDispenseOrgUnits(new[] { Unit(org.Head), Unit(org.Sales), Unit(team) }.Concat(Users()).ToArray());
+            Assert.Equal(new[] { "Ann", "Sales", "Team" }, units.Select(u => u.Name).OrderBy(n => n));
         }
 
         [Fact]

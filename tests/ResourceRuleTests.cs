@@ -120,6 +120,8 @@ namespace VALRELIO.Auth.Biz.Tests
             Assert.False(svc.GetEntity(b).IsDefault);
             Assert.True(svc.GetEntity(a).IsDefault);
             Assert.Equal(2, svc.GetDetail(a).TemplateDetails.Count);
+            svc.UpdateEntity(svc.GetDetail(b));
+            Assert.True(svc.GetEntity(a).IsDefault);
 
             var ta = svc.GetEntity(a); var tb = svc.GetEntity(b);
             ta.TemplateName = "A2";
@@ -196,8 +198,8 @@ namespace VALRELIO.Auth.Biz.Tests
             var res = Resource("Sales.Order");
             var svc = Svc<IResourceRuleService>();
             var ogus = new[] { Ogu(OguType.Dept, o.Sales.DeptId) };
-            svc.RegRules(ogus, null, new[] { Res(res) }, null, false, 0, false, false);
-            svc.RegRules(ogus, null, new[] { Res(res) }, null, true, 5, true, true);
+            long[] first = svc.RegRules(ogus, null, new[] { Res(res) }, null, false, 0, false, false);
+            Assert.Equal(first, svc.RegRules(ogus, null, new[] { Res(res) }, null, true, 5, true, true));
             var rule = Assert.Single(Rules());
             Assert.True(rule.IsAll);
             Assert.True(rule.IsDefault);
@@ -222,6 +224,12 @@ namespace VALRELIO.Auth.Biz.Tests
             Assert.Equal("Sales.Order", row.Resource_Name);
 
             Assert.Equal("Sales.Order", svc.GetDetail(ids[0]).Resource.FullCode);
+
+            // Head office holds Sales and Ann's post only as descendants.
+            Func<bool, int> head = c => svc.GetPageListByPoco(new FuncPerCondition { IsSuspend = -1, Status = -2, OrgType = 0,
+                OrgID = o.Head.DeptId, OrgFullCode = o.Head.FullDeptId, ContainChild = c }, 10, 1, true).Entities.Count;
+            Assert.Equal(2, head(true));
+            Assert.Equal(0, head(false));
 
             var info = new AccreditInfo { KeyName = "VALRELIO.Org.User.UserId" };
             info.IDs.Add(ids[0]);

@@ -323,9 +323,8 @@ namespace VALRELIO.Auth.Biz.Services
         protected override Functions[] GetFunctionsByModuleCode(string ModuleCode)
         {
             IFunctionsService FuncSvr = ServiceFactory.GetService<IFunctionsService>();
-            // MatchMode.End is passed with the module code, so the match is anchored by that mode
-            // and not an exact equality.
-            Filter f = Filter.Like("ModuleCode", ModuleCode, null, MatchMode.End);
+            // Module codes are full codes, so only the functions of exactly this module match.
+            Filter f = Filter.Equal("ModuleCode", ModuleCode);
             IList<Functions> funcs = FuncSvr.GetEntityList(new Criteria { Filter = f });
             return funcs.ToArray();
         }

@@ -49,12 +49,11 @@ namespace VALRELIO.Auth.Biz.Services
         }
 
         /// <summary>
-        /// The expiry is passed on as whole milliseconds and truncated toward zero by the int cast,
-        /// so 1.9 ms becomes 1; spans over about 24.8 days overflow int.
+        /// The expiry is passed on as the moment the span ends from now, so any span fits.
         /// </summary>
         public void Set(Key key, Val value, TimeSpan Expiration)
         {
-            this.Cache.Set(key.GetKey(), value, (int) Expiration.TotalMilliseconds);
+            this.Cache.Set(key.GetKey(), value, DateTime.Now.Add(Expiration));
         }
 
         /// <summary>

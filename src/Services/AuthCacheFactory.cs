@@ -27,17 +27,20 @@ namespace VALRELIO.Auth.Biz.Services
 
         /// <summary>
         /// T needs a public parameterless constructor for Activator; the shared dictionary is read
-        /// and written without a lock.
+        /// and written under a lock, so each type gets one cache object.
         /// </summary>
         public T GetCache<T>()where T : class, IAuthCacheTag
         {
             Type key = typeof(T);
-            if (!_disc.Keys.Contains(key))
+            lock (_disc)
             {
-                T t = Activator.CreateInstance(key) as T;
-                _disc[key] = t;
+                if (!_disc.Keys.Contains(key))
+                {
+                    T t = Activator.CreateInstance(key) as T;
+                    _disc[key] = t;
+                }
+                return _disc[key] as T;
             }
-            return _disc[key] as T;
         }
     }
 }

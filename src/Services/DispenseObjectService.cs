@@ -63,8 +63,9 @@ namespace VALRELIO.Auth.Biz.Services
     }
 
     /// <summary>
-    /// Two objects are equal exactly when their combined hashes are equal. Null never equals
-    /// anything, including another null.
+    /// Two objects are equal when their rule ID, object code, object ID and object type are equal;
+    /// objects with no DispenseRule equal one another. Null never equals anything, including
+    /// another null.
     /// </summary>
     internal class DispenseObjectComparer : IEqualityComparer<DispenseObject>
     {
@@ -73,7 +74,10 @@ namespace VALRELIO.Auth.Biz.Services
             bool ret = false;
             if (x != null && y != null)
             {
-                ret = GetHashCode(x) == GetHashCode(y);
+                ret = x.DispenseRule != null && y.DispenseRule != null
+                    ? x.DispenseRule.DispenseRuleId == y.DispenseRule.DispenseRuleId && x.ObjectFullCode == y.ObjectFullCode
+                      && x.ObjectId == y.ObjectId && x.ObjectType == y.ObjectType
+                    : x.DispenseRule == y.DispenseRule;
             }
             return ret;
         }

@@ -62,7 +62,9 @@ namespace VALRELIO.Auth.Biz.Services
     }
 
     /// <summary>
-    /// Equality is decided by hash alone. Null never equals anything, including another null.
+    /// Two options are equal when their rule ID, option code, option ID and option type are equal;
+    /// options with no DispenseRule equal one another. Null never equals anything, including
+    /// another null.
     /// </summary>
     internal class DispenseOptComparer : IEqualityComparer<DispenseOpt>
     {
@@ -71,7 +73,10 @@ namespace VALRELIO.Auth.Biz.Services
             bool ret = false;
             if (x != null && y != null)
             {
-                ret = GetHashCode(x) == GetHashCode(y);
+                ret = x.DispenseRule != null && y.DispenseRule != null
+                    ? x.DispenseRule.DispenseRuleId == y.DispenseRule.DispenseRuleId && x.OptFullCode == y.OptFullCode
+                      && x.OptId == y.OptId && x.OptType == y.OptType
+                    : x.DispenseRule == y.DispenseRule;
             }
             return ret;
         }

@@ -10,8 +10,8 @@ using System.Collections.Generic;
 namespace VALRELIO.Auth.Biz.Services
 {
     /// <summary>
-    /// Equality compares the XOR of the dept, user, role and role-group hashes. Null never equals
-    /// anything.
+    /// Equality compares the dept, user, role and role-group ids (an unset one as -1). Null never
+    /// equals anything.
     /// </summary>
     internal class DispenseRuleCompare : IEqualityComparer<DispenseRule>
     {
@@ -21,7 +21,10 @@ namespace VALRELIO.Auth.Biz.Services
             {
                 return false;
             }
-            return GetHashCode(x) == GetHashCode(y);
+            return (x.Dept == null ? -1 : x.Dept.DeptId) == (y.Dept == null ? -1 : y.Dept.DeptId)
+                && (x.User == null ? -1 : x.User.UserId) == (y.User == null ? -1 : y.User.UserId)
+                && (x.Role == null ? -1 : x.Role.RoleId) == (y.Role == null ? -1 : y.Role.RoleId)
+                && (x.RoleGroup == null ? -1 : x.RoleGroup.RoleGroupId) == (y.RoleGroup == null ? -1 : y.RoleGroup.RoleGroupId);
         }
 
         /// <summary>

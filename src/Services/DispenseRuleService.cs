@@ -664,11 +664,11 @@ namespace VALRELIO.Auth.Biz.Services
                                 FullId = item.ObjectFullCode
                             }).ToArray());
 
-                    retOrg.ToList().ForEach(item =>
+                    // An org object reached through several rules is added once.
+                    retOrg.GroupBy(item => new { item.Id, item.ObjType, item.FullId }).Select(g => g.First()).ToList().ForEach(item =>
                                            {
                                                range.OrgRangeList.Add(item);
                                            });
-                    range.OrgRangeList.Distinct();
                 }
             }
 
@@ -773,15 +773,6 @@ namespace VALRELIO.Auth.Biz.Services
                     foreach (OrgUnit qItem in rstObj)
                     {
                         var qObjType = qItem.ObjType;
-
-                        // Type 1 entries are added for every range entry, whether or not they fall
-                        // under it. So one such entry can appear many times in rstList until the
-                        // final Distinct.
-                        if (qObjType == 1)
-                        {
-                            rstList.Add(qItem);
-                            continue;
-                        }
 
                         var qPath = (qObjType == 1 || qObjType == 2) ? qItem.FullId + "/" + qItem.Id.ToString() : qItem.FullId;
                         qPath = qPath + "/";

@@ -119,11 +119,11 @@ namespace VALRELIO.Auth.Biz.Services
             depts.OrderByDescending(item => item.OguFullCode.Length);
             roleGrp.OrderByDescending(item => item.OguFullCode.Length);
 
-            // A node counts as inherited when its full code is a substring of some given node's
+            // A node counts as inherited when its full code begins some given node's
             // full code, e.g. a department coded 01 matches a given user coded 0102. Users and
             // roles are taken only as given (same id): other users and roles are not inherited.
-            var userResult = this.Where(i => depts.Select(item => item.OguFullCode).Any(tmpstr => tmpstr.Contains(i.OguFullCode)) && (i.OguType == OguType.Dept || i.OguType == OguType.User && depts.Any(item => item.OguType == OguType.User && item.OguID == i.OguID)));
-            var depResult = this.Where(i => (i.OguType == OguType.RoleGroup || i.OguType == OguType.Role && roleGrp.Any(item => item.OguType == OguType.Role && item.OguID == i.OguID)) && roleGrp.Select(item => item.OguFullCode).Any(tmpstr => tmpstr.Contains(i.OguFullCode)));
+            var userResult = this.Where(i => depts.Select(item => item.OguFullCode).Any(tmpstr => tmpstr.StartsWith(i.OguFullCode)) && (i.OguType == OguType.Dept || i.OguType == OguType.User && depts.Any(item => item.OguType == OguType.User && item.OguID == i.OguID)));
+            var depResult = this.Where(i => (i.OguType == OguType.RoleGroup || i.OguType == OguType.Role && roleGrp.Any(item => item.OguType == OguType.Role && item.OguID == i.OguID)) && roleGrp.Select(item => item.OguFullCode).Any(tmpstr => tmpstr.StartsWith(i.OguFullCode)));
 
             // Distinct compares references, so a node is dropped only if the same instance appears
             // twice.
@@ -145,9 +145,9 @@ namespace VALRELIO.Auth.Biz.Services
             ReadOnlyCollection<OguMapItem> grpsOnly = groups.AsReadOnly();
             ReadOnlyCollection<OguMapItem> deptsOnly = depts.AsReadOnly();
             // Each node matches its own full code, so a count of exactly 1 means no other
-            // inherited node's code contains it.
-            var deptreal = depts.Where(i => deptsOnly.Where(only => only.OguFullCode.Contains(i.OguFullCode)).Count() == 1);
-            var grparray = groups.Where(i => grpsOnly.Where(only => only.OguFullCode.Contains(i.OguFullCode)).Count() == 1);
+            // inherited node's code begins with it.
+            var deptreal = depts.Where(i => deptsOnly.Where(only => only.OguFullCode.StartsWith(i.OguFullCode)).Count() == 1);
+            var grparray = groups.Where(i => grpsOnly.Where(only => only.OguFullCode.StartsWith(i.OguFullCode)).Count() == 1);
 
             var result = grparray.Concat(deptreal).ToList();
             return result;

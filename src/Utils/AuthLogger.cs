@@ -15,14 +15,18 @@ namespace VALRELIO.Auth.Biz.Utils
     {
         private static readonly IGTPLog logger = VALRELIOLogManager.GetLogger<AuthLogger>();
         private static AuthLogger _instance;
+        private static readonly object _sync = new object();
 
         public static AuthLogger Instance
         {
             get
             {
-                // Created lazily without locking; each construction subscribes the handlers again,
-                // so two racing threads would log every exception twice.
-                return _instance ?? (_instance = new AuthLogger());
+                // Created lazily under a lock; each construction subscribes the handlers, so only
+                // one instance is ever built.
+                lock (_sync)
+                {
+                    return _instance ?? (_instance = new AuthLogger());
+                }
             }
         }
 

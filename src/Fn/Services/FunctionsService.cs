@@ -345,9 +345,8 @@ namespace VALRELIO.Auth.Biz.Fn.Services
                     if (!fg.ContainsKey(key))
                     {
                         Criteria c = new Criteria();
-                        // Both calls filter: SetFilter joins the second filter to the first with AND.
-                        c.SetFilter(Filter.Equal("Code", funcx.FnGroup.Code));
-                        c.SetFilter(Filter.Equal("Name", funcx.FnGroup.Name));
+                        // The group is matched by both its code and its name.
+                        c.SetFilter(Filter.Equal("Code", funcx.FnGroup.Code) & Filter.Equal("Name", funcx.FnGroup.Name));
 
                         IList<FnGroup> l1 = Ifs.GetEntityList(c);
 

@@ -128,11 +128,12 @@ namespace VALRELIO.Auth.Biz.Res.Services {
             if ((type & ResNodeType.Template) != ResNodeType.Template) return;
             // Templates need a parent; the root never lists templates.
             if ((node == null) || string.IsNullOrEmpty(node.FullCode)) return;
+            // Templates hang only below resource nodes.
+            if (node.type != (int)ResNodeType.Resource) return;
 
             ITemplateService service = ServiceFactory.GetService<ITemplateService>();
             Criteria criteria = new Criteria();
-            // Templates are matched to the parent by its id, so this expects the parent to be a
-            // resource node whose id is a ResourceId.
+            // Templates are matched to the parent resource node by its id, a ResourceId.
             criteria.SetFilter(Filter.Equal("Resource", node.id));
             IList<Tpl.Entities.Template> templateList = service.GetEntityList(criteria);
 

@@ -292,10 +292,10 @@ namespace VALRELIO.Auth.Biz.Res.Per.Services
 
             target.InsertEntityList(udplist.Insert.ToArray());
 
-            // The returned IDs are read back from the inserted objects after InsertEntityList.
-            // Built rules start with ResouceRuleId 0, so they reflect whatever the insert leaves
-            // on those objects. IDs of updated rules are not included in this list.
-            return udplist.Insert.Select(item => item.ResouceRuleId).ToList();
+            // The IDs of the updated rules come first, followed by the IDs the insert leaves on
+            // the inserted objects.
+            result.AddRange(udplist.Insert.Select(item => item.ResouceRuleId));
+            return result;
         }
 
         //返回分页列表
@@ -334,16 +334,17 @@ namespace VALRELIO.Auth.Biz.Res.Per.Services
                 condition.OrgType > -1)
             {
                 // With ContainChild, "a/b" becomes the pattern "a/b/%", which also covers
-                // descendants. Without it the pattern is the code itself.
+                // descendants. Without it the code itself must match exactly.
                 var tempFullCode = condition.ContainChild
                                            ? string.Format("{0}/%", condition.OrgFullCode)
                                            : string.Format("{0}", condition.OrgFullCode);
+                var mode = condition.ContainChild ? MatchMode.Start : MatchMode.Exact;
 
                 if (condition.OrgType == 0)
                 {
                     f &= Filter.Equal("Dept_FullDeptId", condition.OrgFullCode, null) |
-                         Filter.Like("Dept_FullDeptId", tempFullCode, null, MatchMode.Start) |
-                         Filter.Like("FullDeptId", tempFullCode, null, MatchMode.Start);
+                         Filter.Like("Dept_FullDeptId", tempFullCode, null, mode) |
+                         Filter.Like("FullDeptId", tempFullCode, null, mode);
                 }
                 if (condition.OrgType == 1)
                 {
@@ -356,9 +357,9 @@ namespace VALRELIO.Auth.Biz.Res.Per.Services
                 if (condition.OrgType == 3)
                 {
                     f &= Filter.Equal("RoleGroup_FullRoleGroupId", condition.OrgFullCode, null) |
-                         Filter.Like("FullRoleGroupId", tempFullCode, null, MatchMode.Start) |
+                         Filter.Like("FullRoleGroupId", tempFullCode, null, mode) |
                          Filter.Like("RoleGroup_FullRoleGroupId", tempFullCode, null,
-                                     MatchMode.Start);
+                                     mode);
                 }
             }
 
@@ -471,7 +472,8 @@ namespace VALRELIO.Auth.Biz.Res.Per.Services
             }
             catch (System.Exception)
             {
-                return false;
+                // Rethrown so the transaction does not keep the details deleted above.
+                throw;
             }
         }
 

@@ -131,8 +131,9 @@ namespace VALRELIO.Auth.Biz.Res.Tpl.Services
         /// <param name="t"></param>
         private void ProcessDefaultTemplate(Template t)
         {
-            // A null template or one without a resource is ignored, and no rows change.
-            if (t != null && t.Resource != null)
+            // A null template, one without a resource or one that is not default is ignored, and
+            // no rows change.
+            if (t != null && t.Resource != null && t.IsDefault)
             {
                 //同一资源下其他模板置为非默认
                 long resourceId = t.Resource.ResourceId;
