@@ -183,6 +183,14 @@ namespace VALRELIO.Auth.Biz.Tests
         }
 
         [Fact]
+        public void J25_SelectedDataListMatchesWholeIds()
+        {
+            ResourceWithFunctions("Sales.Order", Enumerable.Range(1, 12).Select(i => "Sales.Order.F" + i).ToArray());
+            string f12 = FnByCode("Sales.Order.F12").FunctionId.ToString();
+            Assert.Equal("Fn Sales.Order.F12", Meta.GetSelectedDataList("EntityAdapter", FnDesc, f12).Single().Name);
+        }
+
+        [Fact]
         public void J25_UnknownAdapterTypeGivesNoAdapter()
         {
             Assert.Null(Meta.GetAdapter("NoSuchAdapter", FnDesc));
@@ -210,6 +218,7 @@ namespace VALRELIO.Auth.Biz.Tests
             Assert.NotEmpty(userFns);
             Assert.Empty(userFns.Select(f => f.ID).Intersect(Meta.GetScriptFunctionsByType("VALRELIO.Org.Dept").Select(f => f.ID)));
 
+            Assert.Equal("VALRELIO.Org.Dept.DeptId", Meta.GetScriptFunctions("EntityAdapter", DeptDesc).Select(f => f.Type).Distinct().Single());
             Assert.False(Meta.ScriptFnSupported("EntityAdapter", FnDesc));
             Assert.Empty(Meta.GetScriptFunctions("EntityAdapter", FnDesc));
         }

@@ -105,9 +105,23 @@ namespace VALRELIO.Auth.Biz.Entities
                         }
                         else    // 否则挂载查询条件节点
                         {
-                            // The new node has no parent of its own, so it becomes the topmost
-                            // node reachable from here.
-                            currNode = new ExpTreeNode() { OP = CombinOP.and, Left = currNode };
+                            // The new node takes the current node's place under its parent, so a
+                            // bracketed group stays attached to the tree.
+                            ExpTreeNode oldParent = currNode.Parent;
+                            ExpTreeNode andNode = new ExpTreeNode() { OP = CombinOP.and };
+                            if (oldParent != null)
+                            {
+                                if (oldParent.Left == currNode)
+                                {
+                                    oldParent.Left = andNode;
+                                }
+                                else
+                                {
+                                    oldParent.Right = andNode;
+                                }
+                            }
+                            andNode.Left = currNode;
+                            currNode = andNode;
                         }
                         break;
                     case LogicOP.Or:
@@ -143,6 +157,19 @@ namespace VALRELIO.Auth.Biz.Entities
                             else
                             {
                                 // 当前级联操作是或操作
+                                // The new node takes the current node's place under its parent,
+                                // as with AND, so a bracketed group stays attached.
+                                if (currNode.Parent != null)
+                                {
+                                    if (currNode.Parent.Left == currNode)
+                                    {
+                                        currNode.Parent.Left = newNode;
+                                    }
+                                    else
+                                    {
+                                        currNode.Parent.Right = newNode;
+                                    }
+                                }
                                 newNode.Left = currNode;
                             }
 
@@ -183,16 +210,38 @@ namespace VALRELIO.Auth.Biz.Entities
                         }
                         break;
                     case LogicOP.Exp:
-                        // Each Exp token gives the current node a new Leaf, replacing any earlier
-                        // one.
-                        currNode.Leaf = new ExpTreeLeaf();
+                        // Each Exp token gets a child node of its own, holding a Leaf copied from
+                        // the expression, in the first free slot, left before right.
+                        ExpTreeLeaf leaf = new ExpTreeLeaf();
                         // 获取当前语义设备
                         LimiteExpression lrExp = exp[expCount++];
+                        leaf.metaName = lrExp.metaName;
+                        leaf.metaValue = lrExp.metaValue;
+                        leaf.metaType = lrExp.metaType;
+                        leaf.metaFullType = lrExp.metaFullType;
+                        leaf.condition = lrExp.condition;
+                        leaf.dataInfoName = lrExp.dataInfoName;
+                        leaf.dataInfoValue = lrExp.dataInfoValue;
+                        leaf.dataInfoType = lrExp.dataInfoType;
+                        leaf.dataInfoExp = lrExp.dataInfoExp;
+                        ExpTreeNode expNode = new ExpTreeNode() { Leaf = leaf };
+                        if (currNode.Left == null)
+                        {
+                            currNode.Left = expNode;
+                        }
+                        else
+                        {
+                            currNode.Right = expNode;
+                        }
                         break;
                 }
             }
-            // Returns the node reached last, which may differ from root when operators or brackets
+            // Returns the topmost node, which may differ from root when operators or brackets
             // wrapped it.
+            while (currNode.Parent != null)
+            {
+                currNode = currNode.Parent;
+            }
             return currNode;
         }
         #endregion

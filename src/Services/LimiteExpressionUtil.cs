@@ -131,14 +131,14 @@ namespace VALRELIO.Auth.Biz.Services
         }
 
         /// <summary>
-        /// The expression nodes are appended in the order received.
+        /// The expression nodes are appended sorted by their order field, read as a number.
         /// </summary>
         private static XmlDocument TransToXml(LimiteExpression[] exp, AccreditInfo info, RuleDetails[] Details)
         {
             XmlDocument xml = CreateEmptyXml(info);
             List<LimiteExpression> exps = new List<LimiteExpression>(exp);
-            exps.OrderBy((item) => item.order);
-            xml.FirstChild.AppendChild(CreateNode(xml, exp, info, Details));
+            exps = exps.OrderBy((item) => Convert.ToInt32(item.order)).ToList();
+            xml.FirstChild.AppendChild(CreateNode(xml, exps.ToArray(), info, Details));
             return xml;
         }
 

@@ -81,7 +81,7 @@ namespace VALRELIO.Auth.Biz.Services
         /// <summary>
         /// Organisation types count as supported only when at least one function comes back.
         /// Because of the range check in GetScriptFunctions, a restricted administrator sees them
-        /// as unsupported. Other adapters report the controller's own flag.
+        /// as unsupported. Other adapters report the controller's own flag (false without one).
         /// </summary>
         protected override bool ScriptFnSupported(string AdapterType, string AdapterDesc)
         {
@@ -92,7 +92,7 @@ namespace VALRELIO.Auth.Biz.Services
                 return raes != null && raes.Count() > 0;
             }
             ResourceController ctrl = GetCtrl(AdapterType, AdapterDesc);
-            return ctrl.ScriptFunctionAble;
+            return ctrl != null && ctrl.ScriptFunctionAble;
         }
 
         protected override ResourceController GetCtrl(string AdapterType, string AdapterDesc)
@@ -583,6 +583,10 @@ namespace VALRELIO.Auth.Biz.Services
         protected override TreeNodeItem[] GetChildResources(string AdapterType, string AdapterDesc, string Pid, string Type)
         {
             ResourceController ctrl = GetCtrl(AdapterType, AdapterDesc);
+            if (ctrl == null)
+            {
+                return null;
+            }
             return GetChild(ctrl, Pid, Type); 
         }
 
@@ -701,7 +705,7 @@ namespace VALRELIO.Auth.Biz.Services
             List<AuthResEntity> entities = ctrl.ScriptFunctionAble? ctrl.GetScriptFunctions():null;
             if (metaInfo != null && entities != null)
             {
-                string keyField = string.Format("{0},{1}",
+                string keyField = string.Format("{0}.{1}",
                                                 ((VALRELIOPropertyInfoCollection) metaInfo).Name,
                                                 ((VALRELIOPropertyInfo) metaInfo.KeyProperty).Name);
                 // Stamps the same key-field text onto every returned entity, overwriting its own
@@ -756,6 +760,10 @@ namespace VALRELIO.Auth.Biz.Services
             else
             {
                 ResourceController ctrl = GetCtrl(AdapterType, AdapterDesc);
+                if (ctrl == null)
+                {
+                    return new List<AuthResEntity>().ToArray();
+                }
                 return _GetScriptFunction(ctrl).ToArray();
             } 
         }
@@ -771,8 +779,8 @@ namespace VALRELIO.Auth.Biz.Services
                     var result = ctrl.GetAuthResEntityList() as List<IAuthResEntity>;
                     if (result != null)
                     {
-                        // Keeps entities whose ID occurs anywhere within the Filter text.
-                        result.RemoveAll(item => Filter.IndexOf(item.ID) == -1);
+                        // Keeps entities whose ID is one of the comma-separated IDs in Filter.
+                        result.RemoveAll(item => ("," + Filter + ",").IndexOf("," + item.ID + ",") == -1);
                         return result.ToArray();
                     }
                 }
