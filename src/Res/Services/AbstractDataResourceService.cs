@@ -44,8 +44,7 @@ namespace VALRELIO.Auth.Biz.Res.Services
             // Explicit interface members cannot be reached by simple name, so this call binds to
             // the protected abstract overload and not back to itself. Callers through
             // IDataResourceService therefore always land in the concrete subclass's override.
-            IPagedList extension__result__ = GetPageList(condition, pageSize, pageIndex, needCount, ContainBuildIn, FullCode);
-            return extension__result__;
+            return GetPageList(condition, pageSize, pageIndex, needCount, ContainBuildIn, FullCode);
         }
 		
         /// <summary>
@@ -63,8 +62,7 @@ namespace VALRELIO.Auth.Biz.Res.Services
             // The parameter has the same name as the method, so a bare QueryByFullCodes(...) would
             // resolve to the string array and fail to compile. "this." is what makes the call
             // reach the protected abstract method, and removing it breaks the build.
-            ResQueryItem[] extension__result__ = this.QueryByFullCodes(QueryByFullCodes);
-            return extension__result__;
+            return this.QueryByFullCodes(QueryByFullCodes);
         }
 		
         /// <summary>
@@ -81,8 +79,7 @@ namespace VALRELIO.Auth.Biz.Res.Services
         {
             // The argument and result pass through untouched, so a missing id behaves exactly as
             // the subclass's GetDetail decides.
-            DataResource extension__result__ = GetDetail(Arg);
-            return extension__result__;
+            return GetDetail(Arg);
         }
 		
         /// <summary>
@@ -99,8 +96,7 @@ namespace VALRELIO.Auth.Biz.Res.Services
         {
             // The returned count comes straight from the subclass, and a null or empty IDS array
             // is forwarded without any check here.
-            Int32 extension__result__ = BatchDelete(IDS);
-            return extension__result__;
+            return BatchDelete(IDS);
         }
         #endregion
     }

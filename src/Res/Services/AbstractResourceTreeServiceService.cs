@@ -51,8 +51,7 @@ namespace VALRELIO.Auth.Biz.Res.Services
         /// </summary>
         [Generated]
         ResQueryItem[] IResourceTreeServiceService.GetNodes(ResQueryItem node, int containType) {
-            var ret = this.GetNodes(node, containType);
-            return ret;
+            return this.GetNodes(node, containType);
         }
     }
 }

@@ -66,9 +66,7 @@ namespace VALRELIO.Auth.Biz.Res.Per.Services
 			
 			
 			{
-				long[ ] ret = this.RegRules(ogus,OguProcesser,resids,OpProcesser,isAll,labelID,IsDefault,IsInherit);
-				
-				return ret;
+				return this.RegRules(ogus,OguProcesser,resids,OpProcesser,isAll,labelID,IsDefault,IsInherit);
 			}
 			
 		}
@@ -80,9 +78,7 @@ namespace VALRELIO.Auth.Biz.Res.Per.Services
 			
 			
 			{
-				IPagedList ret = this.GetPageListByPoco(condition,pageSize,pageIndex,needCount);
-				
-				return ret;
+				return this.GetPageListByPoco(condition,pageSize,pageIndex,needCount);
 			}
 			
 		}
@@ -94,9 +90,7 @@ namespace VALRELIO.Auth.Biz.Res.Per.Services
 			
 			
 			{
-				bool ret = this.BatchSuspend(ids,isSuspend);
-				
-				return ret;
+				return this.BatchSuspend(ids,isSuspend);
 			}
 			
 		}
@@ -108,9 +102,7 @@ namespace VALRELIO.Auth.Biz.Res.Per.Services
 			
 			
 			{
-				bool ret = this.BatchAccredit(Info,Details);
-				
-				return ret;
+				return this.BatchAccredit(Info,Details);
 			}
 			
 		}
@@ -122,9 +114,7 @@ namespace VALRELIO.Auth.Biz.Res.Per.Services
 			
 			
 			{
-				bool ret = this.BatchValueAccredit(IDs,Json,Xml,IsDefault,IsAll,IsInherit,LabelID);
-				
-				return ret;
+				return this.BatchValueAccredit(IDs,Json,Xml,IsDefault,IsAll,IsInherit,LabelID);
 			}
 			
 		}
@@ -136,9 +126,7 @@ namespace VALRELIO.Auth.Biz.Res.Per.Services
 			
 			
 			{
-				ResourceRule ret = this.GetDetail(Arg);
-				
-				return ret;
+				return this.GetDetail(Arg);
 			}
 			
 		}
@@ -150,9 +138,7 @@ namespace VALRELIO.Auth.Biz.Res.Per.Services
 			
 			
 			{
-				int ret = this.BatchDelete(ids);
-				
-				return ret;
+				return this.BatchDelete(ids);
 			}
 			
 		}

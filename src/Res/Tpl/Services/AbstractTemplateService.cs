@@ -57,8 +57,7 @@ namespace VALRELIO.Auth.Biz.Res.Tpl.Services
         bool ITemplateService.BatchAccredit(VALRELIO.Auth.Biz.Entities.AccreditInfo Info, VALRELIO.Auth.Biz.Res.Tpl.Entities.TemplateDetails[] Details)
         {
             // The result is passed through unchanged; no check is made on Info or Details here.
-            bool ret = this.BatchAccredit(Info,Details);
-            return ret;
+            return this.BatchAccredit(Info,Details);
         }
 
         [Generated]
@@ -69,8 +68,7 @@ namespace VALRELIO.Auth.Biz.Res.Tpl.Services
         {
             // Paging arguments go through as given, so range checks on PageIndex and PageSize
             // belong to the subclass.
-            IPagedList ret = this.GetPagedListByPoco(Condition,PageIndex,PageSize,NeedCount);
-            return ret;
+            return this.GetPagedListByPoco(Condition,PageIndex,PageSize,NeedCount);
         }
 
         [Generated]
@@ -79,8 +77,7 @@ namespace VALRELIO.Auth.Biz.Res.Tpl.Services
         [Generated]
         VALRELIO.Auth.Biz.Res.Tpl.Entities.Template ITemplateService.GetDetail(long Arg)
         {
-            VALRELIO.Auth.Biz.Res.Tpl.Entities.Template ret = this.GetDetail(Arg);
-            return ret;
+            return this.GetDetail(Arg);
         }
 
         [Generated]
@@ -91,8 +88,7 @@ namespace VALRELIO.Auth.Biz.Res.Tpl.Services
         {
             // Takes a resource id, not a template id, and returns whatever the subclass builds,
             // including null.
-            VALRELIO.Auth.Biz.Res.Tpl.Entities.Template ret = this.GetEmptyEntityByResourceId(ResourceID);
-            return ret;
+            return this.GetEmptyEntityByResourceId(ResourceID);
         }
 
         [Generated]
@@ -103,8 +99,7 @@ namespace VALRELIO.Auth.Biz.Res.Tpl.Services
         {
             // The returned long is passed through unchanged; how it differs from ForceInsertEntity
             // is left to the subclass.
-            long ret = this.UnForceInsertEntity(tpl);
-            return ret;
+            return this.UnForceInsertEntity(tpl);
         }
 
         [Generated]
@@ -115,8 +110,7 @@ namespace VALRELIO.Auth.Biz.Res.Tpl.Services
         {
             // Same signature as UnForceInsertEntity; only the subclass makes the forced insert
             // behave differently.
-            long ret = this.ForceInsertEntity(tpl);
-            return ret;
+            return this.ForceInsertEntity(tpl);
         }
 
         [Generated]
