@@ -372,8 +372,7 @@ namespace VALRELIO.Auth.Biz.Res.Services
 
         protected override DataResource GetEntity(KeyCriteria<long> key)
         {
-            DataResource r = (DataResource)base.GetEntity(key);
-            return r;
+            return base.GetEntity(key);
         }
 
         protected override DataResource GetDetail(long ID)

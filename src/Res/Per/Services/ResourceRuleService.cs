@@ -375,8 +375,7 @@ namespace VALRELIO.Auth.Biz.Res.Per.Services
                 f &= Filter.Equal("Status", condition.Status);
             }
 
-            IPagedList ret = GetIPagedList(f, pageSize, pageIndex, needCount);
-            return ret;
+            return GetIPagedList(f, pageSize, pageIndex, needCount);
         }
 
         //批量暫停或激活

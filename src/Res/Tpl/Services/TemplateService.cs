@@ -368,8 +368,7 @@ namespace VALRELIO.Auth.Biz.Res.Tpl.Services
                 return null;
             }
             // Argument order here is size before index, the reverse of this method's parameters.
-            var page = service.GetPagedEntityList(criteria, PageSize, PageIndex, NeedCount);
-            return page;
+            return service.GetPagedEntityList(criteria, PageSize, PageIndex, NeedCount);
         }
 
         protected override Template GetDetail(long ID)
@@ -389,7 +388,7 @@ namespace VALRELIO.Auth.Biz.Res.Tpl.Services
             var resource = ServiceFactory.GetService<IDataResourceService>().GetDetail(ResourceID);
             // A blank template inherits its selectability flags and module code from the resource.
             // Id 0 and Status -1 mark it as not yet saved.
-            var t = new Template
+            return new Template
             {
                 Resource = resource,
                 ModuleCode = resource.FullCode,
@@ -411,7 +410,6 @@ namespace VALRELIO.Auth.Biz.Res.Tpl.Services
                 Status = -1,
                 LastModifyTime = DateTime.Now
             };
-            return t;
         }
 
         #endregion 查询
