@@ -27,6 +27,7 @@ using VALRELIO.Auth.Core.MetaRes;
 using System.Data;
 using VALRELIO.Auth.Core.Third;
 using VALRELIO.Auth.ViewFormatter;
+using VALRELIO.Auth.Biz.Entities;
 
 namespace VALRELIO.Auth.Biz.Res.Services
 {
@@ -327,7 +328,7 @@ namespace VALRELIO.Auth.Biz.Res.Services
             }
             criteria.SetFilter(filter);
             IList<DataResource> queryResults = this.GetEntityList(criteria);
-            // Every hit is a checkable leaf of type 1 on the resource tree.
+            // Every hit is a checkable leaf of type Resource on the resource tree.
             return queryResults.Select(item => new ResQueryItem()
             {
                 id = item.ResourceId,
@@ -335,7 +336,7 @@ namespace VALRELIO.Auth.Biz.Res.Services
                 FullCode = item.FullCode,
                 leaf = true,
                 checkable = true,
-                type = 1
+                type = (int)ResNodeType.Resource
             }).ToArray();
         }
         #endregion

@@ -348,13 +348,13 @@ namespace VALRELIO.Auth.Biz.Res.Tpl.Services
             //如果资源模块类型为数据对象，则需要看下他的
             if (Condition.ResModuleID > 0)
             {
-                // Type 1 filters by resource id and type 4 by template id. Other types add no
-                // extra filter.
-                if (Condition.ResModuleType == 1)
+                // Type Resource filters by resource id and type Template by template id. Other
+                // types add no extra filter.
+                if (Condition.ResModuleType == (int)ResNodeType.Resource)
                 {
                     filter &= Filter.Equal("Resource_ResourceId", Condition.ResModuleID);
                 }
-                else if (Condition.ResModuleType == 4)
+                else if (Condition.ResModuleType == (int)ResNodeType.Template)
                 {
                     filter &= Filter.Equal("TemplateId", Condition.ResModuleID);
                 }
