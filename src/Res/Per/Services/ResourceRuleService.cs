@@ -47,26 +47,26 @@ namespace VALRELIO.Auth.Biz.Res.Per.Services
                            {
                                // The first positive ID wins, checked in the order department,
                                // user, role, role group. Rows with none of the first three are
-                               // treated as role groups (type 3), even if RoleGroup_Name is null.
-                               // The numbers 0 to 3 match the cases used in BuildRule.
+                               // treated as role groups (type RoleGroup), even if RoleGroup_Name is null.
+                               // The OguType values match the cases used in BuildRule.
                                if (item.Dept_DeptId > 0)
                                {
-                                   item.ObjectType = 0;
+                                   item.ObjectType = (int)OguType.Dept;
                                    item.ObjName = item.Dept_Name;
                                }
                                else if (item.UserRel_UserRelId > 0)
                                {
-                                   item.ObjectType = 1;
+                                   item.ObjectType = (int)OguType.User;
                                    item.ObjName = item.UserRel_OrgUser_Name;
                                }
                                else if (item.Role_RoleId > 0)
                                {
-                                   item.ObjectType = 2;
+                                   item.ObjectType = (int)OguType.Role;
                                    item.ObjName = item.Role_Name;
                                }
                                else
                                {
-                                   item.ObjectType = 3;
+                                   item.ObjectType = (int)OguType.RoleGroup;
                                    item.ObjName = item.RoleGroup_Name;
                                }
                            });
@@ -149,19 +149,19 @@ namespace VALRELIO.Auth.Biz.Res.Per.Services
                                    };
                     switch ((int)currRule.ObjectType)
                     {
-                        case 0:
+                        case (int)OguType.Dept:
                             //部門
                             currRule.Dept = new Dept {DeptId = currRule.ObjectId};
                             break;
-                        case 1:
+                        case (int)OguType.User:
                             //人員
                             currRule.UserRel = new UserRel {UserRelId = currRule.ObjectId};
                             break;
-                        case 2:
+                        case (int)OguType.Role:
                             //角色
                             currRule.Role = new Role {RoleId = currRule.ObjectId};
                             break;
-                        case 3:
+                        case (int)OguType.RoleGroup:
                             //角色組
                             currRule.RoleGroup = new RoleGroup {RoleGroupId = currRule.ObjectId};
                             break;
@@ -340,21 +340,21 @@ namespace VALRELIO.Auth.Biz.Res.Per.Services
                                            : string.Format("{0}", condition.OrgFullCode);
                 var mode = condition.ContainChild ? MatchMode.Start : MatchMode.Exact;
 
-                if (condition.OrgType == 0)
+                if (condition.OrgType == (int)OguType.Dept)
                 {
                     f &= Filter.Equal("Dept_FullDeptId", condition.OrgFullCode, null) |
                          Filter.Like("Dept_FullDeptId", tempFullCode, null, mode) |
                          Filter.Like("FullDeptId", tempFullCode, null, mode);
                 }
-                if (condition.OrgType == 1)
+                if (condition.OrgType == (int)OguType.User)
                 {
                     f &= Filter.Equal("UserRel_UserRelId", condition.OrgID, null);
                 }
-                if (condition.OrgType == 2)
+                if (condition.OrgType == (int)OguType.Role)
                 {
                     f &= Filter.Equal("Role_RoleId", condition.OrgID, null);
                 }
-                if (condition.OrgType == 3)
+                if (condition.OrgType == (int)OguType.RoleGroup)
                 {
                     f &= Filter.Equal("RoleGroup_FullRoleGroupId", condition.OrgFullCode, null) |
                          Filter.Like("FullRoleGroupId", tempFullCode, null, mode) |
