@@ -433,17 +433,17 @@ namespace VALRELIO.Auth.Biz.Res.Services
             IResDimRelationsService resDimRelSvr = ServiceFactory.GetService<IResDimRelationsService>();
             var criteria = new Criteria();
             criteria.SetFilter(Filter.Equal("PrimaryFullCode", r.FullCode));
-            IList<ResDimRelations> i = resDimRelSvr.GetEntityList(criteria);
+            IList<ResDimRelations> dimRelations = resDimRelSvr.GetEntityList(criteria);
           
             // Dimensions are gathered from the relations whose primary code is this resource's
             // FullCode. Each relation is paired with the resource that has its DimensionFullCode.
-            if (i.Count > 0)
+            if (dimRelations.Count > 0)
             {
                 //找到所有资源的FullCode
-                IList<DataResource> dimRes = this.GetEntityList(new Criteria().SetFilter(Filter.In("FullCode", i.Select(item => item.DimensionFullCode).ToArray())));
+                IList<DataResource> dimRes = this.GetEntityList(new Criteria().SetFilter(Filter.In("FullCode", dimRelations.Select(item => item.DimensionFullCode).ToArray())));
                 if (dimRes.Count > 0)
                 {
-                    IEnumerable<ResDimension> rds = i.Select(item => new ResDimension()
+                    IEnumerable<ResDimension> rds = dimRelations.Select(item => new ResDimension()
                         {
                             PrimaryProperty = item.PrimaryProperty,
                             TargetDimension = dimRes.Where(t => t.FullCode == item.DimensionFullCode).First()

@@ -126,7 +126,7 @@ namespace VALRELIO.Auth.Biz.Res.Per.Services
             // This is a cross product: every organisation object is paired with every resource.
             // Two objects and three resources give six rules. An empty input on either side yields
             // no rules.
-            foreach (var onguParams in ogus)
+            foreach (var oguParams in ogus)
             {
                 foreach (var resParams in res)
                 {
@@ -134,8 +134,8 @@ namespace VALRELIO.Auth.Biz.Res.Per.Services
                     // LastModifyTime is taken separately for each rule.
                     var currRule = new ResourceRule
                                    {
-                                       ObjectId = onguParams.OguID,
-                                       ObjectType = onguParams.OguType,
+                                       ObjectId = oguParams.OguID,
+                                       ObjectType = oguParams.OguType,
                                        ResFullCode = resParams.ResFullCode,
                                        ResType = resParams.ResType,
                                        Inherit = IsInherit,
@@ -186,7 +186,7 @@ namespace VALRELIO.Auth.Biz.Res.Per.Services
                     }
                     // The org processers of the rule's org kind, then every op processer handed in
                     // (a resource rule has no operation kind), each handle the built rule.
-                    foreach (var p in (oguProcesser ?? new IOguProcesser[0]).Where(q => q.OguType == (OguType)onguParams.OguType)) p.ProcessRes(currRule);
+                    foreach (var p in (oguProcesser ?? new IOguProcesser[0]).Where(q => q.OguType == (OguType)oguParams.OguType)) p.ProcessRes(currRule);
                     foreach (var p in opProcesser ?? new IOpProcesser[0]) p.ProcessRes(currRule);
                     logicResRules.Add(currRule);
                 }

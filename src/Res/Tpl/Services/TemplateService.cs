@@ -261,8 +261,8 @@ namespace VALRELIO.Auth.Biz.Res.Tpl.Services
                     var list = funcService.GetEntityList(new Criteria().SetFilter(Filter.In("Template", t.ToArray())));
                     // Only the referenced templates are listed in the error message, each name
                     // followed by ";".
-                    var array = list.Select(item => item.Template).Select(item => item.TemplateId);
-                    var templateList = GetEntityList(new Criteria().SetFilter(Filter.In("TemplateId", array.ToArray())));
+                    var templateIds = list.Select(item => item.Template).Select(item => item.TemplateId);
+                    var templateList = GetEntityList(new Criteria().SetFilter(Filter.In("TemplateId", templateIds.ToArray())));
                     StringBuilder msg = new StringBuilder();
                     templateList.Select(item => item.TemplateName).ToList().ForEach(item => msg.AppendFormat("{0};", item));
                     throw new AuthBizException(AuthBizException.IS_DEFAULT_TEMPLATE, msg.ToString());
@@ -495,16 +495,16 @@ namespace VALRELIO.Auth.Biz.Res.Tpl.Services
         private void DeleteRelation(IEnumerable<Template> t)
         {
             //清除操作规则的模板引用
-            var dictionary = new Dictionary<string, object>();
-            dictionary.Add("Template", null);
+            var optRuleValues = new Dictionary<string, object>();
+            optRuleValues.Add("Template", null);
             // Operation rules keep their rows. Only their Template column is set to null.
-            EntityServiceUtils.UpdateEntity(DataSourceName, "VALRELIO.Auth.Biz.Fn.Per.OptRule", dictionary, Condition.In("Template", t.Select(item => item.TemplateId).ToArray()));
+            EntityServiceUtils.UpdateEntity(DataSourceName, "VALRELIO.Auth.Biz.Fn.Per.OptRule", optRuleValues, Condition.In("Template", t.Select(item => item.TemplateId).ToArray()));
             //清除资源操作规则的模板引用
-            var dictionary2 = new Dictionary<string, object>();
-            dictionary2.Add("Template", null);
+            var resRuleValues = new Dictionary<string, object>();
+            resRuleValues.Add("Template", null);
             // Resource rules are cleared the same way. An empty id list yields an IN over no
             // values.
-            EntityServiceUtils.UpdateEntity(DataSourceName, "VALRELIO.Auth.Biz.Res.Per.ResourceRule", dictionary2, Condition.In("Template", t.Select(item => item.TemplateId).ToArray()));
+            EntityServiceUtils.UpdateEntity(DataSourceName, "VALRELIO.Auth.Biz.Res.Per.ResourceRule", resRuleValues, Condition.In("Template", t.Select(item => item.TemplateId).ToArray()));
         }
 
         #endregion 内部方法
