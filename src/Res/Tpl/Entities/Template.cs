@@ -141,11 +141,10 @@ namespace VALRELIO.Auth.Biz.Res.Tpl.Entities
             {
                 // Key type name comes from the entity's own type name, so an instance built with a
                 // custom typeName gets keys under that name.
-                LongKey result = new LongKey(this.GetTypeName())
+                return new LongKey(this.GetTypeName())
                 {
                     Value = this.TemplateId
                 };
-                return result;
             }
         }
         #endregion

@@ -61,11 +61,10 @@ namespace VALRELIO.Auth.Biz.Res.Tpl.Entities
             // Key is built fresh on each read from the inherited ID.
             get
             {
-                LongKey result = new LongKey(this.GetTypeName())
+                return new LongKey(this.GetTypeName())
                 {
                     Value = this.ID
                 };
-                return result;
             }
         }
         #endregion
