@@ -12,7 +12,6 @@ using VALRELIO.Runtime.Biz.Service;
 using VALRELIO.Org.Biz.Service;
 
 using IAuthResource = VALRELIO.Auth.Core.Adapter.IAuthResource;
-using VALRELIO.Auth.Biz.Util;
 using VALRELIO.Runtime.Metadata;
 using VALRELIO.Auth.Biz.Res.Entities;
 using VALRELIO.Auth.Biz.Res.Services;
