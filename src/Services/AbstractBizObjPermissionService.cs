@@ -100,57 +100,49 @@ namespace VALRELIO.Auth.Biz.Services
         {
             // The typed call ends at the protected abstract method, not at this interface method
             // again.
-            bool flag = this.RegPermissions(ObjItem);
-            return flag;
+            return this.RegPermissions(ObjItem);
         }
 
         [Generated]
         bool IBizObjPermissionService<TKey, TEntity>.ClearPermissions(string[] TargetEntityID)
         {
-            bool flag = this.ClearPermissions(TargetEntityID);
-            return flag;
+            return this.ClearPermissions(TargetEntityID);
         }
 
         [Generated]
         bool IBizObjPermissionService<TKey, TEntity>.CheckPermission(string TargetEntityID)
         {
-            bool flag = this.CheckPermission(TargetEntityID);
-            return flag;
+            return this.CheckPermission(TargetEntityID);
         }
 
         [Generated]
         VALRELIO.Org.Entities.OrgUnit[] IBizObjPermissionService<TKey, TEntity>.GetPermittedOrgUnitList(string TargetEntityID)
         {
-            VALRELIO.Org.Entities.OrgUnit[] unitArray = this.GetPermittedOrgUnitList(TargetEntityID);
-            return unitArray;
+            return this.GetPermittedOrgUnitList(TargetEntityID);
         }
 
         [Generated]
         long[] IBizObjPermissionService<TKey, TEntity>.GetPermittedBizObjIdList()
         {
-            long[] numArray = this.GetPermittedBizObjIdList();
-            return numArray;
+            return this.GetPermittedBizObjIdList();
         }
 
         [Generated]
         Filter IBizObjPermissionService<TKey, TEntity>.GetPermissionFilter(string MetaFullName)
         {
-            Filter filter = this.GetPermissionFilter(MetaFullName);
-            return filter;
+            return this.GetPermissionFilter(MetaFullName);
         }
 
         [Generated]
         bool IBizObjPermissionService<TKey, TEntity>.AppendPermissions(TEntity[] ObjItem)
         {
-            bool flag = this.AppendPermissions(ObjItem);
-            return flag;
+            return this.AppendPermissions(ObjItem);
         }
 
         [Generated]
         BizPermissionJoinFilter IBizObjPermissionService<TKey, TEntity>.GetPermissionJoinFilter(string MetaFullName1)
         {
-            BizPermissionJoinFilter filter = this.GetPermissionJoinFilter(MetaFullName1);
-            return filter;
+            return this.GetPermissionJoinFilter(MetaFullName1);
         }
     }
 }
