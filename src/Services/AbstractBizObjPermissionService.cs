@@ -43,7 +43,7 @@ namespace VALRELIO.Auth.Biz.Services
         protected abstract bool AppendPermissions(TEntity[] ObjItem);
 
         [Generated]
-        protected abstract BizPermissionJoinFilter GetPermissionJoinFilter(string MetaFullName1);
+        protected abstract BizPermissionJoinFilter GetPermissionJoinFilter(string MetaFullName);
 
         [Generated]
         bool IBizObjPermissionService.RegPermissions(BizObjPermission[] ObjItem)
@@ -90,9 +90,9 @@ namespace VALRELIO.Auth.Biz.Services
         }
 
         [Generated]
-        BizPermissionJoinFilter IBizObjPermissionService.GetPermissionJoinFilter(string MetaFullName1)
+        BizPermissionJoinFilter IBizObjPermissionService.GetPermissionJoinFilter(string MetaFullName)
         {
-            return ((IBizObjPermissionService<TKey, TEntity>) this).GetPermissionJoinFilter(MetaFullName1);
+            return ((IBizObjPermissionService<TKey, TEntity>) this).GetPermissionJoinFilter(MetaFullName);
         }
 
         [Generated]
@@ -140,9 +140,9 @@ namespace VALRELIO.Auth.Biz.Services
         }
 
         [Generated]
-        BizPermissionJoinFilter IBizObjPermissionService<TKey, TEntity>.GetPermissionJoinFilter(string MetaFullName1)
+        BizPermissionJoinFilter IBizObjPermissionService<TKey, TEntity>.GetPermissionJoinFilter(string MetaFullName)
         {
-            return this.GetPermissionJoinFilter(MetaFullName1);
+            return this.GetPermissionJoinFilter(MetaFullName);
         }
     }
 }

@@ -86,7 +86,7 @@ namespace VALRELIO.Auth.Biz.Services
         /// <returns>返回数据。</returns>
         [VALRELIO.Runtime.Biz.Service.Transaction(VALRELIO.Runtime.Metadata.Common.TransactionType.Auto)]
         [VALRELIO.Runtime.Core.Loaders.Generated()]
-        VALRELIO.Auth.Biz.Entities.BizPermissionJoinFilter GetPermissionJoinFilter(string MetaFullName1);
+        VALRELIO.Auth.Biz.Entities.BizPermissionJoinFilter GetPermissionJoinFilter(string MetaFullName);
 
     }
 
@@ -169,7 +169,7 @@ namespace VALRELIO.Auth.Biz.Services
         /// <returns>返回数据。</returns>
         [VALRELIO.Runtime.Biz.Service.Transaction(VALRELIO.Runtime.Metadata.Common.TransactionType.Auto)]
         [VALRELIO.Runtime.Core.Loaders.Generated()]
-        VALRELIO.Auth.Biz.Entities.BizPermissionJoinFilter GetPermissionJoinFilter(string MetaFullName1);
+        VALRELIO.Auth.Biz.Entities.BizPermissionJoinFilter GetPermissionJoinFilter(string MetaFullName);
 
     }
 }
