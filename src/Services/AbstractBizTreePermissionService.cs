@@ -202,8 +202,7 @@ namespace VALRELIO.Auth.Biz.Services
         {
             // The generic interface members forward to the abstract methods without casting, so
             // the concrete subclass decides all behaviour for both interface views.
-            var result = this.RegPermissions(AuthItem);
-            return result;
+            return this.RegPermissions(AuthItem);
         }
 
         /// <summary>
@@ -215,8 +214,7 @@ namespace VALRELIO.Auth.Biz.Services
         [Generated]
         bool IBizTreePermissionService<TKey, TEntity>.ClearPermissions(string[] TargetEntityID)
         {
-            var result = this.ClearPermissions(TargetEntityID);
-            return result;
+            return this.ClearPermissions(TargetEntityID);
         }
 
         /// <summary>
@@ -229,8 +227,7 @@ namespace VALRELIO.Auth.Biz.Services
         [Generated]
         bool IBizTreePermissionService<TKey, TEntity>.CheckPermission(string TargetEntityID)
         {
-            var result = this.CheckPermission(TargetEntityID);
-            return result;
+            return this.CheckPermission(TargetEntityID);
         }
 
         /// <summary>
@@ -242,8 +239,7 @@ namespace VALRELIO.Auth.Biz.Services
         [Generated]
         VALRELIO.Org.Entities.OrgUnit[] IBizTreePermissionService<TKey, TEntity>.GetPermittedOrgUnitList(string TargetEntityID)
         {
-            var result = this.GetPermittedOrgUnitList(TargetEntityID);
-            return result;
+            return this.GetPermittedOrgUnitList(TargetEntityID);
         }
 
         /// <summary>
@@ -256,8 +252,7 @@ namespace VALRELIO.Auth.Biz.Services
         {
             // Codes and IDs are separate abstract members, so a subclass must keep the two lists
             // consistent itself.
-            var result = this.GetPermittedBizObjCodeList();
-            return result;
+            return this.GetPermittedBizObjCodeList();
         }
 
         /// <summary>
@@ -268,8 +263,7 @@ namespace VALRELIO.Auth.Biz.Services
         [Generated]
         long[] IBizTreePermissionService<TKey, TEntity>.GetPermittedBizObjIdList()
         {
-            var result = this.GetPermittedBizObjIdList();
-            return result;
+            return this.GetPermittedBizObjIdList();
         }
 
         /// <summary>
@@ -282,8 +276,7 @@ namespace VALRELIO.Auth.Biz.Services
         [Generated]
         Filter IBizTreePermissionService<TKey, TEntity>.GetPermissionFilter(string TargetEntityName)
         {
-            var result = this.GetPermissionFilter(TargetEntityName);
-            return result;
+            return this.GetPermissionFilter(TargetEntityName);
         }
 
         /// <summary>
@@ -296,8 +289,7 @@ namespace VALRELIO.Auth.Biz.Services
         [Generated]
         bool IBizTreePermissionService<TKey, TEntity>.AppendPermissions(TEntity[] ObjItem)
         {
-            var result = this.AppendPermissions(ObjItem);
-            return result;
+            return this.AppendPermissions(ObjItem);
         }
 
         /// <summary>
@@ -309,8 +301,7 @@ namespace VALRELIO.Auth.Biz.Services
         [Generated]
         TEntity[] IBizTreePermissionService<TKey, TEntity>.GetCurrentAuthItems(string[] FullCode)
         {
-            var result = this.GetCurrentAuthItems(FullCode);
-            return result;
+            return this.GetCurrentAuthItems(FullCode);
         }
 
         /// <summary>
@@ -326,8 +317,7 @@ namespace VALRELIO.Auth.Biz.Services
         {
             // The parameter name ends in 1 to match the interface signature. The value is
             // forwarded unchanged.
-            var result = this.GetPermissionJoinFilter(TargetEntityName1);
-            return result;
+            return this.GetPermissionJoinFilter(TargetEntityName1);
         }
 
         #endregion
