@@ -107,11 +107,11 @@ namespace VALRELIO.Auth.Biz.Services
         /// 获取权限连接条件。
         ///  获取指定实体名称的数据权限的获取的连接条件。
         /// </summary>
-        /// <param name="TargetEntityName1">The name of the Entity</param>
+        /// <param name="TargetEntityName">The name of the Entity</param>
         /// <remarks>与指定实体关联以后的权限过滤条件.</remarks>
         /// <returns></returns>
         [Generated]
-        protected abstract BizPermissionJoinFilter GetPermissionJoinFilter(string TargetEntityName1);
+        protected abstract BizPermissionJoinFilter GetPermissionJoinFilter(string TargetEntityName);
 
         /// <summary>
         /// 初始化 <see cref="AbstractBizTreePermissionService{TKey, TEntity}"/> 类。
@@ -184,9 +184,9 @@ namespace VALRELIO.Auth.Biz.Services
         }
 
         [Generated]
-        BizPermissionJoinFilter IBizTreePermissionService.GetPermissionJoinFilter(String TargetEntityName1)
+        BizPermissionJoinFilter IBizTreePermissionService.GetPermissionJoinFilter(String TargetEntityName)
         {
-            return this.GetPermissionJoinFilter(TargetEntityName1);
+            return this.GetPermissionJoinFilter(TargetEntityName);
         }
 
         #region IBizTreePermissionService<TKey,TEntity> 成员
@@ -309,15 +309,14 @@ namespace VALRELIO.Auth.Biz.Services
         /// 获取权限连接条件。
         /// 获取指定实体名称的数据权限的获取的连接条件。
         /// </summary>
-        /// <param name="TargetEntityName1">The name of the Entity</param>
+        /// <param name="TargetEntityName">The name of the Entity</param>
         /// <remarks>与指定实体关联以后的权限过滤条件.</remarks>
         /// <returns></returns>
         [Generated]
-        BizPermissionJoinFilter IBizTreePermissionService<TKey, TEntity>.GetPermissionJoinFilter(string TargetEntityName1)
+        BizPermissionJoinFilter IBizTreePermissionService<TKey, TEntity>.GetPermissionJoinFilter(string TargetEntityName)
         {
-            // The parameter name ends in 1 to match the interface signature. The value is
-            // forwarded unchanged.
-            return this.GetPermissionJoinFilter(TargetEntityName1);
+            // The value is forwarded unchanged.
+            return this.GetPermissionJoinFilter(TargetEntityName);
         }
 
         #endregion

@@ -104,7 +104,7 @@ namespace VALRELIO.Auth.Biz.Services
         /// <returns>返回数据。</returns>
         [VALRELIO.Runtime.Biz.Service.Transaction(VALRELIO.Runtime.Metadata.Common.TransactionType.Auto)]
         [VALRELIO.Runtime.Core.Loaders.Generated()]
-        VALRELIO.Auth.Biz.Entities.BizPermissionJoinFilter GetPermissionJoinFilter(string TargetEntityName1);
+        VALRELIO.Auth.Biz.Entities.BizPermissionJoinFilter GetPermissionJoinFilter(string TargetEntityName);
 
     }
 
@@ -205,7 +205,7 @@ namespace VALRELIO.Auth.Biz.Services
         /// <returns>返回数据。</returns>
         [VALRELIO.Runtime.Biz.Service.Transaction(VALRELIO.Runtime.Metadata.Common.TransactionType.Auto)]
         [VALRELIO.Runtime.Core.Loaders.Generated()]
-        VALRELIO.Auth.Biz.Entities.BizPermissionJoinFilter GetPermissionJoinFilter(string TargetEntityName1);
+        VALRELIO.Auth.Biz.Entities.BizPermissionJoinFilter GetPermissionJoinFilter(string TargetEntityName);
 
     }
 }
