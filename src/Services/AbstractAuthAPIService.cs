@@ -43,8 +43,7 @@ namespace VALRELIO.Auth.Biz.Services
         {
             // The result is passed back unchanged. Any null, empty or false outcome comes from the
             // subclass, not from this layer.
-            var retValue = CheckFnPermission(User, FnFullCode);
-            return retValue;
+            return CheckFnPermission(User, FnFullCode);
         }
         
         /// <summary>
@@ -61,8 +60,7 @@ namespace VALRELIO.Auth.Biz.Services
         [VALRELIO.Runtime.Core.Loaders.GeneratedAttribute()]
         bool IAuthAPIService.HasPermission(string FnFullCode)
         {
-            var retValue = HasPermission(FnFullCode);
-            return retValue;
+            return HasPermission(FnFullCode);
         }
         
         /// <summary>
@@ -80,8 +78,7 @@ namespace VALRELIO.Auth.Biz.Services
         [VALRELIO.Runtime.Core.Loaders.GeneratedAttribute()]
         bool IAuthAPIService.AuthItemDemandByEntity(string bizCompName, string authItemName, VALRELIO.Runtime.DataObject.Entity.VALRELIOEntity entity)
         {
-            var retValue = AuthItemDemandByEntity(bizCompName, authItemName, entity);
-            return retValue;
+            return AuthItemDemandByEntity(bizCompName, authItemName, entity);
         }
         
         /// <summary>
@@ -99,8 +96,7 @@ namespace VALRELIO.Auth.Biz.Services
         [VALRELIO.Runtime.Core.Loaders.GeneratedAttribute()]
         bool IAuthAPIService.AuthItemDemandById(string bizCompName, string authItemName, object id)
         {
-            var retValue = AuthItemDemandById(bizCompName, authItemName, id);
-            return retValue;
+            return AuthItemDemandById(bizCompName, authItemName, id);
         }
         
         /// <summary>
@@ -117,8 +113,7 @@ namespace VALRELIO.Auth.Biz.Services
         [VALRELIO.Runtime.Core.Loaders.GeneratedAttribute()]
         VALRELIO.Auth.Biz.Fn.Entities.Functions[] IAuthAPIService.GetFunctionsByModuleCode(string ModuleCode)
         {
-            var retValue = GetFunctionsByModuleCode(ModuleCode);
-            return retValue;
+            return GetFunctionsByModuleCode(ModuleCode);
         }
         
         /// <summary>
@@ -135,8 +130,7 @@ namespace VALRELIO.Auth.Biz.Services
         [VALRELIO.Runtime.Core.Loaders.GeneratedAttribute()]
         VALRELIO.Auth.Biz.Fn.Entities.FuncQueryItem[] IAuthAPIService.GetFnModuleTree(VALRELIO.Auth.Biz.Fn.Entities.FuncQueryItem node)
         {
-            var retValue = GetFnModuleTree(node);
-            return retValue;
+            return GetFnModuleTree(node);
         }
         
         /// <summary>
@@ -153,8 +147,7 @@ namespace VALRELIO.Auth.Biz.Services
         [VALRELIO.Runtime.Core.Loaders.GeneratedAttribute()]
         VALRELIO.Auth.Biz.Res.Entities.ResQueryItem[] IAuthAPIService.GetResModuleTree(VALRELIO.Auth.Biz.Res.Entities.ResQueryItem node)
         {
-            var retValue = GetResModuleTree(node);
-            return retValue;
+            return GetResModuleTree(node);
         }
         
         /// <summary>
@@ -170,8 +163,7 @@ namespace VALRELIO.Auth.Biz.Services
         [VALRELIO.Runtime.Core.Loaders.GeneratedAttribute()]
         VALRELIO.Auth.Biz.Fn.Entities.Functions[] IAuthAPIService.GetPermittedFunctions(VALRELIO.Org.Entities.User User)
         {
-            var retValue = GetPermittedFunctions(User);
-            return retValue;
+            return GetPermittedFunctions(User);
         }
         
         /// <summary>
@@ -189,8 +181,7 @@ namespace VALRELIO.Auth.Biz.Services
         [VALRELIO.Runtime.Core.Loaders.GeneratedAttribute()]
         string[] IAuthAPIService.GetPermissionRange(VALRELIO.Org.Entities.User User, string FnFullCode)
         {
-            var retValue = GetPermissionRange(User, FnFullCode);
-            return retValue;
+            return GetPermissionRange(User, FnFullCode);
         }
         
         /// <summary>
@@ -207,8 +198,7 @@ namespace VALRELIO.Auth.Biz.Services
         [VALRELIO.Runtime.Core.Loaders.GeneratedAttribute()]
         string[] IAuthAPIService.GetPermissionRangeOfOrgType(VALRELIO.Org.Entities.User User, string FnFullCode)
         {
-            var retValue = GetPermissionRangeOfOrgType(User, FnFullCode);
-            return retValue;
+            return GetPermissionRangeOfOrgType(User, FnFullCode);
         }
         
         /// <summary>
@@ -225,8 +215,7 @@ namespace VALRELIO.Auth.Biz.Services
         [VALRELIO.Runtime.Core.Loaders.GeneratedAttribute()]
         VALRELIO.Auth.Biz.Entities.LongRange IAuthAPIService.GetPermissionRangeOfNumberType(VALRELIO.Org.Entities.User User, string FnFullCode)
         {
-            var retValue = GetPermissionRangeOfNumberType(User, FnFullCode);
-            return retValue;
+            return GetPermissionRangeOfNumberType(User, FnFullCode);
         }
         
         /// <summary>
@@ -243,8 +232,7 @@ namespace VALRELIO.Auth.Biz.Services
         [VALRELIO.Runtime.Core.Loaders.GeneratedAttribute()]
         VALRELIO.Auth.Biz.Entities.DateRange IAuthAPIService.GetPermissionRangeOfDateType(VALRELIO.Org.Entities.User User, string FnFullCode)
         {
-            var retValue = GetPermissionRangeOfDateType(User, FnFullCode);
-            return retValue;
+            return GetPermissionRangeOfDateType(User, FnFullCode);
         }
         
         /// <summary>
@@ -259,8 +247,7 @@ namespace VALRELIO.Auth.Biz.Services
         [VALRELIO.Runtime.Core.Loaders.GeneratedAttribute()]
         VALRELIO.Org.Entities.OrgUnit[] IAuthAPIService.GetFnPermittedOrgUnits(string FnFullCode)
         {
-            var retValue = GetFnPermittedOrgUnits(FnFullCode);
-            return retValue;
+            return GetFnPermittedOrgUnits(FnFullCode);
         }
         
         /// <summary>
@@ -276,8 +263,7 @@ namespace VALRELIO.Auth.Biz.Services
         [VALRELIO.Runtime.Core.Loaders.GeneratedAttribute()]
         VALRELIO.Org.Entities.OrgUnit[] IAuthAPIService.GetFnPermittedUsers(string FnFullCode)
         {
-            var retValue = GetFnPermittedUsers(FnFullCode);
-            return retValue;
+            return GetFnPermittedUsers(FnFullCode);
         }
         
         /// <summary>
@@ -324,8 +310,7 @@ namespace VALRELIO.Auth.Biz.Services
         [VALRELIO.Runtime.Core.Loaders.GeneratedAttribute()]
         bool IAuthAPIService.RegDataResource(VALRELIO.Auth.Biz.Res.Entities.DataResource DataRes)
         {
-            var retValue = RegDataResource(DataRes);
-            return retValue;
+            return RegDataResource(DataRes);
         }
         
         /// <summary>
@@ -345,8 +330,7 @@ namespace VALRELIO.Auth.Biz.Services
         [VALRELIO.Runtime.Core.Loaders.GeneratedAttribute()]
         bool IAuthAPIService.RegFunction(VALRELIO.Auth.Biz.Fn.Entities.Functions Fn, string ResFullCode)
         {
-            var retValue = RegFunction(Fn, ResFullCode);
-            return retValue;
+            return RegFunction(Fn, ResFullCode);
         }
         
         /// <summary>
@@ -366,8 +350,7 @@ namespace VALRELIO.Auth.Biz.Services
         [VALRELIO.Runtime.Core.Loaders.GeneratedAttribute()]
         bool IAuthAPIService.RegResourceAndFunction(VALRELIO.Auth.Biz.Res.Entities.DataResource DataRes, VALRELIO.Auth.Biz.Fn.Entities.Functions Fn)
         {
-            var retValue = RegResourceAndFunction(DataRes, Fn);
-            return retValue;
+            return RegResourceAndFunction(DataRes, Fn);
         }
         
         /// <summary>
@@ -386,8 +369,7 @@ namespace VALRELIO.Auth.Biz.Services
         [VALRELIO.Runtime.Core.Loaders.GeneratedAttribute()]
         bool IAuthAPIService.RegFunctionOfBoolType(VALRELIO.Auth.Biz.Fn.Entities.Functions Fn)
         {
-            var retValue = RegFunctionOfBoolType(Fn);
-            return retValue;
+            return RegFunctionOfBoolType(Fn);
         }
         
         /// <summary>
@@ -402,8 +384,7 @@ namespace VALRELIO.Auth.Biz.Services
         [VALRELIO.Runtime.Core.Loaders.GeneratedAttribute()]
         bool IAuthAPIService.RegFunctionOfNumberType(VALRELIO.Auth.Biz.Fn.Entities.Functions Fn)
         {
-            var retValue = RegFunctionOfNumberType(Fn);
-            return retValue;
+            return RegFunctionOfNumberType(Fn);
         }
         
         /// <summary>
@@ -418,8 +399,7 @@ namespace VALRELIO.Auth.Biz.Services
         [VALRELIO.Runtime.Core.Loaders.GeneratedAttribute()]
         bool IAuthAPIService.RegFunctionOfDateType(VALRELIO.Auth.Biz.Fn.Entities.Functions Fn)
         {
-            var retValue = RegFunctionOfDateType(Fn);
-            return retValue;
+            return RegFunctionOfDateType(Fn);
         }
         
         /// <summary>
@@ -439,8 +419,7 @@ namespace VALRELIO.Auth.Biz.Services
         [VALRELIO.Runtime.Core.Loaders.GeneratedAttribute()]
         bool IAuthAPIService.RegFunctionOfOrgType(VALRELIO.Auth.Biz.Fn.Entities.Functions Fn, VALRELIO.Auth.Biz.Entities.OguType OguEnum)
         {
-            var retValue = RegFunctionOfOrgType(Fn, OguEnum);
-            return retValue;
+            return RegFunctionOfOrgType(Fn, OguEnum);
         }
         
         /// <summary>
@@ -464,8 +443,7 @@ namespace VALRELIO.Auth.Biz.Services
         [VALRELIO.Runtime.Core.Loaders.GeneratedAttribute()]
         bool IAuthAPIService.RemoveDataResource(string FullCode)
         {
-            var retValue = RemoveDataResource(FullCode);
-            return retValue;
+            return RemoveDataResource(FullCode);
         }
         
         /// <summary>
@@ -484,8 +462,7 @@ namespace VALRELIO.Auth.Biz.Services
         [VALRELIO.Runtime.Core.Loaders.GeneratedAttribute()]
         bool IAuthAPIService.RemoveFunction(string FnFullCode)
         {
-            var retValue = RemoveFunction(FnFullCode);
-            return retValue;
+            return RemoveFunction(FnFullCode);
         }
         
         /// <summary>
@@ -506,8 +483,7 @@ namespace VALRELIO.Auth.Biz.Services
         [VALRELIO.Runtime.Core.Loaders.GeneratedAttribute()]
         bool IAuthAPIService.AccreditWithMaxRange(VALRELIO.Auth.Biz.Entities.OguParams OGU, string FnFullCode)
         {
-            var retValue = AccreditWithMaxRange(OGU, FnFullCode);
-            return retValue;
+            return AccreditWithMaxRange(OGU, FnFullCode);
         }
         
         /// <summary>
@@ -528,8 +504,7 @@ namespace VALRELIO.Auth.Biz.Services
         [VALRELIO.Runtime.Core.Loaders.GeneratedAttribute()]
         bool IAuthAPIService.BanAuthority(VALRELIO.Auth.Biz.Entities.OguParams OGU, string FnFullCode)
         {
-            var retValue = BanAuthority(OGU, FnFullCode);
-            return retValue;
+            return BanAuthority(OGU, FnFullCode);
         }
         
         /// <summary>
@@ -549,8 +524,7 @@ namespace VALRELIO.Auth.Biz.Services
         [VALRELIO.Runtime.Core.Loaders.GeneratedAttribute()]
         bool IAuthAPIService.AccreditFn(VALRELIO.Auth.Biz.Entities.OguParams OGU, string FnFullCode)
         {
-            var retValue = AccreditFn(OGU, FnFullCode);
-            return retValue;
+            return AccreditFn(OGU, FnFullCode);
         }
         
         /// <summary>
@@ -568,8 +542,7 @@ namespace VALRELIO.Auth.Biz.Services
         [VALRELIO.Runtime.Core.Loaders.GeneratedAttribute()]
         bool IAuthAPIService.AccreditWithRangeOfNumberType(VALRELIO.Auth.Biz.Entities.OguParams OGU, string FnFullCode, VALRELIO.Auth.Biz.Entities.LongRange Range)
         {
-            var retValue = AccreditWithRangeOfNumberType(OGU, FnFullCode, Range);
-            return retValue;
+            return AccreditWithRangeOfNumberType(OGU, FnFullCode, Range);
         }
         
         /// <summary>
@@ -583,8 +556,7 @@ namespace VALRELIO.Auth.Biz.Services
         [VALRELIO.Runtime.Core.Loaders.GeneratedAttribute()]
         bool IAuthAPIService.AccreditWithRangeOfDateType(VALRELIO.Auth.Biz.Entities.OguParams OGU, string FnFullCode, VALRELIO.Auth.Biz.Entities.DateRange Range)
         {
-            var retValue = AccreditWithRangeOfDateType(OGU, FnFullCode, Range);
-            return retValue;
+            return AccreditWithRangeOfDateType(OGU, FnFullCode, Range);
         }
         
         /// <summary>
@@ -600,8 +572,7 @@ namespace VALRELIO.Auth.Biz.Services
         {
             // OrgType and Instance grants share the OptRuleDetail[] parameter type. The method
             // chosen, not the array, tells the subclass how to read the items.
-            var retValue = AccreditWithRangeOfOrgType(OGU, FnFullCode, Params);
-            return retValue;
+            return AccreditWithRangeOfOrgType(OGU, FnFullCode, Params);
         }
         
         /// <summary>
@@ -615,8 +586,7 @@ namespace VALRELIO.Auth.Biz.Services
         [VALRELIO.Runtime.Core.Loaders.GeneratedAttribute()]
         bool IAuthAPIService.AccreditWithRangeOfInstance(VALRELIO.Auth.Biz.Entities.OguParams OGU, string FnFullCode, VALRELIO.Auth.Biz.Fn.Per.Entities.OptRuleDetail[] Params)
         {
-            var retValue = AccreditWithRangeOfInstance(OGU, FnFullCode, Params);
-            return retValue;
+            return AccreditWithRangeOfInstance(OGU, FnFullCode, Params);
         }
         
         /// <summary>
@@ -630,8 +600,7 @@ namespace VALRELIO.Auth.Biz.Services
         [VALRELIO.Runtime.Core.Loaders.GeneratedAttribute()]
         bool IAuthAPIService.AccreditWithRangeOfExpression_UnStable(VALRELIO.Auth.Biz.Entities.OguParams OGU, string FnFullCode, string Expression)
         {
-            var retValue = AccreditWithRangeOfExpression_UnStable(OGU, FnFullCode, Expression);
-            return retValue;
+            return AccreditWithRangeOfExpression_UnStable(OGU, FnFullCode, Expression);
         }
         
         /// <summary>
@@ -647,8 +616,7 @@ namespace VALRELIO.Auth.Biz.Services
             // This drops the whole grant for this organisational unit or user and function. To
             // remove only some items, use RemoveAuthorisedRange. To empty the detail items, use
             // ClearAuthorisedRange.
-            var retValue = RemoveFnAuthority(OGU, FnFullCode);
-            return retValue;
+            return RemoveFnAuthority(OGU, FnFullCode);
         }
         
         /// <summary>
@@ -663,8 +631,7 @@ namespace VALRELIO.Auth.Biz.Services
         bool IAuthAPIService.RemoveAuthorisedRange(VALRELIO.Auth.Biz.Entities.OguParams OGU, string FnFullCode, VALRELIO.Auth.Biz.Fn.Per.Entities.OptRuleDetail[] Params)
         {
             // Only the listed items are removed, and the remaining range stays in force.
-            var retValue = RemoveAuthorisedRange(OGU, FnFullCode, Params);
-            return retValue;
+            return RemoveAuthorisedRange(OGU, FnFullCode, Params);
         }
         
         /// <summary>
@@ -678,8 +645,7 @@ namespace VALRELIO.Auth.Biz.Services
         bool IAuthAPIService.ClearAuthorisedRange(VALRELIO.Auth.Biz.Entities.OguParams OGU, string FnFullCode)
         {
             // This clears all detail items while leaving the grant itself to RemoveFnAuthority.
-            var retValue = ClearAuthorisedRange(OGU, FnFullCode);
-            return retValue;
+            return ClearAuthorisedRange(OGU, FnFullCode);
         }
         
         /// <summary>
