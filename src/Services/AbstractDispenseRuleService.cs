@@ -34,8 +34,7 @@ public abstract class AbstractDispenseRuleService : BaseEntityService<long, Disp
             	{
 		        // Arguments pass through unchanged; any paging or counting rule lives in the
 		        // subclass override.
-		        var ret = GetPageListByPoco( Condition, PageIndex, PageSize , NeedCount);
-			return ret;
+			return GetPageListByPoco( Condition, PageIndex, PageSize , NeedCount);
 		        }
 
 
@@ -46,8 +45,7 @@ public abstract class AbstractDispenseRuleService : BaseEntityService<long, Disp
             	{
 		        // Whatever the override returns, including for a null or empty ID array, reaches
 		        // the caller unchanged.
-		        var ret = BatchDelete( ID);
-			return ret;
+			return BatchDelete( ID);
 		        }
 
 
@@ -61,8 +59,7 @@ public abstract class AbstractDispenseRuleService : BaseEntityService<long, Disp
             	{
 		        // Returns the override's long[] as is; no per-rule pairing with the input is
 		        // checked here.
-		        var ret = RegDispense( rules);
-			return ret;
+			return RegDispense( rules);
 		        }
 
 
@@ -74,8 +71,7 @@ public abstract class AbstractDispenseRuleService : BaseEntityService<long, Disp
     [GeneratedAttribute()]
     long[] IDispenseRuleService.SetDispenseRange(VALRELIO.Auth.Biz.Entities.SetDispenseCmdData CmdParams)
             	{
-		        var ret = SetDispenseRange( CmdParams);
-			return ret;
+			return SetDispenseRange( CmdParams);
 		        }
 
 
@@ -87,8 +83,7 @@ public abstract class AbstractDispenseRuleService : BaseEntityService<long, Disp
     [GeneratedAttribute()]
     VALRELIO.Auth.Biz.Entities.DispenseRange IDispenseRuleService.GetCurrentDispense()
             	{
-		        var ret = GetCurrentDispense( );
-			return ret;
+			return GetCurrentDispense( );
 		        }
 
 
@@ -102,8 +97,7 @@ public abstract class AbstractDispenseRuleService : BaseEntityService<long, Disp
             	{
 		        // Passes objs straight through; the returned array comes entirely from the
 		        // subclass override.
-		        var ret = GetCurrentDispenseOrgUnits( objs);
-			return ret;
+			return GetCurrentDispenseOrgUnits( objs);
 		        }
 
 
@@ -115,8 +109,7 @@ public abstract class AbstractDispenseRuleService : BaseEntityService<long, Disp
     [GeneratedAttribute()]
     bool IDispenseRuleService.IsDeipenseAdmin()
             	{
-		        var ret = IsDeipenseAdmin( );
-			return ret;
+			return IsDeipenseAdmin( );
 		        }
 
 
