@@ -28,8 +28,7 @@ namespace VALRELIO.Auth.Biz.Services
 		[Generated]
 		Entities.Label[] ILabelService.GetList()
 		{
-			Entities.Label[] retVal = GetList();								
-			return retVal;
+			return GetList();
 		}
 		/// <summary>
 		/// Service Layer Constructor.
