@@ -66,16 +66,16 @@ namespace VALRELIO.Auth.Biz.Services
             {
                 return string.Empty;
             }
-            IEntityInfo info2 = MetadataHelper.Instance.GetEntityInfo(value);
-            if (info2 == null)
+            IEntityInfo targetInfo = MetadataHelper.Instance.GetEntityInfo(value);
+            if (targetInfo == null)
             {
                 return string.Empty;
             }
-            if (info2.EntityKey == null)
+            if (targetInfo.EntityKey == null)
             {
                 return string.Empty;
             }
-            return info2.EntityKey.KeyProperty.Name;
+            return targetInfo.EntityKey.KeyProperty.Name;
         }
 
         /// <summary>
@@ -123,7 +123,7 @@ namespace VALRELIO.Auth.Biz.Services
                 return new AuthQueryResult { Statu = ResultStatu.Forbid, SubQuery = Filter.AlwaysFalse() };
             }
             // Starts as Forbid so that any missing name or filter leaves the query denied.
-            AuthQueryResult result2 = new AuthQueryResult {
+            AuthQueryResult result = new AuthQueryResult {
                 Statu = ResultStatu.Forbid
             };
             // Every piece of SQL text must be present; an empty user filter also ends in Forbid.
@@ -133,11 +133,11 @@ namespace VALRELIO.Auth.Biz.Services
                 // The user filter goes into the ON clause, not WHERE, so it limits which source
                 // rows join without dropping the outer rows before the IS NOT NULL check.
                 builder.AppendFormat("\r\n    LEFT OUTER JOIN {0}\r\n    ON {0}.{1} = {2}.{3} AND {4}", new object[] { tempInfo.SubQueryTableName, tempInfo.SubQueryColumnName, tempInfo.QueryEntityInfo.EntityAlias, tempInfo.TargetPermieKeyColumnName, tempInfo.UserFilterGQL });
-                result2.Statu = ResultStatu.Normal;
-                result2.JoinStatement = builder.ToString();
-                result2.SubQuery = Filter.Raw(string.Format("{0}.{1} IS NOT NULL", tempInfo.SubQueryTableName, tempInfo.SubQueryColumnName), true);
+                result.Statu = ResultStatu.Normal;
+                result.JoinStatement = builder.ToString();
+                result.SubQuery = Filter.Raw(string.Format("{0}.{1} IS NOT NULL", tempInfo.SubQueryTableName, tempInfo.SubQueryColumnName), true);
             }
-            return result2;
+            return result;
         }
 
         /// <summary>
@@ -220,23 +220,23 @@ namespace VALRELIO.Auth.Biz.Services
         private static IPersistentEntityInfo GetRealEntityInfo(string EntityFullName)
         {
             IEntityInfo info = MetadataHelper.Instance.GetEntityInfo(EntityFullName);
-            IPersistentEntityInfo info2 = null;
+            IPersistentEntityInfo persistentInfo = null;
             if (info != null)
             {
                 if (info.ObjectType == RootObjectType.View)
                 {
-                    IQueryEntityInfo info3 = MetadataHelper.Instance.GetQueryEntityInfo(info.FullName);
+                    IQueryEntityInfo queryInfo = MetadataHelper.Instance.GetQueryEntityInfo(info.FullName);
                     // Assumes a view always has query metadata; a null from GetQueryEntityInfo
                     // would throw here.
-                    info2 = MetadataHelper.Instance.GetPersistentEntityInfo(info3.Entity.FullName);
-                    return info2;
+                    persistentInfo = MetadataHelper.Instance.GetPersistentEntityInfo(queryInfo.Entity.FullName);
+                    return persistentInfo;
                 }
                 if (info.ObjectType == RootObjectType.Entity)
                 {
-                    info2 = MetadataHelper.Instance.GetPersistentEntityInfo(info.FullName);
+                    persistentInfo = MetadataHelper.Instance.GetPersistentEntityInfo(info.FullName);
                 }
             }
-            return info2;
+            return persistentInfo;
         }
 
         /// <summary>
@@ -260,12 +260,12 @@ namespace VALRELIO.Auth.Biz.Services
             // the target key is matched against the source column.
             string dBPrimeKeyName = GetDBPrimeKeyName(TargetEntityName);
             string dBTableName = GetDBTableName(SourceEntityName);
-            string str4 = MapEntityNameToDBColumnName(SourceEntityName, SourceSelectedColumName);
+            string dBColumnName = MapEntityNameToDBColumnName(SourceEntityName, SourceSelectedColumName);
             Filter condition = UserPermissionFilter;
             // The filter is rendered against the source entity's metadata, since it runs against
             // the source table.
             string userFilterGQL = ((condition == null) || (condition.ToCondition() == null)) ? string.Empty : condition.ToCondition().ToGSQLString(persistentEntityInfo);
-            return new QueryTemp { QueryEntityInfo = queryEntityInfo, Statu = ResultStatu.Normal, SubQueryColumnName = str4, SubQueryTableName = dBTableName, TargetPermieKeyColumnName = dBPrimeKeyName, UserFilterGQL = userFilterGQL };
+            return new QueryTemp { QueryEntityInfo = queryEntityInfo, Statu = ResultStatu.Normal, SubQueryColumnName = dBColumnName, SubQueryTableName = dBTableName, TargetPermieKeyColumnName = dBPrimeKeyName, UserFilterGQL = userFilterGQL };
         }
     }
 }
