@@ -469,7 +469,7 @@ namespace VALRELIO.Auth.Biz.Services
             // when the user holds no rule for the code.
             var mergeRes = mergeResults.OrderByDescending(item => item.FunctionsFullCode.Length).First();
             LongRange range = new LongRange();
-            LongRange rt = (LongRange)JsonSerializer.ToObject(range, mergeRes.RuleData);
+            LongRange rt = JsonSerializer.ToObject(range, mergeRes.RuleData);
             return rt;
         }
 
@@ -494,7 +494,7 @@ namespace VALRELIO.Auth.Biz.Services
             // throws when no rule matches.
             var mergeRes = mergeResults.OrderByDescending(item => item.FunctionsFullCode.Length).First();
             DateRange range = new DateRange();
-            DateRange rt = (DateRange)JsonSerializer.ToObject(range, mergeRes.RuleData);
+            DateRange rt = JsonSerializer.ToObject(range, mergeRes.RuleData);
             return rt;
         }
 

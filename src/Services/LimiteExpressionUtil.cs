@@ -295,7 +295,7 @@ namespace VALRELIO.Auth.Biz.Services
                 xml = new XmlDocument();
                 xml.LoadXml(targetXml);
 
-                DataResource res = ((IQueryService<long, DataResource>)ServiceFactory.GetService<IDataResourceService>()).GetEntityWithLob(info.ResourceID, "Descript");
+                DataResource res = ServiceFactory.GetService<IDataResourceService>().GetEntityWithLob(info.ResourceID, "Descript");
                 if (null != res)
                 {
                     EntityDescript desc = new EntityDescript();

@@ -140,9 +140,7 @@ namespace VALRELIO.Auth.Biz.Services
         protected override IGTPPropertyInfoCollection GetMetaDataInfoByType(string FullType)
         {
             IEntityAdapter adapter = ResourceAdapterFactory.GetEntityAdapter(FullType, "auth");
-            // The cast assumes that the entity adapter also implements IMetaInfoAble. Otherwise it
-            // throws InvalidCastException.
-            return ((IMetaInfoAble)adapter).GetMetaInfoList();
+            return adapter.GetMetaInfoList();
         }
 
         /// <summary>
@@ -306,9 +304,9 @@ namespace VALRELIO.Auth.Biz.Services
                             ID = item.DeptId.ToString(),
                             Name = item.Name,
                             IsLeaf = false,
-                            Type = item.NodeType == (VALRELIOEnum)DeptNodeType.Dummy ? (int)DeptNodeTypeInt.Dummy : (int)DeptNodeTypeInt.Dept,
+                            Type = item.NodeType == DeptNodeType.Dummy ? (int)DeptNodeTypeInt.Dummy : (int)DeptNodeTypeInt.Dept,
                             Value = item.DeptId.ToString(),
-                            checkable = IsShowDeptCbx ? (item.NodeType == (VALRELIOEnum)DeptNodeType.Dummy ? false : true) : false,
+                            checkable = IsShowDeptCbx ? (item.NodeType == DeptNodeType.Dummy ? false : true) : false,
                             FullType = DeptMetaFullID,
                             FullCode = item.FullDeptId,
                             ExtType = item.NodeTypName,
@@ -425,9 +423,9 @@ namespace VALRELIO.Auth.Biz.Services
                     ID = item.DeptId.ToString(),
                     Name = item.Name,
                     IsLeaf = false,
-                    Type = item.NodeType == (VALRELIOEnum)DeptNodeType.Dummy ? (int)DeptNodeTypeInt.Dummy : (int)DeptNodeTypeInt.Dept,
+                    Type = item.NodeType == DeptNodeType.Dummy ? (int)DeptNodeTypeInt.Dummy : (int)DeptNodeTypeInt.Dept,
                     Value = item.DeptId.ToString(),
-                    checkable = isShowCheckBox ? (item.NodeType == (VALRELIOEnum)DeptNodeType.Dummy ? false : true) : false,
+                    checkable = isShowCheckBox ? (item.NodeType == DeptNodeType.Dummy ? false : true) : false,
                     FullType = DeptMetaFullID,
                     FullCode = item.FullDeptId,
                     ExtType = item.NodeTypName,
@@ -706,8 +704,8 @@ namespace VALRELIO.Auth.Biz.Services
             if (metaInfo != null && entities != null)
             {
                 string keyField = string.Format("{0}.{1}",
-                                                ((VALRELIOPropertyInfoCollection) metaInfo).Name,
-                                                ((VALRELIOPropertyInfo) metaInfo.KeyProperty).Name);
+                                                metaInfo.Name,
+                                                metaInfo.KeyProperty.Name);
                 // Stamps the same key-field text onto every returned entity, overwriting its own
                 // Type.
                 entities.ForEach(item => item.Type = keyField);

@@ -36,7 +36,7 @@ namespace VALRELIO.Auth.Biz.Utils
             // later, so the log also holds handled errors.
             AppDomain.CurrentDomain.FirstChanceException += new System.EventHandler<System.Runtime.ExceptionServices.FirstChanceExceptionEventArgs>((object sender, System.Runtime.ExceptionServices.FirstChanceExceptionEventArgs ex) =>
             {
-                logger.WriteExceptionLog((Exception)ex.Exception);
+                logger.WriteExceptionLog(ex.Exception);
             });
 
             AppDomain.CurrentDomain.UnhandledException += new UnhandledExceptionEventHandler((object sender, UnhandledExceptionEventArgs ex) =>
