@@ -104,8 +104,7 @@ namespace VALRELIO.Auth.Biz.Services
             // the user has no departments, roles or related users. For example, user 7 with
             // departments {3, 5} gives (ID in {3, 5} and type 0) or (type 1 and ID 7).
             Group.Add(Filter.Equal("OrgUnitType", 1) & Filter.Equal("OrgUnitID", Id));
-            var v = Filter.Group(GroupFilterType.Or, Group.ToArray());
-            return v;
+            return Filter.Group(GroupFilterType.Or, Group.ToArray());
         }
 
         /// <summary>
@@ -131,16 +130,16 @@ namespace VALRELIO.Auth.Biz.Services
             var filter = Filter.In("TargetID", obj.Select(item => item.TargetID).ToArray());
             // Loads the stored rows for every target named in the batch. These rows are the base
             // for both the insert set and, when replacing, the delete set.
-            var value2 = this.GetEntityList(new Criteria().SetFilter(filter));
+            var permissions = this.GetEntityList(new Criteria().SetFilter(filter));
 
             // Except uses the comparer below, which matches on unit ID, unit type and target ID
             // only. Items that are already stored are skipped, so repeating a grant adds no
             // duplicate rows. Except also removes duplicates inside the batch itself.
-            var entities = obj.Except(value2, new BizObjPermissionCompare());
+            var entities = obj.Except(permissions, new BizObjPermissionCompare());
 
             // Stored rows for the same targets that are absent from the batch. They are deleted
             // only in replace mode.
-            var needDeleteEntities = value2.Except(obj, new BizObjPermissionCompare());
+            var needDeleteEntities = permissions.Except(obj, new BizObjPermissionCompare());
 
             foreach (var item in entities)
             {
@@ -262,8 +261,8 @@ namespace VALRELIO.Auth.Biz.Services
         {
             // User ID "0" is read from a different SessionContext from the one used by the filter
             // methods. That user gets an unrestricted filter.
-            bool Flag = VALRELIO.Services.Identification.SessionContext.Current.UserID == "0";
-            if (Flag)
+            bool isAdmin = VALRELIO.Services.Identification.SessionContext.Current.UserID == "0";
+            if (isAdmin)
             {
                 return Filter.AlwaysTrue();
             }
