@@ -120,8 +120,8 @@ namespace VALRELIO.Auth.Biz.Services
         private static List<RoleCacheUserQuery> GetUserRole(User user)
         {
             IQueryService traceabilitySvr = ServiceFactory.GetService("VALRELIO.Org.RoleCacheUserQuery") as IQueryService;
-            List<RoleCacheUserQuery> UserRoles1 = traceabilitySvr != null ? traceabilitySvr.GetEntityList(new Criteria { Filter = Filter.Equal("UserId", user.UserId) }) as List<RoleCacheUserQuery> : new List<RoleCacheUserQuery>();
-            return UserRoles1;
+            List<RoleCacheUserQuery> UserRoles = traceabilitySvr != null ? traceabilitySvr.GetEntityList(new Criteria { Filter = Filter.Equal("UserId", user.UserId) }) as List<RoleCacheUserQuery> : new List<RoleCacheUserQuery>();
+            return UserRoles;
         }
 
         /// <summary>
@@ -413,10 +413,10 @@ namespace VALRELIO.Auth.Biz.Services
             if (mergeResults.Count > 0)
             {
                 IOptRuleDetailService OptruleDetailSvc = ServiceFactory.GetService<IOptRuleDetailService>();
-                var RuleDetailList2 = OptruleDetailSvc.GetEntityList(
+                var RuleDetailList = OptruleDetailSvc.GetEntityList(
                     new Criteria { Filter = Filter.In("OptRule", mergeResults.Select(item => item.RuleId).ToArray()) }
                     );
-                temp.AddRange(RuleDetailList2.Select(item => item.ObjID));
+                temp.AddRange(RuleDetailList.Select(item => item.ObjID));
             }
             return temp.ToArray();
         }
@@ -441,10 +441,10 @@ namespace VALRELIO.Auth.Biz.Services
             // Unlike the general range, this queries details even with no matching rules, passing
             // an empty id list.
             IOptRuleDetailService OptruleDetailSvc = ServiceFactory.GetService<IOptRuleDetailService>();
-            var RuleDetailList2 = OptruleDetailSvc.GetEntityList(
+            var RuleDetailList = OptruleDetailSvc.GetEntityList(
                 new Criteria { Filter = Filter.In("OptRule", mergeResults.Select(item => item.RuleId).ToArray()) }
                 );
-            return RuleDetailList2.Select(item => item.ObjID).ToArray();
+            return RuleDetailList.Select(item => item.ObjID).ToArray();
         }
 
         [Generated]
@@ -860,10 +860,10 @@ namespace VALRELIO.Auth.Biz.Services
         {
             IOptRuleService svc = ServiceFactory.GetService<IOptRuleService>();
             Filter f = BuildOpRuleFilter(Ogu, FnFullCode);
-            IList<OptRule> rule1 = svc.GetEntityList(new Criteria { Filter = f });
-            if (rule1 == null || rule1.Count <= 0) { return false; }
+            IList<OptRule> rules = svc.GetEntityList(new Criteria { Filter = f });
+            if (rules == null || rules.Count <= 0) { return false; }
             // Suspends every rule that matches this holder and function, not only the first.
-            var ret = svc.BatchSuspendRule(rule1.Select(item => item.RuleId).ToArray(), true);
+            var ret = svc.BatchSuspendRule(rules.Select(item => item.RuleId).ToArray(), true);
             return ret == 0;
         }
 
@@ -886,17 +886,17 @@ namespace VALRELIO.Auth.Biz.Services
             Filter f = BuildOpRuleFilter(OGU, FnFullCode);
 
             IOptRuleService OptruleSvr = ServiceFactory.GetService<IOptRuleService>();
-            IList<OptRule> rule1 = OptruleSvr.GetEntityList(new Criteria { Filter = f });
-            if (rule1 == null || rule1.Count <= 0) { return false; }
+            IList<OptRule> rules = OptruleSvr.GetEntityList(new Criteria { Filter = f });
+            if (rules == null || rules.Count <= 0) { return false; }
             IQueryService QueryRegruleSvr = ServiceFactory.GetService("VALRELIO.Auth.Biz.Fn.Per.OptRuleQuery") as IQueryService;
             if (QueryRegruleSvr == null) { return false; }
-            var RegRule = QueryRegruleSvr.GetEntity(rule1.First().RuleId) as OptRuleQuery;
+            var RegRule = QueryRegruleSvr.GetEntity(rules.First().RuleId) as OptRuleQuery;
             if (RegRule == null) { return false; }
             // The range is written only when the first matching rule's resource uses the number
             // adapter; the last argument, 2, is what this number path passes, while the date path
             // passes 1.
             if (RegRule.Resource_AdapterType != "#NumAdapter") { return false; }
-            var isok = OptruleSvr.BatchValueAccredit(rule1.Select(item => item.RuleId).ToArray(), JsonSerializer.ToJsonString(Range), string.Empty, false, false, false, false, 2);
+            var isok = OptruleSvr.BatchValueAccredit(rules.Select(item => item.RuleId).ToArray(), JsonSerializer.ToJsonString(Range), string.Empty, false, false, false, false, 2);
             return isok;
         }
 
@@ -906,15 +906,15 @@ namespace VALRELIO.Auth.Biz.Services
             Filter f = BuildOpRuleFilter(OGU, FnFullCode);
 
             IOptRuleService OptruleSvr = ServiceFactory.GetService<IOptRuleService>();
-            IList<OptRule> rule1 = OptruleSvr.GetEntityList(new Criteria { Filter = f });
-            if (rule1 == null || rule1.Count <= 0) { return false; }
+            IList<OptRule> rules = OptruleSvr.GetEntityList(new Criteria { Filter = f });
+            if (rules == null || rules.Count <= 0) { return false; }
             IQueryService QueryRegruleSvr = ServiceFactory.GetService("VALRELIO.Auth.Biz.Fn.Per.OptRuleQuery") as IQueryService;
             if (QueryRegruleSvr == null) { return false; }
-            var RegRule = QueryRegruleSvr.GetEntity(rule1.First().RuleId) as OptRuleQuery;
+            var RegRule = QueryRegruleSvr.GetEntity(rules.First().RuleId) as OptRuleQuery;
             if (RegRule == null) { return false; }
             // Same guard as the number case but for the date adapter, with 1 as the last argument.
             if (RegRule.Resource_AdapterType != "#DateTimeAdapter") { return false; }
-            var isok = OptruleSvr.BatchValueAccredit(rule1.Select(item => item.RuleId).ToArray(), JsonSerializer.ToJsonString(Range), string.Empty, false, false, false, false, 1);
+            var isok = OptruleSvr.BatchValueAccredit(rules.Select(item => item.RuleId).ToArray(), JsonSerializer.ToJsonString(Range), string.Empty, false, false, false, false, 1);
             return isok;
         }
 
@@ -924,11 +924,11 @@ namespace VALRELIO.Auth.Biz.Services
             Filter f = BuildOpRuleFilter(OGU, FnFullCode);
 
             IOptRuleService OptruleSvr = ServiceFactory.GetService<IOptRuleService>();
-            IList<OptRule> rule1 = OptruleSvr.GetEntityList(new Criteria { Filter = f });
-            if (rule1 == null || rule1.Count <= 0) { return false; }
+            IList<OptRule> rules = OptruleSvr.GetEntityList(new Criteria { Filter = f });
+            if (rules == null || rules.Count <= 0) { return false; }
             IQueryService QueryRegruleSvr = ServiceFactory.GetService("VALRELIO.Auth.Biz.Fn.Per.OptRuleQuery") as IQueryService;
             if (QueryRegruleSvr == null) { return false; }
-            var RegRule = QueryRegruleSvr.GetEntity(rule1.First().RuleId) as OptRuleQuery;
+            var RegRule = QueryRegruleSvr.GetEntity(rules.First().RuleId) as OptRuleQuery;
             if (RegRule == null) { return false; }
             // Org ranges need an org adapter resource; the grant is set to inherit and the details
             // are given by the caller.
@@ -947,7 +947,7 @@ namespace VALRELIO.Auth.Biz.Services
                 RuleData = string.Empty,
                 RuleXml = string.Empty
             };
-            foreach (var rule in rule1) { info.IDs.Add(rule.RuleId); }
+            foreach (var rule in rules) { info.IDs.Add(rule.RuleId); }
             var isok = OptruleSvr.BatchAccredit(info, Params);
             return isok;
         }
@@ -958,11 +958,11 @@ namespace VALRELIO.Auth.Biz.Services
             Filter f = BuildOpRuleFilter(OGU, FnFullCode);
 
             IOptRuleService OptruleSvr = ServiceFactory.GetService<IOptRuleService>();
-            IList<OptRule> rule1 = OptruleSvr.GetEntityList(new Criteria { Filter = f });
-            if (rule1 == null || rule1.Count <= 0) { return false; }
+            IList<OptRule> rules = OptruleSvr.GetEntityList(new Criteria { Filter = f });
+            if (rules == null || rules.Count <= 0) { return false; }
             IQueryService QueryRegruleSvr = ServiceFactory.GetService("VALRELIO.Auth.Biz.Fn.Per.OptRuleQuery") as IQueryService;
             if (QueryRegruleSvr == null) { return false; }
-            var RegRule = QueryRegruleSvr.GetEntity(rule1.First().RuleId) as OptRuleQuery;
+            var RegRule = QueryRegruleSvr.GetEntity(rules.First().RuleId) as OptRuleQuery;
             if (RegRule == null) { return false; }
             // Instance ranges need an entity adapter resource; otherwise the call returns false
             // without changes.
@@ -981,7 +981,7 @@ namespace VALRELIO.Auth.Biz.Services
                 RuleData = string.Empty,
                 RuleXml = string.Empty
             };
-            foreach (var rule in rule1) { info.IDs.Add(rule.RuleId); }
+            foreach (var rule in rules) { info.IDs.Add(rule.RuleId); }
             var isok = OptruleSvr.BatchAccredit(info, Params);
             return isok;
         }
@@ -992,11 +992,11 @@ namespace VALRELIO.Auth.Biz.Services
             Filter f = BuildOpRuleFilter(OGU, FnFullCode);
 
             IOptRuleService OptruleSvr = ServiceFactory.GetService<IOptRuleService>();
-            IList<OptRule> rule1 = OptruleSvr.GetEntityList(new Criteria { Filter = f });
-            if (rule1 == null || rule1.Count <= 0) { return false; }
+            IList<OptRule> rules = OptruleSvr.GetEntityList(new Criteria { Filter = f });
+            if (rules == null || rules.Count <= 0) { return false; }
             IQueryService QueryRegruleSvr = ServiceFactory.GetService("VALRELIO.Auth.Biz.Fn.Per.OptRuleQuery") as IQueryService;
             if (QueryRegruleSvr == null) { return false; }
-            var RegRule = QueryRegruleSvr.GetEntity(rule1.First().RuleId) as OptRuleQuery;
+            var RegRule = QueryRegruleSvr.GetEntity(rules.First().RuleId) as OptRuleQuery;
             if (RegRule == null) { return false; }
             // An expression is a condition on the fields of an entity, so it needs an entity
             // adapter resource; it is stored as the rules' RuleData with no detail rows.
@@ -1020,7 +1020,7 @@ namespace VALRELIO.Auth.Biz.Services
             {
                 info.TypeName = JsonSerializer.ToObject<EntityDescript>(new EntityDescript(), RegRule.Resource_Descript).TypeName;
             }
-            foreach (var rule in rule1) { info.IDs.Add(rule.RuleId); }
+            foreach (var rule in rules) { info.IDs.Add(rule.RuleId); }
             var isok = OptruleSvr.BatchAccredit(info, new OptRuleDetail[0]);
             return isok;
         }
@@ -1030,11 +1030,11 @@ namespace VALRELIO.Auth.Biz.Services
         {
             Filter f = BuildOpRuleFilter(OGU, FnFullCode);
             IOptRuleService OptruleSvr = ServiceFactory.GetService<IOptRuleService>();
-            IList<OptRule> rule1 = OptruleSvr.GetEntityList(new Criteria { Filter = f });
+            IList<OptRule> rules = OptruleSvr.GetEntityList(new Criteria { Filter = f });
             // Removal needs exactly one matching rule; none or several make the call return false
             // and nothing is deleted.
-            if (rule1 == null || rule1.Count != 1) { return false; }
-            var ret = OptruleSvr.BatchDelRule(new long[] { rule1.First().RuleId });
+            if (rules == null || rules.Count != 1) { return false; }
+            var ret = OptruleSvr.BatchDelRule(new long[] { rules.First().RuleId });
             return ret > 0;
         }
 
@@ -1044,9 +1044,9 @@ namespace VALRELIO.Auth.Biz.Services
             Filter f = BuildOpRuleFilter(OGU, FnFullCode);
             IOptRuleService OptruleSvr = ServiceFactory.GetService<IOptRuleService>();
             IQueryEntityService QueryRegruleSvr = ServiceFactory.GetService("VALRELIO.Auth.Biz.Fn.Per.OptRuleQuery") as IQueryEntityService;
-            IList<OptRule> rule1 = OptruleSvr.GetEntityList(new Criteria { Filter = f });
-            if (rule1 == null || rule1.Count != 1) { return false; }
-            var Rule = rule1.First();
+            IList<OptRule> rules = OptruleSvr.GetEntityList(new Criteria { Filter = f });
+            if (rules == null || rules.Count != 1) { return false; }
+            var Rule = rules.First();
             // Details equal under EqualCmp to a given one are dropped; the rest are written back
             // with the rule's stored flags and data.
             var NewDetailArray = Rule.OptRuleDetails.Except(Params, new VALRELIO.Auth.Biz.Fn.Per.Services.EqualCmp());
@@ -1077,9 +1077,9 @@ namespace VALRELIO.Auth.Biz.Services
             Filter f = BuildOpRuleFilter(OGU, FnFullCode);
             IOptRuleService OptruleSvr = ServiceFactory.GetService<IOptRuleService>();
             IQueryEntityService QueryRegruleSvr = ServiceFactory.GetService("VALRELIO.Auth.Biz.Fn.Per.OptRuleQuery") as IQueryEntityService;
-            IList<OptRule> rule1 = OptruleSvr.GetEntityList(new Criteria { Filter = f });
-            if (rule1 == null || rule1.Count != 1) { return false; }
-            var Rule = rule1.First();
+            IList<OptRule> rules = OptruleSvr.GetEntityList(new Criteria { Filter = f });
+            if (rules == null || rules.Count != 1) { return false; }
+            var Rule = rules.First();
             var RegRule = QueryRegruleSvr.GetEntityByIdString(Rule.RuleId.ToString()) as OptRuleQuery;
             if (RegRule == null) { return false; }
             // Keeps the rule's flags but resets its rule data and passes no details, which empties
