@@ -811,7 +811,7 @@ namespace VALRELIO.Auth.Biz.Services
             param.IsInherit = false;
             // OpType 1 is set for the single function being granted; the flags start false and
             // callers may overwrite them.
-            param.funcs.Add(new OptParam { ID = r.FunctionId, OptFullCode = r.FullCode, OpType = 1 });
+            param.funcs.Add(new OptParam { ID = r.FunctionId, OptFullCode = r.FullCode, OpType = (long)OptType.Function });
             param.Ogus.Add(new OguParams { OguFullCode = OGU.OguFullCode, OguID = OGU.OguID, OguType = OGU.OguType });
             return param;
         }
