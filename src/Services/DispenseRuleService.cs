@@ -44,7 +44,7 @@ namespace VALRELIO.Auth.Biz.Services
                 switch (cdn.OrgType)
                 {
                     //部门
-                    case 0:
+                    case (int)OguType.Dept:
                         // ContainChild switches between matching the exact full path and matching
                         // every path that starts with it.
                         Filter f = Filter.Like("Dept_FullDeptId", cdn.OrgFullCode,null,
@@ -66,15 +66,15 @@ namespace VALRELIO.Auth.Biz.Services
 
                         break;
                     //用户
-                    case 1:
+                    case (int)OguType.User:
                         orgConditions.Add(Filter.Equal("User_UserId", cdn.OrgID));
                         break;
                     //角色
-                    case 2:
+                    case (int)OguType.Role:
                         orgConditions.Add(Filter.Equal("Role_RoleId", cdn.OrgID));
                         break;
                     //角色组
-                    case 3:
+                    case (int)OguType.RoleGroup:
                         Filter frg = Filter.Like("RoleGroup_FullRoleGroupId", cdn.OrgFullCode, null, 
                                                  cdn.ContainChild ? MatchMode.Start : MatchMode.Exact);
 
@@ -388,19 +388,19 @@ namespace VALRELIO.Auth.Biz.Services
                     // its default.
                     if (!string.IsNullOrEmpty(item.OU_Name))
                     {
-                        temp.ObjectType = 1;
+                        temp.ObjectType = (int)OguType.User;
                     }
                     else if (!string.IsNullOrEmpty(item.R_Name))
                     {
-                        temp.ObjectType = 2;
+                        temp.ObjectType = (int)OguType.Role;
                     }
                     else if (!string.IsNullOrEmpty(item.RG_Name))
                     {
-                        temp.ObjectType = 3;
+                        temp.ObjectType = (int)OguType.RoleGroup;
                     }
                     else if (!string.IsNullOrEmpty(item.D_Name))
                     {
-                        temp.ObjectType = 0;
+                        temp.ObjectType = (int)OguType.Dept;
                     }
 
                     ret.Add(temp);
