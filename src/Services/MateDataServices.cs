@@ -100,8 +100,7 @@ namespace VALRELIO.Auth.Biz.Services
         [Generated]
         IResAdapter IMateDataServiceService.GetAdapter(string adapterType,string adapterDesc)
         {
-            IResAdapter retVal = GetAdapter(adapterType, adapterDesc);								
-			return retVal;
+            return GetAdapter(adapterType, adapterDesc);
         }
 
         /// <summary>
@@ -115,8 +114,7 @@ namespace VALRELIO.Auth.Biz.Services
         [Generated]
         bool IMateDataServiceService.WriteLog(string Log)
         {
-            bool retVal = WriteLog(Log);								
-			return retVal;
+            return WriteLog(Log);
         }
 
         /// <summary>
@@ -129,8 +127,7 @@ namespace VALRELIO.Auth.Biz.Services
         [Generated]
         bool IMateDataServiceService.ClearLog()
         {
-            bool retVal = ClearLog();								
-			return retVal;
+            return ClearLog();
         }
 
         /// <summary>
@@ -144,8 +141,7 @@ namespace VALRELIO.Auth.Biz.Services
         [Generated]
         TreeNodeItem[] IMateDataServiceService.GetRootByType(string Type)
         {
-            TreeNodeItem[] retVal = GetRootByType(Type);								
-			return retVal;
+            return GetRootByType(Type);
         }
 
         /// <summary>
@@ -161,8 +157,7 @@ namespace VALRELIO.Auth.Biz.Services
         [Generated]
         TreeNodeItem[] IMateDataServiceService.GetChildNode(string Type,string Pid,string NodeType)
         {
-            TreeNodeItem[] retVal = GetChildNode(Type, Pid, NodeType);								
-			return retVal;
+            return GetChildNode(Type, Pid, NodeType);
         }
 
         /// <summary>
@@ -177,8 +172,7 @@ namespace VALRELIO.Auth.Biz.Services
         [Generated]
         bool IMateDataServiceService.ScriptFnSupported(string AdapterType,string AdapterDesc)
         {
-            bool retVal = ScriptFnSupported(AdapterType, AdapterDesc);								
-			return retVal;
+            return ScriptFnSupported(AdapterType, AdapterDesc);
         }
 
         /// <summary>
@@ -195,8 +189,7 @@ namespace VALRELIO.Auth.Biz.Services
         [Generated]
         TreeNodeItem[] IMateDataServiceService.GetChildResources(string AdapterType,string AdapterDesc,string Pid,string Type)
         {
-            TreeNodeItem[] retVal = GetChildResources(AdapterType, AdapterDesc, Pid, Type);								
-			return retVal;
+            return GetChildResources(AdapterType, AdapterDesc, Pid, Type);
         }
 
         /// <summary>
@@ -211,8 +204,7 @@ namespace VALRELIO.Auth.Biz.Services
         [Generated]
         ResourceController IMateDataServiceService.GetCtrl(string AdapterType,string AdapterDesc)
         {
-            ResourceController retVal = GetCtrl(AdapterType, AdapterDesc);								
-			return retVal;
+            return GetCtrl(AdapterType, AdapterDesc);
         }
 
         /// <summary>
@@ -227,8 +219,7 @@ namespace VALRELIO.Auth.Biz.Services
         [Generated]
         IList IMateDataServiceService.GetDataList(string AdapterType,string AdapterDesc)
         {
-            IList retVal = GetDataList(AdapterType, AdapterDesc);								
-			return retVal;
+            return GetDataList(AdapterType, AdapterDesc);
         }
 
         /// <summary>
@@ -243,8 +234,7 @@ namespace VALRELIO.Auth.Biz.Services
         [Generated]
         IGTPPropertyInfoCollection IMateDataServiceService.GetMetaDataInfo(string AdapterType,string AdapterDesc)
         {
-            IGTPPropertyInfoCollection retVal = GetMetaDataInfo(AdapterType, AdapterDesc);								
-			return retVal;
+            return GetMetaDataInfo(AdapterType, AdapterDesc);
         }
 
         /// <summary>
@@ -258,8 +248,7 @@ namespace VALRELIO.Auth.Biz.Services
         [Generated]
         IGTPPropertyInfoCollection IMateDataServiceService.GetMetaDataInfoByType(string FullType)
         {
-            IGTPPropertyInfoCollection retVal = GetMetaDataInfoByType(FullType);								
-			return retVal;
+            return GetMetaDataInfoByType(FullType);
         }
 
         /// <summary>
@@ -275,8 +264,7 @@ namespace VALRELIO.Auth.Biz.Services
         [Generated]
         TreeNodeItem[] IMateDataServiceService.GetOguChild(int type,long id,OguType scene)
         {
-            TreeNodeItem[] retVal = GetOguChild(type, id, scene);								
-			return retVal;
+            return GetOguChild(type, id, scene);
         }
 
         /// <summary>
@@ -290,8 +278,7 @@ namespace VALRELIO.Auth.Biz.Services
         [Generated]
         TreeNodeItem[] IMateDataServiceService.GetOguRoot(int type)
         {
-            TreeNodeItem[] retVal = GetOguRoot(type);								
-			return retVal;
+            return GetOguRoot(type);
         }
 
         /// <summary>
@@ -307,8 +294,7 @@ namespace VALRELIO.Auth.Biz.Services
         [Generated]
         GeneralDataPageInfo IMateDataServiceService.GetPageedListByType(string Type,int PageSize,int PageIndx)
         {
-            GeneralDataPageInfo retVal = GetPageedListByType(Type, PageSize, PageIndx);								
-			return retVal;
+            return GetPageedListByType(Type, PageSize, PageIndx);
         }
 
         /// <summary>
@@ -326,8 +312,7 @@ namespace VALRELIO.Auth.Biz.Services
         [Generated]
         GeneralDataPageInfo IMateDataServiceService.GetPagedList(string AdapterType,string AdapterDesc,int PageSize,int PageIndx,string Condition)
         {
-            GeneralDataPageInfo retVal = GetPagedList(AdapterType, AdapterDesc, PageSize, PageIndx, Condition);								
-			return retVal;
+            return GetPagedList(AdapterType, AdapterDesc, PageSize, PageIndx, Condition);
         }
 
         /// <summary>
@@ -342,8 +327,7 @@ namespace VALRELIO.Auth.Biz.Services
         [Generated]
         TreeNodeItem[] IMateDataServiceService.GetRootResource(string AdapterType,string AdapterDesc)
         {
-            TreeNodeItem[] retVal = GetRootResource(AdapterType, AdapterDesc);								
-			return retVal;
+            return GetRootResource(AdapterType, AdapterDesc);
         }
 
         /// <summary>
@@ -358,8 +342,7 @@ namespace VALRELIO.Auth.Biz.Services
         [Generated]
         AuthResEntity[] IMateDataServiceService.GetScriptFunctions(string AdapterType,string AdapterDesc)
         {
-            AuthResEntity[] retVal = GetScriptFunctions(AdapterType, AdapterDesc);								
-			return retVal;
+            return GetScriptFunctions(AdapterType, AdapterDesc);
         }
 
         /// <summary>
@@ -373,8 +356,7 @@ namespace VALRELIO.Auth.Biz.Services
         [Generated]
         AuthResEntity[] IMateDataServiceService.GetScriptFunctionsByType(string Type)
         {
-            AuthResEntity[] retVal = GetScriptFunctionsByType(Type);								
-			return retVal;
+            return GetScriptFunctionsByType(Type);
         }
 
         /// <summary>
@@ -390,8 +372,7 @@ namespace VALRELIO.Auth.Biz.Services
         [Generated]
         IAuthResEntity[] IMateDataServiceService.GetSelectedDataList(string AdapterType,string AdapterDesc,string Filter)
         {
-            IAuthResEntity[] retVal = GetSelectedDataList(AdapterType, AdapterDesc, Filter);								
-			return retVal;
+            return GetSelectedDataList(AdapterType, AdapterDesc, Filter);
         }
 
         /// <summary>
@@ -406,8 +387,7 @@ namespace VALRELIO.Auth.Biz.Services
         [Generated]
         bool IMateDataServiceService.IsFromOrgScriptFn(string AdapterType,string AdapterDesc)
         {
-            bool retVal = IsFromOrgScriptFn(AdapterType, AdapterDesc);								
-			return retVal;
+            return IsFromOrgScriptFn(AdapterType, AdapterDesc);
         }
 
         /// <summary>
@@ -422,8 +402,7 @@ namespace VALRELIO.Auth.Biz.Services
         [Generated]
         bool IMateDataServiceService.Verify(string AdapterType,string AdapterDesc)
         {
-            bool retVal = Verify(AdapterType, AdapterDesc);								
-			return retVal;
+            return Verify(AdapterType, AdapterDesc);
         }
 
     }
