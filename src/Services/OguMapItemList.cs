@@ -122,12 +122,12 @@ namespace VALRELIO.Auth.Biz.Services
             // A node counts as inherited when its full code begins some given node's
             // full code, e.g. a department coded 01 matches a given user coded 0102. Users and
             // roles are taken only as given (same id): other users and roles are not inherited.
-            var userResult = this.Where(i => depts.Select(item => item.OguFullCode).Any(tmpstr => tmpstr.StartsWith(i.OguFullCode)) && (i.OguType == OguType.Dept || i.OguType == OguType.User && depts.Any(item => item.OguType == OguType.User && item.OguID == i.OguID)));
-            var depResult = this.Where(i => (i.OguType == OguType.RoleGroup || i.OguType == OguType.Role && roleGrp.Any(item => item.OguType == OguType.Role && item.OguID == i.OguID)) && roleGrp.Select(item => item.OguFullCode).Any(tmpstr => tmpstr.StartsWith(i.OguFullCode)));
+            var deptResult = this.Where(i => depts.Select(item => item.OguFullCode).Any(tmpstr => tmpstr.StartsWith(i.OguFullCode)) && (i.OguType == OguType.Dept || i.OguType == OguType.User && depts.Any(item => item.OguType == OguType.User && item.OguID == i.OguID)));
+            var roleGrpResult = this.Where(i => (i.OguType == OguType.RoleGroup || i.OguType == OguType.Role && roleGrp.Any(item => item.OguType == OguType.Role && item.OguID == i.OguID)) && roleGrp.Select(item => item.OguFullCode).Any(tmpstr => tmpstr.StartsWith(i.OguFullCode)));
 
             // Distinct compares references, so a node is dropped only if the same instance appears
             // twice.
-            var result = userResult.Distinct().Concat(depResult.Distinct()).ToList();
+            var result = deptResult.Distinct().Concat(roleGrpResult.Distinct()).ToList();
             return result;
         }
         /// <summary>
