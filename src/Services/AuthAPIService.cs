@@ -809,7 +809,7 @@ namespace VALRELIO.Auth.Biz.Services
             param.isAll = false;
             param.isDefRes = false;
             param.IsInherit = false;
-            // OpType 1 is set for the single function being granted; the flags start false and
+            // OpType Function is set for the single function being granted; the flags start false and
             // callers may overwrite them.
             param.funcs.Add(new OptParam { ID = r.FunctionId, OptFullCode = r.FullCode, OpType = (long)OptType.Function });
             param.Ogus.Add(new OguParams { OguFullCode = OGU.OguFullCode, OguID = OGU.OguID, OguType = OGU.OguType });
