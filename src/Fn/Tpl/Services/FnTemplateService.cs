@@ -18,14 +18,9 @@ namespace VALRELIO.Auth.Biz.Fn.Tpl.Services
 	public class FnTemplateService : AbstractFnTemplateService
 	{
 		#region GetDetail
-		/// <summary>
-		/// GetEntity's result is cast with "as", so a missing row or a row of another type gives
-		/// null instead of throwing.
-		/// </summary>
 		protected override VALRELIO.Auth.Biz.Fn.Tpl.Entities.FnTemplate GetDetail(System.Int64 Arg)
 		{
-			var returnValue = this.GetEntity(Arg) as VALRELIO.Auth.Biz.Fn.Tpl.Entities.FnTemplate;
-			return returnValue;
+			return this.GetEntity(Arg);
 		}
 		#endregion
 		
