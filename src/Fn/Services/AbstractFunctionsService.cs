@@ -43,8 +43,7 @@ public abstract class AbstractFunctionsService : BaseEntityService<Int64, VALREL
     [Generated]
     IPagedList IFunctionsService.GetPageList(string FullCode, string condition, int pageSize, int pageIndex, bool needCount, string id, int type)
     {
-        var result = GetPageList(FullCode, condition, pageSize, pageIndex, needCount, id, type);
-        return result;
+        return GetPageList(FullCode, condition, pageSize, pageIndex, needCount, id, type);
     }
     [Generated]
     void IFunctionsService.BatchRegFunction(Functions[] functions)
@@ -59,20 +58,17 @@ public abstract class AbstractFunctionsService : BaseEntityService<Int64, VALREL
     [Generated]
     FuncQueryItem[] IFunctionsService.QueryByFullCodes(string[] FullCode)
     {
-        var result = QueryByFullCodes(FullCode);
-        return result;
+        return QueryByFullCodes(FullCode);
     }
     [Generated]
     Functions IFunctionsService.GetDetail(Int64 ID)
     {
-        var result = GetDetail(ID);
-        return result;
+        return GetDetail(ID);
     }
     [Generated]
     int IFunctionsService.BatchDelete(Int64[] IDS)
     {
-        var result = BatchDelete(IDS);
-        return result;
+        return BatchDelete(IDS);
     }
     [Generated]
     void IFunctionsService.BatchRemoveGroup(Int64[] IDs)
@@ -82,8 +78,7 @@ public abstract class AbstractFunctionsService : BaseEntityService<Int64, VALREL
     [Generated]
     FuncQueryItem[] IFunctionsService.GetReleVantFunctions(Int64[] IDs)
     {
-        var result = GetReleVantFunctions(IDs);
-        return result;
+        return GetReleVantFunctions(IDs);
     }
     #endregion
 }

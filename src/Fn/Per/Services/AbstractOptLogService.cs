@@ -66,8 +66,7 @@ namespace VALRELIO.Auth.Biz.Fn.Per.Services{
 		long[] IOptLogService.WriteLog(OptRule[] OptRules ,OptLogType LogType ) {
 			// The explicit interface member only forwards to the protected abstract WriteLog, so
 			// callers through IOptLogService always reach the subclass override.
-			var result = this.WriteLog(OptRules, LogType);
-			return result;
+			return this.WriteLog(OptRules, LogType);
 		}
 	}
 

@@ -170,8 +170,7 @@ namespace VALRELIO.Auth.Biz.Fn.Per.Services {
 		RegRuleRetVal IOptRuleService.RegRules(RegParam RegParam ) {
 			// Each explicit IOptRuleService member below only forwards to its protected abstract
 			// counterpart, so the behaviour lives entirely in the subclass override.
-			var result = this.RegRules(RegParam);
-			return result;
+			return this.RegRules(RegParam);
 		}
 
 		/// <summary>
@@ -183,8 +182,7 @@ namespace VALRELIO.Auth.Biz.Fn.Per.Services {
 		long[] IOptRuleService.RegAndAccredit(RegParam RegParam ) {
 			// Per the summary, the accredit data inside RegParam is expected to be fully filled
 			// before this call.
-			var result = this.RegAndAccredit(RegParam);
-			return result;
+			return this.RegAndAccredit(RegParam);
 		}
 
 		/// <summary>
@@ -200,8 +198,7 @@ namespace VALRELIO.Auth.Biz.Fn.Per.Services {
 		IPagedList IOptRuleService.GetPageListByPoco(Criteria criteria ,FuncPerCondition Condition ,int pageSize ,int pageIndex ,bool needCount ) {
 			// A pageIndex below 1 returns all records, per the parameter's own description;
 			// needCount asks for the total as well.
-			var result = this.GetPageListByPoco(criteria, Condition, pageSize, pageIndex, needCount);
-			return result;
+			return this.GetPageListByPoco(criteria, Condition, pageSize, pageIndex, needCount);
 		}
 
 		/// <summary>
@@ -212,8 +209,7 @@ namespace VALRELIO.Auth.Biz.Fn.Per.Services {
 		[Generated]
 		int IOptRuleService.BatchDelRule(long[] IDs ) {
 			// The int result is whatever count the override returns for the given IDs.
-			var result = this.BatchDelRule(IDs);
-			return result;
+			return this.BatchDelRule(IDs);
 		}
 
 		/// <summary>
@@ -226,8 +222,7 @@ namespace VALRELIO.Auth.Biz.Fn.Per.Services {
 		int IOptRuleService.BatchSuspendRule(long[] IDs ,bool isSuspend ) {
 			// The same entry both suspends and re-enables rules; isSuspend selects which of the
 			// two.
-			var result = this.BatchSuspendRule(IDs, isSuspend);
-			return result;
+			return this.BatchSuspendRule(IDs, isSuspend);
 		}
 
 		/// <summary>
@@ -239,8 +234,7 @@ namespace VALRELIO.Auth.Biz.Fn.Per.Services {
 		[Generated]
 		bool IOptRuleService.BatchAccredit(AccreditInfo Info ,OptRuleDetail[] Detail ) {
 			// Info is expected to carry the TrueAccount flag, per the parameter description.
-			var result = this.BatchAccredit(Info, Detail);
-			return result;
+			return this.BatchAccredit(Info, Detail);
 		}
 
 		/// <summary>
@@ -253,8 +247,7 @@ namespace VALRELIO.Auth.Biz.Fn.Per.Services {
 		bool IOptRuleService.SingleAccredit(AccreditInfo Info ,OptRuleDetail[] Detail ) {
 			// Takes the same arguments as BatchAccredit; the override alone decides how the single
 			// and batch cases differ.
-			var result = this.SingleAccredit(Info, Detail);
-			return result;
+			return this.SingleAccredit(Info, Detail);
 		}
 
 		/// <summary>
@@ -273,8 +266,7 @@ namespace VALRELIO.Auth.Biz.Fn.Per.Services {
 		bool IOptRuleService.BatchValueAccredit(long[] IDs ,string RuleData ,string RuleXml ,bool IsAll ,bool IsDefRes ,bool IsSetResRange ,bool IsInherit ,int ValType ) {
 			// ValType follows the documented codes: 0 for a non-relative value, 1 for a relative
 			// value, 2 for a fuzzy search.
-			var result = this.BatchValueAccredit(IDs, RuleData, RuleXml, IsAll, IsDefRes, IsSetResRange, IsInherit, ValType);
-			return result;
+			return this.BatchValueAccredit(IDs, RuleData, RuleXml, IsAll, IsDefRes, IsSetResRange, IsInherit, ValType);
 		}
 
 		/// <summary>
@@ -285,8 +277,7 @@ namespace VALRELIO.Auth.Biz.Fn.Per.Services {
 		[Generated]
 		OptRule IOptRuleService.GetDetail(long Arg ) {
 			// Arg is passed on unchanged; what it identifies is decided by the override.
-			var result = this.GetDetail(Arg);
-			return result;
+			return this.GetDetail(Arg);
 		}
 
 		/// <summary>
@@ -307,8 +298,7 @@ namespace VALRELIO.Auth.Biz.Fn.Per.Services {
 		[Generated]
 		DataResource[] IOptRuleService.GetResourceByRuleIDS(long[] RuleIDs ) {
 			// Rule IDs are passed on unchanged; order and duplicates are left to the override.
-			var result = this.GetResourceByRuleIDS(RuleIDs);
-			return result;
+			return this.GetResourceByRuleIDS(RuleIDs);
 		}
 
 		/// <summary>
@@ -320,8 +310,7 @@ namespace VALRELIO.Auth.Biz.Fn.Per.Services {
 		[Generated]
 		OrgUnit[] IOptRuleService.GetOguByDetailID(string FnFullCode ,RuleDetails Details ) {
 			// FnFullCode and Details go to the override unchanged.
-			var result = this.GetOguByDetailID(FnFullCode, Details);
-			return result;
+			return this.GetOguByDetailID(FnFullCode, Details);
 		}
 
 		/// <summary>
@@ -332,8 +321,7 @@ namespace VALRELIO.Auth.Biz.Fn.Per.Services {
 		[Generated]
 		long[] IOptRuleService.AuditPermit(long[] ID ) {
 			// Returns whatever ID array the override produces for the given rule IDs.
-			var result = this.AuditPermit(ID);
-			return result;
+			return this.AuditPermit(ID);
 		}
 	}
 }

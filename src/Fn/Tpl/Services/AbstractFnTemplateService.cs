@@ -38,8 +38,7 @@ namespace VALRELIO.Auth.Biz.Fn.Tpl.Services
 		[GeneratedAttribute()]
 		VALRELIO.Auth.Biz.Fn.Tpl.Entities.FnTemplate IFnTemplateService.GetDetail(System.Int64 Arg)
 		{
-			var returnValue = this.GetDetail(Arg);
-			return returnValue;
+			return this.GetDetail(Arg);
 		}
 		#endregion
 		#region BatchDeleteEntity
