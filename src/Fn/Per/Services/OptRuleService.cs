@@ -538,7 +538,7 @@ namespace VALRELIO.Auth.Biz.Fn.Per.Services
                                                                                                      "FullRoleGroupId",
                                                                                                      item.FullId));
                                                                                          });
-                result &= (Filter)Filter.Group(GroupFilterType.Or, OrgFilter.ToArray());
+                result &= Filter.Group(GroupFilterType.Or, OrgFilter.ToArray());
             }
             // When the dispense range does not cover all operations, each granted full code is
             // tried against function, group and module codes.
@@ -560,7 +560,7 @@ namespace VALRELIO.Auth.Biz.Fn.Per.Services
                                                         {
                                                             OptFilter.Add(Filter.Like("OptFullCode", item.FullCode));
                                                         });
-                result &= (Filter)Filter.Group(GroupFilterType.Or, OptFilter.ToArray());
+                result &= Filter.Group(GroupFilterType.Or, OptFilter.ToArray());
             }
             return result;
         }
@@ -916,7 +916,7 @@ namespace VALRELIO.Auth.Biz.Fn.Per.Services
                 // The text search is OR-ed across six name columns and then AND-ed with the
                 // structural filters. An empty Filter string is passed with MatchMode.Anywhere.
                 var TargetFilter = Filter.Group(GroupFilterType.Or, targets.ToArray());
-                TargetFilter &= (Filter)Filter.Group(GroupFilterType.And, filters.ToArray());
+                TargetFilter &= Filter.Group(GroupFilterType.And, filters.ToArray());
                 //过滤用户分声明
                 if (SessionContext.Current.UserID != "0")
                 {
