@@ -33,8 +33,7 @@ namespace VALRELIO.Auth.Biz.Fn.Services
 		[Generated]
 		VALRELIO.Auth.Biz.Fn.Entities.FnGroup IFnGroupService.GetDetail(Int64 ID)
 		{ 
-		var result = GetDetail(ID);
-		return result;
+		return GetDetail(ID);
 		}
 		#endregion
 	}

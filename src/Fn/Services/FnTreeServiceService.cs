@@ -40,8 +40,7 @@ public abstract class AbstractFnTreeServiceService: VALRELIOService, IFnTreeServ
 		FuncQueryItem[] IFnTreeServiceService.GetNodes(FuncQueryItem node,
                                           int containType)
 		{ 
-		var result = GetNodes(node, containType);
-		return result;
+		return GetNodes(node, containType);
 		}
 		#endregion
 }
