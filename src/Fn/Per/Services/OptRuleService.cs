@@ -219,13 +219,13 @@ namespace VALRELIO.Auth.Biz.Fn.Per.Services
             {
                 // Type 2 is function group, 1 is function and 8 is module. Other types only
                 // require a RuleId.
-                case 2:
+                case (int)OptType.Group:
                     result &= Filter.Equal("FnGroup_Id", condition.FuncModuleID);
                     break;
-                case 1:
+                case (int)OptType.Function:
                     result &= Filter.Equal("FunctionId", condition.FuncModuleID);
                     break;
-                case 8:
+                case (int)OptType.Module:
                     // The module code is given a trailing "." for the function and group code
                     // matches. The OptFullCode match uses the bare code.
                     string fullCode = string.Format("{0}.", condition.FuncModuleFullCode);
@@ -248,7 +248,7 @@ namespace VALRELIO.Auth.Biz.Fn.Per.Services
         {
             Filter result = Filter.IsNotNull("RuleId");
             // 行政单位
-            if (condition.OrgType == 0)
+            if (condition.OrgType == (int)OguType.Dept)
             {
                 // Without ContainChild, a positive OrgID matches just that department. Otherwise
                 // the full-code path is used. With no code either, any department or user rule
@@ -272,17 +272,17 @@ namespace VALRELIO.Auth.Biz.Fn.Per.Services
                 }
             }
             // 用户
-            if (condition.OrgType == 1)
+            if (condition.OrgType == (int)OguType.User)
             {
                 result &= Filter.Equal("UserRel_OrgUser_UserId", condition.OrgID);
             }
             // 角色
-            if (condition.OrgType == 2)
+            if (condition.OrgType == (int)OguType.Role)
             {
                 result &= Filter.Equal("Role_RoleId", condition.OrgID);
             }
             // 角色组
-            if (condition.OrgType == 3)
+            if (condition.OrgType == (int)OguType.RoleGroup)
             {
                 // Role groups follow the same three cases as departments. The fallback accepts any
                 // role group or role rule.
@@ -334,16 +334,16 @@ namespace VALRELIO.Auth.Biz.Fn.Per.Services
                     {
                         case OptType.Function:
                             ter.Functions = new Functions { FunctionId = optParam.ID };
-                            ter.OptType = 1;
+                            ter.OptType = (int)OptType.Function;
                             ter.OptFullCode = optParam.OptFullCode;
                             break;
                         case OptType.Group:
                             ter.FnGroup = new FnGroup { Id = optParam.ID };
-                            ter.OptType = 2;
+                            ter.OptType = (int)OptType.Group;
                             ter.OptFullCode = optParam.OptFullCode;
                             break;
                         case OptType.Module:
-                            ter.OptType = 8;
+                            ter.OptType = (int)OptType.Module;
                             ter.OptFullCode = optParam.OptFullCode;
                             break;
                         // FnTemplate maps to OptType 16. Any other unlisted OpType is stored as a
@@ -353,13 +353,13 @@ namespace VALRELIO.Auth.Biz.Fn.Per.Services
                             {
                                 case OptType.FnTemplate:
                                     ter.Template = new Template { TemplateId = optParam.ID };
-                                    ter.OptType = 16;
+                                    ter.OptType = (int)OptType.FnTemplate;
                                     ter.OptFullCode = optParam.OptFullCode;
                                     break;
                                 default:
                                     ter.Functions = new Functions { FunctionId = optParam.ID };
                                     ter.OptFullCode = optParam.OptFullCode;
-                                    ter.OptType = 1;
+                                    ter.OptType = (int)OptType.Function;
                                     break;
                             }
                             
@@ -381,16 +381,16 @@ namespace VALRELIO.Auth.Biz.Fn.Per.Services
                     // value sets only ObjectId and ObjectType.
                     switch (oguType)
                     {
-                        case 0:
+                        case (int)OguType.Dept:
                             ter.Dept = new Dept { DeptId = oguID };
                             break;
-                        case 1:
+                        case (int)OguType.User:
                             ter.User = new User { UserId = oguID };
                             break;
-                        case 2:
+                        case (int)OguType.Role:
                             ter.Role = new Role { RoleId = oguID };
                             break;
-                        case 3:
+                        case (int)OguType.RoleGroup:
                             ter.RoleGroup = new RoleGroup { RoleGroupId = oguID };
                             break;
                     }
@@ -458,29 +458,29 @@ namespace VALRELIO.Auth.Biz.Fn.Per.Services
                                    // OptType 16 leaves OptName unchanged.
                                    if (item.Dept_DeptId > 0)
                                    {
-                                       item.ObjectType = 0;
+                                       item.ObjectType = (int)OguType.Dept;
                                        item.ObjName = item.Dept_Name;
                                    }
                                    else if (item.UserRel_OrgUser_UserId > 0)
                                    {
-                                       item.ObjectType = 1;
+                                       item.ObjectType = (int)OguType.User;
                                        item.ObjName = item.UserRel_OrgUser_Name;
                                    }
                                    else if (item.Role_RoleId > 0)
                                    {
-                                       item.ObjectType = 2;
+                                       item.ObjectType = (int)OguType.Role;
                                        item.ObjName = item.Role_Name;
                                    }
                                    else
                                    {
-                                       item.ObjectType = 3;
+                                       item.ObjectType = (int)OguType.RoleGroup;
                                        item.ObjName = item.RoleGroup_Name;
                                    }
-                                   if (item.OptType == 1)
+                                   if (item.OptType == (int)OptType.Function)
                                        item.OptName = item.FuncDisplayName;
-                                   else if (item.OptType == 2)
+                                   else if (item.OptType == (int)OptType.Group)
                                        item.OptName = item.FnGroup_Name;
-                                   else if (item.OptType == 8)
+                                   else if (item.OptType == (int)OptType.Module)
                                        item.OptName = item.ModuleTree_Name;
                                });
         }
@@ -501,7 +501,7 @@ namespace VALRELIO.Auth.Biz.Fn.Per.Services
             if (!range.DisObjectAll)
             {
                 // 1.1行政单位
-                range.OrgRangeList.Where(item => item.ObjType == 0).ToList().ForEach(item =>
+                range.OrgRangeList.Where(item => item.ObjType == (int)OguType.Dept).ToList().ForEach(item =>
                                                                                          {
                                                                                              OrgFilter.Add(
                                                                                                  Filter.Like(
@@ -512,7 +512,7 @@ namespace VALRELIO.Auth.Biz.Fn.Per.Services
                                                                                                      item.FullId));
                                                                                          });
                 // 1.2用户
-                range.OrgRangeList.Where(item => item.ObjType == 1).ToList().ForEach(item =>
+                range.OrgRangeList.Where(item => item.ObjType == (int)OguType.User).ToList().ForEach(item =>
                                                                                          {
                                                                                              OrgFilter.Add(
                                                                                                  Filter.Equal(
@@ -520,7 +520,7 @@ namespace VALRELIO.Auth.Biz.Fn.Per.Services
                                                                                                      item.Id));
                                                                                          });
                 // 1.3角色
-                range.OrgRangeList.Where(item => item.ObjType == 2).ToList().ForEach(item =>
+                range.OrgRangeList.Where(item => item.ObjType == (int)OguType.Role).ToList().ForEach(item =>
                                                                                          {
                                                                                              OrgFilter.Add(
                                                                                                  Filter.Equal(
@@ -528,7 +528,7 @@ namespace VALRELIO.Auth.Biz.Fn.Per.Services
                                                                                                      item.Id));
                                                                                          });
                 // 1.4角色组
-                range.OrgRangeList.Where(item => item.ObjType == 3).ToList().ForEach(item =>
+                range.OrgRangeList.Where(item => item.ObjType == (int)OguType.RoleGroup).ToList().ForEach(item =>
                                                                                          {
                                                                                              OrgFilter.Add(
                                                                                                  Filter.Like(
@@ -820,7 +820,7 @@ namespace VALRELIO.Auth.Biz.Fn.Per.Services
                 // After registration, rules whose group resource or resource uses "#BoolAdapter",
                 // and all module rules (OptType 8), are moved to status 1. No value range is
                 // expected for these.
-                filters.Add(Filter.Equal("GrpResAdapterType", "#BoolAdapter") | Filter.Equal("Resource_AdapterType", "#BoolAdapter") | Filter.Equal("OptType", 8));
+                filters.Add(Filter.Equal("GrpResAdapterType", "#BoolAdapter") | Filter.Equal("Resource_AdapterType", "#BoolAdapter") | Filter.Equal("OptType", (int)OptType.Module));
                 var groupFilter = Filter.Group(GroupFilterType.And, filters.ToArray());
                 List<OptRuleQuery> boolRules = queryService.GetEntityList(new Criteria().SetFilter(groupFilter)) as List<OptRuleQuery>;
                 if (boolRules != null && boolRules.Count > 0)
