@@ -438,7 +438,7 @@ namespace VALRELIO.Auth.Biz.Fn.Services
                 id = item.ID,
                 name = item.Name,
                 leaf = true,
-                type = 8,
+                type = (int)OptType.Module,
                 subtype = 1
             }));
 
@@ -470,7 +470,7 @@ namespace VALRELIO.Auth.Biz.Fn.Services
                 id = item.Id,
                 name = item.Name,
                 FullCode = item.Code,
-                type = 2,
+                type = (int)OptType.Group,
                 leaf = false,
                 subtype = 1
             }));
@@ -506,7 +506,7 @@ namespace VALRELIO.Auth.Biz.Fn.Services
                 id = item.FunctionId,
                 name = item.DisplayName,
                 FullCode = item.FullCode,
-                type = 1,
+                type = (int)OptType.Function,
                 leaf = true,
                 subtype = 1
             }));
@@ -597,7 +597,7 @@ namespace VALRELIO.Auth.Biz.Fn.Services
                     IsChecked = false,
                     leaf = true,
                     subtype = 1,
-                    type = 1,
+                    type = (int)OptType.Function,
                     id = Org.Services.ObjectExtension.ToLong(item["F_FUNCTION_ID"], 0),
                     FullCode = item["F_FULL_CODE"].ToString(),
                     name = item["F_DISPLAY_NAME"].ToString()
