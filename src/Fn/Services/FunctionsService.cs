@@ -550,9 +550,7 @@ namespace VALRELIO.Auth.Biz.Fn.Services
 
             Condition c = Condition.In("FunctionId", IDS);
 
-            int i = EntityServiceUtils.DeleteEntity(this.DataSourceName, METADATA_NAME, c);
-
-            return i;
+            return EntityServiceUtils.DeleteEntity(this.DataSourceName, METADATA_NAME, c);
         }
 
         protected override void BatchRemoveGroup(long[] IDs)

@@ -744,8 +744,7 @@ namespace VALRELIO.Auth.Biz.Fn.Per.Services
         private static List<OptRuleEventQuery> ReComplement(IEnumerable<OptRule> list)
         {
             IQueryEntityService service = ServiceFactory.GetQueryService("VALRELIO.Auth.Biz.Fn.Per.OptRuleEventQuery");
-            List<OptRuleEventQuery> result = service.GetEntityList(new Criteria().SetFilter(Filter.In("RuleId", list.Select(item => item.RuleId).ToArray()))) as List<OptRuleEventQuery>;
-            return result;
+            return service.GetEntityList(new Criteria().SetFilter(Filter.In("RuleId", list.Select(item => item.RuleId).ToArray()))) as List<OptRuleEventQuery>;
         }
 
         /// <summary>
@@ -967,9 +966,7 @@ namespace VALRELIO.Auth.Biz.Fn.Per.Services
             //触发事件
             FireDeleteAccreditEvent(list.ToList());
             WriteOptLog(list, OptLogType.Delete);
-            // ReSharper disable once SuggestVarOrType_SimpleTypes
-            int result = EntityServiceUtils.DeleteEntity(DataSourceName, METADATA_NAME, Condition.In("RuleId", IDs));
-            return result;
+            return EntityServiceUtils.DeleteEntity(DataSourceName, METADATA_NAME, Condition.In("RuleId", IDs));
         }
 
         /// <summary>
