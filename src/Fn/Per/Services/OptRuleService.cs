@@ -328,23 +328,23 @@ namespace VALRELIO.Auth.Biz.Fn.Per.Services
                     //1、获取参数oguType与oguID
                     var oguID = oguParam.OguID;
                     var oguType = oguParam.OguType;
-                    OptRule ter = new OptRule();
+                    OptRule rule = new OptRule();
                     //2、获取参数optType与optFullCode
                     switch ((OptType)optParam.OpType)
                     {
                         case OptType.Function:
-                            ter.Functions = new Functions { FunctionId = optParam.ID };
-                            ter.OptType = (int)OptType.Function;
-                            ter.OptFullCode = optParam.OptFullCode;
+                            rule.Functions = new Functions { FunctionId = optParam.ID };
+                            rule.OptType = (int)OptType.Function;
+                            rule.OptFullCode = optParam.OptFullCode;
                             break;
                         case OptType.Group:
-                            ter.FnGroup = new FnGroup { Id = optParam.ID };
-                            ter.OptType = (int)OptType.Group;
-                            ter.OptFullCode = optParam.OptFullCode;
+                            rule.FnGroup = new FnGroup { Id = optParam.ID };
+                            rule.OptType = (int)OptType.Group;
+                            rule.OptFullCode = optParam.OptFullCode;
                             break;
                         case OptType.Module:
-                            ter.OptType = (int)OptType.Module;
-                            ter.OptFullCode = optParam.OptFullCode;
+                            rule.OptType = (int)OptType.Module;
+                            rule.OptFullCode = optParam.OptFullCode;
                             break;
                         // FnTemplate maps to OptType 16. Any other unlisted OpType is stored as a
                         // function rule (OptType 1).
@@ -352,14 +352,14 @@ namespace VALRELIO.Auth.Biz.Fn.Per.Services
                             switch ((OptType)optParam.OpType)
                             {
                                 case OptType.FnTemplate:
-                                    ter.Template = new Template { TemplateId = optParam.ID };
-                                    ter.OptType = (int)OptType.FnTemplate;
-                                    ter.OptFullCode = optParam.OptFullCode;
+                                    rule.Template = new Template { TemplateId = optParam.ID };
+                                    rule.OptType = (int)OptType.FnTemplate;
+                                    rule.OptFullCode = optParam.OptFullCode;
                                     break;
                                 default:
-                                    ter.Functions = new Functions { FunctionId = optParam.ID };
-                                    ter.OptFullCode = optParam.OptFullCode;
-                                    ter.OptType = (int)OptType.Function;
+                                    rule.Functions = new Functions { FunctionId = optParam.ID };
+                                    rule.OptFullCode = optParam.OptFullCode;
+                                    rule.OptType = (int)OptType.Function;
                                     break;
                             }
                             
@@ -367,37 +367,37 @@ namespace VALRELIO.Auth.Biz.Fn.Per.Services
                     }
 
                     //3、构建返回值
-                    ter.IsAll = isAll;
-                    ter.Suspend = false;
-                    ter.DefaultRes = isDefRes;
-                    ter.ObjectId = oguID;
-                    ter.ObjectType = oguType;
-                    ter.Inherit = IsInherit;
+                    rule.IsAll = isAll;
+                    rule.Suspend = false;
+                    rule.DefaultRes = isDefRes;
+                    rule.ObjectId = oguID;
+                    rule.ObjectType = oguType;
+                    rule.Inherit = IsInherit;
                     // New rules start active, unsuspended and with RuleId 0.
-                    ter.Status = -1;
-                    ter.RuleId = 0;
+                    rule.Status = -1;
+                    rule.RuleId = 0;
 
                     // Object types 0 to 3 are department, user, role and role group. Any other
                     // value sets only ObjectId and ObjectType.
                     switch (oguType)
                     {
                         case (int)OguType.Dept:
-                            ter.Dept = new Dept { DeptId = oguID };
+                            rule.Dept = new Dept { DeptId = oguID };
                             break;
                         case (int)OguType.User:
-                            ter.User = new User { UserId = oguID };
+                            rule.User = new User { UserId = oguID };
                             break;
                         case (int)OguType.Role:
-                            ter.Role = new Role { RoleId = oguID };
+                            rule.Role = new Role { RoleId = oguID };
                             break;
                         case (int)OguType.RoleGroup:
-                            ter.RoleGroup = new RoleGroup { RoleGroupId = oguID };
+                            rule.RoleGroup = new RoleGroup { RoleGroupId = oguID };
                             break;
                     }
                     // The hooks of this org kind and of this operation kind get each rule before it is stored.
-                    foreach (var hook in OguProcesser.Where(p => (int)p.OguType == oguType)) hook.ProcessOp(ter);
-                    foreach (var hook in OpProcesser.Where(p => (int)p.OpType == ter.OptType)) hook.ProcessOp(ter);
-                    ruleList.Add(ter);
+                    foreach (var hook in OguProcesser.Where(p => (int)p.OguType == oguType)) hook.ProcessOp(rule);
+                    foreach (var hook in OpProcesser.Where(p => (int)p.OpType == rule.OptType)) hook.ProcessOp(rule);
+                    ruleList.Add(rule);
                 }
             }
             return ruleList;
@@ -410,40 +410,40 @@ namespace VALRELIO.Auth.Biz.Fn.Per.Services
         /// <returns></returns>
         private OptUpIst ProcessList(IEnumerable<OptRule> list)
         {
-            OptUpIst target = new OptUpIst();
-            target.Insert = new List<OptRule>();
-            target.Update = new List<OptRule>();
+            OptUpIst result = new OptUpIst();
+            result.Insert = new List<OptRule>();
+            result.Update = new List<OptRule>();
 
             // A rule's identity is the combination of ObjectId, ObjectType, OptFullCode and
             // OptType. One OR-ed filter finds every stored rule that shares that combination with
             // any item in the batch.
             Filter[] filters = list.Select(item => Filter.Equal("ObjectId", item.ObjectId) & Filter.Equal("ObjectType", item.ObjectType) & Filter.Equal("OptFullCode", item.OptFullCode) & Filter.Equal("OptType", item.OptType)).ToArray();
-            Filter target1 = Filter.Group(GroupFilterType.Or, filters);
-            IQueryEntityService tmp = ServiceFactory.GetService("VALRELIO.Auth.Biz.Fn.Per.OptRuleMinQuery") as IQueryEntityService;
-            if (tmp == null)
+            Filter ruleFilter = Filter.Group(GroupFilterType.Or, filters);
+            IQueryEntityService minQueryService = ServiceFactory.GetService("VALRELIO.Auth.Biz.Fn.Per.OptRuleMinQuery") as IQueryEntityService;
+            if (minQueryService == null)
             {
-                return target;
+                return result;
             }
-            var querylist = tmp.GetEntityList(new Criteria().SetFilter(target1)) as List<OptRuleMinQuery>;
+            var querylist = minQueryService.GetEntityList(new Criteria().SetFilter(ruleFilter)) as List<OptRuleMinQuery>;
             if (querylist == null)
             {
-                return target;
+                return result;
             }
             // Stored rows matching an incoming item count as existing. Those rules are reloaded in
             // full and go to the Update list. Their incoming copies are dropped, so the stored
             // settings are kept rather than overwritten.
-            var rangeSource = querylist.Where(item => list.Any(q => q.ObjectId == item.ObjectId && q.ObjectType == item.ObjectType && q.OptFullCode == item.OptFullCode && q.OptType == item.OptType));
+            var existing = querylist.Where(item => list.Any(q => q.ObjectId == item.ObjectId && q.ObjectType == item.ObjectType && q.OptFullCode == item.OptFullCode && q.OptType == item.OptType));
             List<OptRule> updlist = new List<OptRule>();
-            if (rangeSource.Count() > 0)
+            if (existing.Count() > 0)
             {
-                updlist.AddRange(this.GetEntityList(new Criteria().SetFilter(Filter.In("RuleId", rangeSource.Select(item => item.RuleId).ToArray()))));
+                updlist.AddRange(this.GetEntityList(new Criteria().SetFilter(Filter.In("RuleId", existing.Select(item => item.RuleId).ToArray()))));
             }
             // Incoming items with no stored match become inserts. The same tuple repeated inside
             // one batch is inserted once per occurrence.
-            var rangeSource1 = list.Where(item => !querylist.Any(q => q.ObjectId == item.ObjectId && q.ObjectType == item.ObjectType && q.OptFullCode == item.OptFullCode && q.OptType == item.OptType));
-            target.Update.AddRange(updlist);
-            target.Insert.AddRange(rangeSource1);
-            return target;
+            var newRules = list.Where(item => !querylist.Any(q => q.ObjectId == item.ObjectId && q.ObjectType == item.ObjectType && q.OptFullCode == item.OptFullCode && q.OptType == item.OptType));
+            result.Update.AddRange(updlist);
+            result.Insert.AddRange(newRules);
+            return result;
         }
         /// <summary>
         /// 为Poco设置OptName,ObjName,ObjType属性
@@ -585,37 +585,37 @@ namespace VALRELIO.Auth.Biz.Fn.Per.Services
             // ReSharper disable once SuggestVarOrType_SimpleTypes
             IList<OptRule> list = this.GetEntityList(new Criteria().SetFilter(Filter.In("RuleId", RuleId.ToArray())));
             // ReSharper disable once SuggestVarOrType_Elsewhere
-            IEnumerable<OptRule> t = list.Where(item => item.Functions != null && item.Functions.Template != null);
+            IEnumerable<OptRule> withFnTemplate = list.Where(item => item.Functions != null && item.Functions.Template != null);
             // A rule whose function carries a template takes that template directly.
-            List<OptRule> updList = t.Select(item => new OptRule { RuleId = item.RuleId, Template = new Template { TemplateId = item.Functions.Template.TemplateId } }).ToList();
+            List<OptRule> updList = withFnTemplate.Select(item => new OptRule { RuleId = item.RuleId, Template = new Template { TemplateId = item.Functions.Template.TemplateId } }).ToList();
             // ReSharper disable once SuggestVarOrType_Elsewhere
-            IEnumerable<OptRule> ivalidOptRule = list.Where(item => !updList.Any(finder => finder.RuleId == item.RuleId));
+            IEnumerable<OptRule> withoutFnTemplate = list.Where(item => !updList.Any(finder => finder.RuleId == item.RuleId));
             // ReSharper disable once SuggestVarOrType_Elsewhere
-            var tmp = GetDefaultResourceTemplate(ivalidOptRule);
-            ivalidOptRule.ToList().ForEach(item =>
+            var defaultTemplates = GetDefaultResourceTemplate(withoutFnTemplate);
+            withoutFnTemplate.ToList().ForEach(item =>
                                                {
                                                    // For the remaining rules, the default template is
                                                    // matched on the function's resource when there is
                                                    // one, and on the group's resource otherwise.
-                                                   var vm = tmp.Where(finder => { long i = finder.Resource.ResourceId; return item.Functions != null && item.Functions.Resource != null ? i == item.Functions.Resource.ResourceId : item.FnGroup != null && item.FnGroup.Resource != null && i == item.FnGroup.Resource.ResourceId; });
-                                                   if (vm.Count() > 0)
+                                                   var matches = defaultTemplates.Where(finder => { long i = finder.Resource.ResourceId; return item.Functions != null && item.Functions.Resource != null ? i == item.Functions.Resource.ResourceId : item.FnGroup != null && item.FnGroup.Resource != null && i == item.FnGroup.Resource.ResourceId; });
+                                                   if (matches.Count() > 0)
                                                    {
-                                                       OptRule ter = new OptRule { RuleId = item.RuleId, Template = new Template { TemplateId = vm.First().TemplateId } };
-                                                       updList.Add(ter);
+                                                       OptRule rule = new OptRule { RuleId = item.RuleId, Template = new Template { TemplateId = matches.First().TemplateId } };
+                                                       updList.Add(rule);
                                                    }
                                                });
             target.SaveChanges(updList.ToArray());
         }
 
-        private IEnumerable<Template> GetDefaultResourceTemplate(IEnumerable<OptRule> t)
+        private IEnumerable<Template> GetDefaultResourceTemplate(IEnumerable<OptRule> rules)
         {
             // ReSharper disable once SuggestVarOrType_SimpleTypes
-            IEnumerable<long> tmp = t.Select(item => item.FnGroup != null && item.FnGroup.Resource != null ? item.FnGroup.Resource.ResourceId : item.Functions != null && item.Functions.Resource != null ? item.Functions.Resource.ResourceId : -1).Where(item => item > 0);
+            IEnumerable<long> resourceIds = rules.Select(item => item.FnGroup != null && item.FnGroup.Resource != null ? item.FnGroup.Resource.ResourceId : item.Functions != null && item.Functions.Resource != null ? item.Functions.Resource.ResourceId : -1).Where(item => item > 0);
             List<Template> templateList = new List<Template>();
-            if (tmp.Count() > 0)
+            if (resourceIds.Count() > 0)
             {
                 // Only templates flagged IsDefault for the collected resources are loaded.
-                Filter filter = Filter.In("Resource", tmp.ToArray()) & Filter.Equal("IsDefault", true);
+                Filter filter = Filter.In("Resource", resourceIds.ToArray()) & Filter.Equal("IsDefault", true);
                 IList<Template> li = ServiceFactory.GetService<ITemplateService>().GetEntityList(new Criteria().SetFilter(filter));
                 templateList.AddRange(li);
             }
@@ -629,28 +629,28 @@ namespace VALRELIO.Auth.Biz.Fn.Per.Services
         /// <returns>返回已创建权限规则的ID列表</returns>
         private IEnumerable<long> RegRules(IEnumerable<OptRule> list, bool isAll, bool isDefRes, bool IsInherit)
         {
-            OptUpIst tmp = ProcessList(list);
-            var valist = tmp.Insert;
-            var gipvlist = tmp.Update;
+            OptUpIst upList = ProcessList(list);
+            var insertList = upList.Insert;
+            var updateList = upList.Update;
             DateTime time = DateTime.Now;
-            valist.ForEach(item =>
+            insertList.ForEach(item =>
                                {
                                    item.LastModifyTime = time;
                                    item.Status = -1;
                                    item.IsAudited = !AuthServiceUtil.NeedAccredit();
                                });
-            target.InsertEntityList(valist.ToArray());
+            target.InsertEntityList(insertList.ToArray());
             // Inserted rules are logged as Add and matched existing rules as Replace. Replace logs
             // feed the Status -1 paging filter.
-            WriteOptLog(valist, OptLogType.Add);
+            WriteOptLog(insertList, OptLogType.Add);
             //临时解决批量授权不予审核的BUG
-            if (gipvlist.Count > 0)
+            if (updateList.Count > 0)
             {
-                WriteOptLog(gipvlist, OptLogType.Replace);
+                WriteOptLog(updateList, OptLogType.Replace);
             }
             // Existing (replaced) rule IDs come first, followed by the IDs of the rows just
             // inserted. Callers receive the IDs in this order.
-            var retVal = gipvlist.Select(item => item.RuleId).Concat(valist.Select(item => item.RuleId)).ToArray();
+            var retVal = updateList.Select(item => item.RuleId).Concat(insertList.Select(item => item.RuleId)).ToArray();
             SetDefaultTemplate(retVal);
             return retVal;
         }
