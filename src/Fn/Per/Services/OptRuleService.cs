@@ -884,7 +884,7 @@ namespace VALRELIO.Auth.Biz.Fn.Per.Services
                         filters.Add(Filter.LessEqual("Status", 0));
                     else if (con.Status == -1)
                     {
-                        Filter TemFilter = Filter.AlwaysFalse();
+                        Filter ruleIdFilter = Filter.AlwaysFalse();
                         // Status -1 means "rules the current user added or replaced after
                         // LastLogID". When LastLogID is not positive or no such log exists,
                         // AlwaysFalse stays in place and the page is empty.
@@ -900,11 +900,11 @@ namespace VALRELIO.Auth.Biz.Fn.Per.Services
                                                               Filter.Equal("LogType", OptLogType.Replace))));
                             if (logList.Count() > 0)
                             {
-                                TemFilter = Filter.In("RuleId", logList.Select(item => item.OptRuleID).Distinct().ToArray());
+                                ruleIdFilter = Filter.In("RuleId", logList.Select(item => item.OptRuleID).Distinct().ToArray());
 
                             }
                         }
-                        filters.Add(TemFilter);
+                        filters.Add(ruleIdFilter);
                     }
                     else
                     {
@@ -926,9 +926,9 @@ namespace VALRELIO.Auth.Biz.Fn.Per.Services
             var entityInfo = MetadataHelper.Instance.GetEntityInfo(typeof(OptRuleQuery));
             // The criteria are turned into query text so the paging and count run as named SQL.
             // The rows found are then reloaded as OptRuleQuery entities by RuleId.
-            string text = c.Filter.ToCondition().ToGSQLString(entityInfo);
-            var count = FnPerNamedSqlUtils.GetPagedListCount(text,"default");
-            DataTable dt=FnPerNamedSqlUtils.GetPagedList(pageIndex, pageSize, text, "default");
+            string filterText = c.Filter.ToCondition().ToGSQLString(entityInfo);
+            var count = FnPerNamedSqlUtils.GetPagedListCount(filterText,"default");
+            DataTable dt=FnPerNamedSqlUtils.GetPagedList(pageIndex, pageSize, filterText, "default");
             List<long> targetIDs=new List<long>();
             foreach (DataRow item in dt.Rows)
             {
@@ -936,23 +936,23 @@ namespace VALRELIO.Auth.Biz.Fn.Per.Services
                 // matches no rule for it.
                 targetIDs.Add(item["F_RULE_ID"].ToLong(0));
             }
-            IQueryEntityService TempTarget = ServiceFactory.GetService("VALRELIO.Auth.Biz.Fn.Per.OptRuleQuery") as IQueryEntityService;
-            if (TempTarget == null)
+            IQueryEntityService queryService = ServiceFactory.GetService("VALRELIO.Auth.Biz.Fn.Per.OptRuleQuery") as IQueryEntityService;
+            if (queryService == null)
             {
                 throw new AuthBizException(new NullReferenceException(), AuthBizException.NULL_SERVICE, new string[] { "VALRELIO.Auth.Biz.Fn.Per.OptRuleQuery" });
             }
-            var TempRetValList = new List<OptRuleQuery>();
+            var rules = new List<OptRuleQuery>();
             // The entity reload runs only when the page has rows. The total count still comes from
             // the SQL count.
             if (targetIDs != null && targetIDs.Count > 0)
-                TempRetValList.AddRange(TempTarget.GetEntityList(new Criteria().SetFilter(Filter.In("RuleId",targetIDs.ToArray()))) as List<OptRuleQuery>);
-            var TargetPagedList = new PagedList<OptRuleQuery>(TempRetValList, count, pageSize, pageIndex);
-            if (TargetPagedList == null)
+                rules.AddRange(queryService.GetEntityList(new Criteria().SetFilter(Filter.In("RuleId",targetIDs.ToArray()))) as List<OptRuleQuery>);
+            var pagedList = new PagedList<OptRuleQuery>(rules, count, pageSize, pageIndex);
+            if (pagedList == null)
             {
                 throw new AuthBizException(new NullReferenceException(), AuthBizException.NULL_SERVICE, new[] { "VALRELIO.Auth.Biz.Fn.Per.OptRuleQuery" });
             }
-            BuildObjType(TargetPagedList.Entities);
-            return TargetPagedList;
+            BuildObjType(pagedList.Entities);
+            return pagedList;
         }
 
         /// <summary>
@@ -1027,8 +1027,8 @@ namespace VALRELIO.Auth.Biz.Fn.Per.Services
                                               accreditInfoList.Add(tmp);
                                           });
             accreditInfoList.ForEach(item => this.InnerSingleAccredit(item, BuildDetails(item, details)));
-            var rangeSource = accreditInfoList.Select(item => item.IDs.First());
-            IList<OptRule> list = this.GetEntityList(new Criteria().SetFilter(Filter.In("RuleId", rangeSource.ToArray())));
+            var ruleIds = accreditInfoList.Select(item => item.IDs.First());
+            IList<OptRule> list = this.GetEntityList(new Criteria().SetFilter(Filter.In("RuleId", ruleIds.ToArray())));
             // In the batch path, the Modify log is written after the updates, from the rows as
             // they were reloaded.
             WriteOptLog(list, OptLogType.Modify);
@@ -1096,16 +1096,16 @@ namespace VALRELIO.Auth.Biz.Fn.Per.Services
                 if (ValType == 1)
                 {
                     DateRange target = new DateRange();
-                    var t1 = VALRELIO.Auth.Serialization.JsonSerializer.ToObject(target, RuleData);
-                    authorizedStr = AuthorizeInfo.GetAuthorizeInfoJsonString(t1.EnableBegin ? t1.BeginDate.ToString() : string.Empty,
-                                                        t1.EnableEnd ? t1.EndDate.ToString() : string.Empty, Entity.AuthConstantType.Date);
+                    var dateRange = VALRELIO.Auth.Serialization.JsonSerializer.ToObject(target, RuleData);
+                    authorizedStr = AuthorizeInfo.GetAuthorizeInfoJsonString(dateRange.EnableBegin ? dateRange.BeginDate.ToString() : string.Empty,
+                                                        dateRange.EnableEnd ? dateRange.EndDate.ToString() : string.Empty, Entity.AuthConstantType.Date);
                 }
                 else if (ValType == 2)
                 {
                     LongRange target = new LongRange();
-                    var t2 = VALRELIO.Auth.Serialization.JsonSerializer.ToObject(target, RuleData);
-                    authorizedStr = AuthorizeInfo.GetAuthorizeInfoJsonString(t2.EnableBegin ? t2.BeginVal.ToString() : string.Empty,
-                                                        t2.EnableEnd ? t2.EndVal.ToString() : string.Empty, Entity.AuthConstantType.Long);
+                    var longRange = VALRELIO.Auth.Serialization.JsonSerializer.ToObject(target, RuleData);
+                    authorizedStr = AuthorizeInfo.GetAuthorizeInfoJsonString(longRange.EnableBegin ? longRange.BeginVal.ToString() : string.Empty,
+                                                        longRange.EnableEnd ? longRange.EndVal.ToString() : string.Empty, Entity.AuthConstantType.Long);
                 }
                 targetDic.Add("OptRuleXml", authorizedStr);
                 targetDic.Add("RuleData", RuleData);
@@ -1177,35 +1177,35 @@ namespace VALRELIO.Auth.Biz.Fn.Per.Services
         /// <returns></returns>
         protected override long[] RegAndAccredit(RegParam RegParam)
         {
-            RegRuleRetVal TempRuleIDs = this.RegRules(RegParam);
+            RegRuleRetVal regResult = this.RegRules(RegParam);
             // If registration yields no rule IDs, the call fails before any accreditation is
             // attempted.
-            if (TempRuleIDs == null || TempRuleIDs.RuleIDs.Count <= 0)
+            if (regResult == null || regResult.RuleIDs.Count <= 0)
             {
                 throw new AuthBizException(AuthBizException.REG_OPT_RULE_FAIL, null);
             }
-            DataResource[] TempTarget = GetResourceByRuleIDS(TempRuleIDs.RuleIDs.ToArray());
+            DataResource[] resources = GetResourceByRuleIDS(regResult.RuleIDs.ToArray());
             // Registration and accreditation together require that all the new rules resolve to
             // exactly one distinct resource. Its adapter is then copied into the accredit info.
-            if (TempTarget == null || TempTarget.Length != 1)
+            if (resources == null || resources.Length != 1)
             {
                 throw new AuthBizException(AuthBizException.IDENTICALLY_RESOURCE_REQUIRE, null);
             }
-            AccreditInfo Info = new AccreditInfo();
-            TempRuleIDs.RuleIDs.ToList().ForEach(item => Info.IDs.Add(item));
-            Info.IsAll = RegParam.isAll;
-            Info.IsDefRes = RegParam.isDefRes;
-            Info.IsInherit = RegParam.IsInherit;
-            Info.Adapter = new AdapterPoco { Descript = TempTarget.First().Descript, Type = TempTarget.First().AdapterType };
+            AccreditInfo info = new AccreditInfo();
+            regResult.RuleIDs.ToList().ForEach(item => info.IDs.Add(item));
+            info.IsAll = RegParam.isAll;
+            info.IsDefRes = RegParam.isDefRes;
+            info.IsInherit = RegParam.IsInherit;
+            info.Adapter = new AdapterPoco { Descript = resources.First().Descript, Type = resources.First().AdapterType };
             // A single rule takes the single path, which updates only the first ID. Several rules
             // take the batch path, which updates each ID in turn.
-            var value = Info.IDs.Count == 1 ? this.SingleAccredit(Info, RegParam.Details.ToArray()) :
-                this.BatchAccredit(Info, RegParam.Details.ToArray());
-            if (!value)
+            var accredited = info.IDs.Count == 1 ? this.SingleAccredit(info, RegParam.Details.ToArray()) :
+                this.BatchAccredit(info, RegParam.Details.ToArray());
+            if (!accredited)
             {
                 throw new AuthBizException(AuthBizException.OPT_RULE_ACCREDIT_FAIL, null);
             }
-            return TempRuleIDs.RuleIDs.ToArray();
+            return regResult.RuleIDs.ToArray();
         }
 
         /// <summary>
@@ -1215,24 +1215,24 @@ namespace VALRELIO.Auth.Biz.Fn.Per.Services
         /// <returns></returns>
         protected override DataResource[] GetResourceByRuleIDS(long[] ids)
         {
-            IQueryEntityService Target = ServiceFactory.GetService("VALRELIO.Auth.Biz.Fn.Per.OptRuleQuery") as IQueryEntityService;
-            if (Target == null)
+            IQueryEntityService queryService = ServiceFactory.GetService("VALRELIO.Auth.Biz.Fn.Per.OptRuleQuery") as IQueryEntityService;
+            if (queryService == null)
             {
                 return null;
             }
             // ReSharper disable once SuggestVarOrType_SimpleTypes
-            List<OptRuleQuery> RetlValue = Target.GetEntityList(new Criteria().SetFilter(Filter.In("RuleId", ids))) as List<OptRuleQuery>;
-            if (RetlValue == null)
+            List<OptRuleQuery> rules = queryService.GetEntityList(new Criteria().SetFilter(Filter.In("RuleId", ids))) as List<OptRuleQuery>;
+            if (rules == null)
             {
                 return null;
             }
             // ReSharper disable once SuggestVarOrType_SimpleTypes
-            List<long> rpvalist = RetlValue.Where(item => item.GroupResourceId > 0).Select(item => item.GroupResourceId).ToList();
-            rpvalist.AddRange(RetlValue.Where(item => item.ResourceId > 0).Select(item => item.ResourceId));
+            List<long> resourceIds = rules.Where(item => item.GroupResourceId > 0).Select(item => item.GroupResourceId).ToList();
+            resourceIds.AddRange(rules.Where(item => item.ResourceId > 0).Select(item => item.ResourceId));
             // ReSharper disable once SuggestVarOrType_SimpleTypes
-            IEnumerable<long> TemTarget = rpvalist.Distinct();
-            var TarResults = ServiceFactory.GetService<IDataResourceService>().GetEntityList(new Criteria().SetFilter(Filter.In("ResourceId", TemTarget.ToArray())));
-            return TarResults.ToArray();
+            IEnumerable<long> distinctIds = resourceIds.Distinct();
+            var resources = ServiceFactory.GetService<IDataResourceService>().GetEntityList(new Criteria().SetFilter(Filter.In("ResourceId", distinctIds.ToArray())));
+            return resources.ToArray();
         }
 
         /// <summary>
@@ -1255,30 +1255,30 @@ namespace VALRELIO.Auth.Biz.Fn.Per.Services
                 return MemoryCache.Default.Get(key) as Org.Entities.OrgUnit[];
             }
             List<Org.Entities.OrgUnit> results = new List<Org.Entities.OrgUnit>();
-            List<Filter> lfn1 = new List<Filter>();
-            lfn1.Add(Filter.Equal("ObjID", Details.ObjID));
-            lfn1.Add(Filter.Equal("FullType", Details.FullType));
-            var tFn = Filter.Group(GroupFilterType.And, lfn1.ToArray());
-            IList<OptRuleDetail> rpDetails = ServiceFactory.GetService<IOptRuleDetailService>().GetEntityList(new Criteria().SetFilter(tFn));
-            IQueryService tmpService = ServiceFactory.GetService("VALRELIO.Auth.Biz.Fn.Per.OptRuleQuery") as IQueryService;
-            if (tmpService == null)
+            List<Filter> detailFilters = new List<Filter>();
+            detailFilters.Add(Filter.Equal("ObjID", Details.ObjID));
+            detailFilters.Add(Filter.Equal("FullType", Details.FullType));
+            var detailFilter = Filter.Group(GroupFilterType.And, detailFilters.ToArray());
+            IList<OptRuleDetail> ruleDetails = ServiceFactory.GetService<IOptRuleDetailService>().GetEntityList(new Criteria().SetFilter(detailFilter));
+            IQueryService queryService = ServiceFactory.GetService("VALRELIO.Auth.Biz.Fn.Per.OptRuleQuery") as IQueryService;
+            if (queryService == null)
             {
                 throw new AuthBizException(AuthBizException.NULL_SERVICE, new string[] { "VALRELIO.Auth.Biz.Fn.Per.OptRuleQuery" });
             }
-            var tflist = new List<Filter>();
+            var ruleFilters = new List<Filter>();
             // Only rules that have a detail with this ObjID and FullType, and whose function or
             // function group code equals FnFullCode, are returned.
-            tflist.Add(Filter.In("RuleId", rpDetails.Select(item => item.OptRule.RuleId).ToArray()));
-            tflist.Add(Filter.Equal("FunctionsFullCode", FnFullCode) | Filter.Equal("FnGroup_Code", FnFullCode));
-            List<OptRuleQuery> RetVal = tmpService.GetEntityList(new Criteria().SetFilter(Filter.Group(GroupFilterType.And, tflist.ToArray()))) as List<OptRuleQuery>;
-            if (RetVal == null)
+            ruleFilters.Add(Filter.In("RuleId", ruleDetails.Select(item => item.OptRule.RuleId).ToArray()));
+            ruleFilters.Add(Filter.Equal("FunctionsFullCode", FnFullCode) | Filter.Equal("FnGroup_Code", FnFullCode));
+            List<OptRuleQuery> rules = queryService.GetEntityList(new Criteria().SetFilter(Filter.Group(GroupFilterType.And, ruleFilters.ToArray()))) as List<OptRuleQuery>;
+            if (rules == null)
             {
                 throw new AuthBizException(AuthBizException.NULL_SERVICE, new string[] { "VALRELIO.Auth.Biz.Fn.Per.OptRuleQuery" });
             }
-            results.AddRange(RetVal.Where(item => item.Dept_DeptId > 0).Select(item => new Org.Entities.OrgUnit { Id = item.Dept_DeptId, Name = item.Dept_Name }));
-            results.AddRange(RetVal.Where(item => item.Role_RoleId > 0).Select(item => new Org.Entities.OrgUnit { Id = item.Role_RoleId, Name = item.Role_Name }));
-            results.AddRange(RetVal.Where(item => item.RoleGroup_RoleGroupId > 0).Select(item => new Org.Entities.OrgUnit { Id = item.RoleGroup_RoleGroupId, Name = item.RoleGroup_Name }));
-            results.AddRange(RetVal.Where(item => item.UserRel_OrgUser_UserId > 0).Select(item => new Org.Entities.OrgUnit { Id = item.UserRel_OrgUser_UserId, Name = item.UserRel_OrgUser_Name }));
+            results.AddRange(rules.Where(item => item.Dept_DeptId > 0).Select(item => new Org.Entities.OrgUnit { Id = item.Dept_DeptId, Name = item.Dept_Name }));
+            results.AddRange(rules.Where(item => item.Role_RoleId > 0).Select(item => new Org.Entities.OrgUnit { Id = item.Role_RoleId, Name = item.Role_Name }));
+            results.AddRange(rules.Where(item => item.RoleGroup_RoleGroupId > 0).Select(item => new Org.Entities.OrgUnit { Id = item.RoleGroup_RoleGroupId, Name = item.RoleGroup_Name }));
+            results.AddRange(rules.Where(item => item.UserRel_OrgUser_UserId > 0).Select(item => new Org.Entities.OrgUnit { Id = item.UserRel_OrgUser_UserId, Name = item.UserRel_OrgUser_Name }));
             // Distinct runs on OrgUnit instances. It removes duplicates only as far as OrgUnit
             // defines equality.
             var ret = results.Distinct().ToArray();
