@@ -100,11 +100,11 @@ public class FnGroupService : AbstractFnGroupService
     {
         //清理当前组下的功能 
         var fnSvc = ServiceFactory.GetService<IFunctionsService>();
-        var grps = fnSvc.GetEntityList(new Criteria().SetFilter(Filter.Equal("FnGroup", key.Key)));
+        var functions = fnSvc.GetEntityList(new Criteria().SetFilter(Filter.Equal("FnGroup", key.Key)));
         // BatchRemoveGroup is only called when the group has functions, so it never gets an empty
         // array.
-        if (grps.Count > 0)
-            fnSvc.BatchRemoveGroup(grps.Select(item => item.FunctionId).ToArray());
+        if (functions.Count > 0)
+            fnSvc.BatchRemoveGroup(functions.Select(item => item.FunctionId).ToArray());
 
         //功能需要删除授权
         var optSvc = ServiceFactory.GetService<IOptRuleService>();

@@ -92,15 +92,15 @@ public class FnTreeServiceService : AbstractFnTreeServiceService {
         // the module's FullCode (left match), so empty branches are hidden. This runs one count
         // query per module.
         if ((type & OptType.Function) > 0 && null != fnSvc)
-            ModuleNodes.RemoveAll(action =>
+            ModuleNodes.RemoveAll(module =>
                 {
                     return fnSvc.GetEntityListCount(new Criteria().SetFilter(
-                                Filter.Like("FullCode", action.FullCode, null, MatchMode.Left))) <= 0;
+                                Filter.Like("FullCode", module.FullCode, null, MatchMode.Left))) <= 0;
                 });
 
         list.AddRange(
                      ModuleNodes.Select(item => {
-                         var callback = new FuncQueryItem()
+                         var moduleNode = new FuncQueryItem()
                                            {
                                                id = item.ID,
                                                FullCode = item.FullCode,
@@ -112,9 +112,9 @@ public class FnTreeServiceService : AbstractFnTreeServiceService {
                                            };
                          // IsBizComponent travels as a string property because tree node
                          // properties hold string values.
-                         callback.Property.Add(new TreeNodeProperty() { Key = "IsBizComponent", 
+                         moduleNode.Property.Add(new TreeNodeProperty() { Key = "IsBizComponent", 
                                                                           Value = item.IsBizComponent.ToString() });                    
-                         return callback;
+                         return moduleNode;
                      })
               );
     }
@@ -131,10 +131,10 @@ public class FnTreeServiceService : AbstractFnTreeServiceService {
 
         IFnTemplateService tplSvc = ServiceFactory.GetService<IFnTemplateService>();
         //首先模块向下层查功能模板，不包括其他的
-        var fnTplReset = tplSvc.GetEntityList(new Criteria().SetFilter(
+        var fnTemplates = tplSvc.GetEntityList(new Criteria().SetFilter(
                                            Filter.Equal("ModuleCode",node.FullCode)));
         // Template nodes are always leaves and checkable.
-        list.AddRange(fnTplReset.Select(item => { return new FuncQueryItem() 
+        list.AddRange(fnTemplates.Select(item => { return new FuncQueryItem() 
                                                       { id = item.Id, 
                                                         FullCode = item.FullCode, 
                                                         type = (int)OptType.FnTemplate, 

@@ -136,19 +136,19 @@ namespace VALRELIO.Auth.Biz.Fn.Services
             {
                 #region 处理资源
                 // Reads the stored record so the check below compares the group and resource as
-                // they are now, not as submitted; ff must exist, or this throws.
-                Functions ff = GetEntity(entity.FunctionId);
+                // they are now, not as submitted; the stored record must exist, or this throws.
+                Functions stored = GetEntity(entity.FunctionId);
 
                 // When the stored resource differs from the stored group's resource, existing
                 // operation rules for this function point are deleted so none refer to the old
                 // pairing. A function that had no group yet has no such pairing.
-                if (ff.FnGroup != null && ff.FnGroup.Resource != null
-                    && ff.Resource.ResourceId != ff.FnGroup.Resource.ResourceId)
+                if (stored.FnGroup != null && stored.FnGroup.Resource != null
+                    && stored.Resource.ResourceId != stored.FnGroup.Resource.ResourceId)
                 {
                     // Group type 1 accepts a differing resource only if the submitted resource
                     // uses the "#BoolAdapter" adapter; otherwise the update stops before any rules
                     // are deleted.
-                    if (ff.FnGroup.GroupType == 1)
+                    if (stored.FnGroup.GroupType == 1)
                     {
                         IDataResourceService Is = ServiceFactory.GetService<IDataResourceService>();
                         DataResource dr = Is.GetEntity(entity.Resource.ResourceId);
@@ -159,7 +159,7 @@ namespace VALRELIO.Auth.Biz.Fn.Services
                     }
                     IOptRuleService Ios = ServiceFactory.GetService<IOptRuleService>();
 
-                    Condition c1 = Condition.Equal("Functions", ff.FunctionId);
+                    Condition c1 = Condition.Equal("Functions", stored.FunctionId);
                     EntityServiceUtils.DeleteEntity(Ios.DataSourceName, "VALRELIO.Auth.Biz.Fn.Per.OptRule", c1);
                 }
                 #endregion
@@ -292,13 +292,13 @@ namespace VALRELIO.Auth.Biz.Fn.Services
             // 功能分组编码|名称
 
             IList<Label> l = ServiceFactory.GetService<ILabelService>().GetEntityList(null);
-            Dictionary<long, Label> dd = l.ToDictionary(lab => lab.LabelId);
+            Dictionary<long, Label> labelsById = l.ToDictionary(lab => lab.LabelId);
 
             foreach (Functions funcx in functions)
             {
                 // Every incoming label id must exist in the label table, or the dictionary lookup
                 // throws KeyNotFoundException.
-                funcx.Label = dd[funcx.Label.LabelId];
+                funcx.Label = labelsById[funcx.Label.LabelId];
                 DataResource drx = funcx.Resource;
 
                 if (!dr.ContainsKey(drx.FullCode))
@@ -398,12 +398,12 @@ namespace VALRELIO.Auth.Biz.Fn.Services
 
         protected override void BatchUpdateGroupName(long[] ids, long GroupID)
         {
-            Dictionary<string, object> dur = new Dictionary<string, object>();
-            dur.Add("FnGroup", GroupID);
+            Dictionary<string, object> updateValues = new Dictionary<string, object>();
+            updateValues.Add("FnGroup", GroupID);
           
             // Writes the group id directly to all listed rows, bypassing the validation and rule
             // cleanup in ProcessFn.
-            EntityServiceUtils.UpdateEntity(DataSourceName, METADATA_NAME, dur, Condition.In("FunctionId", ids));
+            EntityServiceUtils.UpdateEntity(DataSourceName, METADATA_NAME, updateValues, Condition.In("FunctionId", ids));
         }
 
 
@@ -519,17 +519,17 @@ namespace VALRELIO.Auth.Biz.Fn.Services
             Functions f = GetEntity(ID);
 
             // 功能点可能没有资源和模块;
-            IFnGroupService iservice = ServiceFactory.GetService<IFnGroupService>();
+            IFnGroupService fnGroupService = ServiceFactory.GetService<IFnGroupService>();
 
-            IDataResourceService iservice2 = ServiceFactory.GetService<IDataResourceService>();
+            IDataResourceService resourceService = ServiceFactory.GetService<IDataResourceService>();
 
             // The function point may lack a resource, group, label or template, so each is loaded
             // only when its reference is set.
             if(f.Resource != null)
-                f.Resource = iservice2.GetDetail(f.Resource.ResourceId);
+                f.Resource = resourceService.GetDetail(f.Resource.ResourceId);
             
             if (f.FnGroup != null)
-                f.FnGroup = iservice.GetDetail(f.FnGroup.Id);
+                f.FnGroup = fnGroupService.GetDetail(f.FnGroup.Id);
 
             if (f.Label != null)
                 f.Label = ServiceFactory.GetService<ILabelService>().GetEntity(f.Label.LabelId);
@@ -557,11 +557,11 @@ namespace VALRELIO.Auth.Biz.Fn.Services
         {
 
 
-            Dictionary<string, object> dur = new Dictionary<string, object>();
+            Dictionary<string, object> updateValues = new Dictionary<string, object>();
             // Clears the group link of the listed rows without touching anything else.
-            dur.Add("FnGroup", null);
+            updateValues.Add("FnGroup", null);
 
-            EntityServiceUtils.UpdateEntity(this.DataSourceName, METADATA_NAME, dur, Condition.In("FunctionId", IDs));
+            EntityServiceUtils.UpdateEntity(this.DataSourceName, METADATA_NAME, updateValues, Condition.In("FunctionId", IDs));
 
         }
 
