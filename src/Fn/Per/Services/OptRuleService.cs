@@ -219,13 +219,13 @@ namespace VALRELIO.Auth.Biz.Fn.Per.Services
             {
                 // Type 2 is function group, 1 is function and 8 is module. Other types only
                 // require a RuleId.
-                case 2:
+                case (int)OptType.Group:
                     result &= Filter.Equal("FnGroup_Id", condition.FuncModuleID);
                     break;
-                case 1:
+                case (int)OptType.Function:
                     result &= Filter.Equal("FunctionId", condition.FuncModuleID);
                     break;
-                case 8:
+                case (int)OptType.Module:
                     // The module code is given a trailing "." for the function and group code
                     // matches. The OptFullCode match uses the bare code.
                     string fullCode = string.Format("{0}.", condition.FuncModuleFullCode);
@@ -248,7 +248,7 @@ namespace VALRELIO.Auth.Biz.Fn.Per.Services
         {
             Filter result = Filter.IsNotNull("RuleId");
             // 行政单位
-            if (condition.OrgType == 0)
+            if (condition.OrgType == (int)OguType.Dept)
             {
                 // Without ContainChild, a positive OrgID matches just that department. Otherwise
                 // the full-code path is used. With no code either, any department or user rule
@@ -272,17 +272,17 @@ namespace VALRELIO.Auth.Biz.Fn.Per.Services
                 }
             }
             // 用户
-            if (condition.OrgType == 1)
+            if (condition.OrgType == (int)OguType.User)
             {
                 result &= Filter.Equal("UserRel_OrgUser_UserId", condition.OrgID);
             }
             // 角色
-            if (condition.OrgType == 2)
+            if (condition.OrgType == (int)OguType.Role)
             {
                 result &= Filter.Equal("Role_RoleId", condition.OrgID);
             }
             // 角色组
-            if (condition.OrgType == 3)
+            if (condition.OrgType == (int)OguType.RoleGroup)
             {
                 // Role groups follow the same three cases as departments. The fallback accepts any
                 // role group or role rule.
@@ -328,23 +328,23 @@ namespace VALRELIO.Auth.Biz.Fn.Per.Services
                     //1、获取参数oguType与oguID
                     var oguID = oguParam.OguID;
                     var oguType = oguParam.OguType;
-                    OptRule ter = new OptRule();
+                    OptRule rule = new OptRule();
                     //2、获取参数optType与optFullCode
                     switch ((OptType)optParam.OpType)
                     {
                         case OptType.Function:
-                            ter.Functions = new Functions { FunctionId = optParam.ID };
-                            ter.OptType = 1;
-                            ter.OptFullCode = optParam.OptFullCode;
+                            rule.Functions = new Functions { FunctionId = optParam.ID };
+                            rule.OptType = (int)OptType.Function;
+                            rule.OptFullCode = optParam.OptFullCode;
                             break;
                         case OptType.Group:
-                            ter.FnGroup = new FnGroup { Id = optParam.ID };
-                            ter.OptType = 2;
-                            ter.OptFullCode = optParam.OptFullCode;
+                            rule.FnGroup = new FnGroup { Id = optParam.ID };
+                            rule.OptType = (int)OptType.Group;
+                            rule.OptFullCode = optParam.OptFullCode;
                             break;
                         case OptType.Module:
-                            ter.OptType = 8;
-                            ter.OptFullCode = optParam.OptFullCode;
+                            rule.OptType = (int)OptType.Module;
+                            rule.OptFullCode = optParam.OptFullCode;
                             break;
                         // FnTemplate maps to OptType 16. Any other unlisted OpType is stored as a
                         // function rule (OptType 1).
@@ -352,14 +352,14 @@ namespace VALRELIO.Auth.Biz.Fn.Per.Services
                             switch ((OptType)optParam.OpType)
                             {
                                 case OptType.FnTemplate:
-                                    ter.Template = new Template { TemplateId = optParam.ID };
-                                    ter.OptType = 16;
-                                    ter.OptFullCode = optParam.OptFullCode;
+                                    rule.Template = new Template { TemplateId = optParam.ID };
+                                    rule.OptType = (int)OptType.FnTemplate;
+                                    rule.OptFullCode = optParam.OptFullCode;
                                     break;
                                 default:
-                                    ter.Functions = new Functions { FunctionId = optParam.ID };
-                                    ter.OptFullCode = optParam.OptFullCode;
-                                    ter.OptType = 1;
+                                    rule.Functions = new Functions { FunctionId = optParam.ID };
+                                    rule.OptFullCode = optParam.OptFullCode;
+                                    rule.OptType = (int)OptType.Function;
                                     break;
                             }
                             
@@ -367,37 +367,37 @@ namespace VALRELIO.Auth.Biz.Fn.Per.Services
                     }
 
                     //3、构建返回值
-                    ter.IsAll = isAll;
-                    ter.Suspend = false;
-                    ter.DefaultRes = isDefRes;
-                    ter.ObjectId = oguID;
-                    ter.ObjectType = oguType;
-                    ter.Inherit = IsInherit;
+                    rule.IsAll = isAll;
+                    rule.Suspend = false;
+                    rule.DefaultRes = isDefRes;
+                    rule.ObjectId = oguID;
+                    rule.ObjectType = oguType;
+                    rule.Inherit = IsInherit;
                     // New rules start active, unsuspended and with RuleId 0.
-                    ter.Status = -1;
-                    ter.RuleId = 0;
+                    rule.Status = -1;
+                    rule.RuleId = 0;
 
                     // Object types 0 to 3 are department, user, role and role group. Any other
                     // value sets only ObjectId and ObjectType.
                     switch (oguType)
                     {
-                        case 0:
-                            ter.Dept = new Dept { DeptId = oguID };
+                        case (int)OguType.Dept:
+                            rule.Dept = new Dept { DeptId = oguID };
                             break;
-                        case 1:
-                            ter.User = new User { UserId = oguID };
+                        case (int)OguType.User:
+                            rule.User = new User { UserId = oguID };
                             break;
-                        case 2:
-                            ter.Role = new Role { RoleId = oguID };
+                        case (int)OguType.Role:
+                            rule.Role = new Role { RoleId = oguID };
                             break;
-                        case 3:
-                            ter.RoleGroup = new RoleGroup { RoleGroupId = oguID };
+                        case (int)OguType.RoleGroup:
+                            rule.RoleGroup = new RoleGroup { RoleGroupId = oguID };
                             break;
                     }
                     // The hooks of this org kind and of this operation kind get each rule before it is stored.
-                    foreach (var hook in OguProcesser.Where(p => (int)p.OguType == oguType)) hook.ProcessOp(ter);
-                    foreach (var hook in OpProcesser.Where(p => (int)p.OpType == ter.OptType)) hook.ProcessOp(ter);
-                    ruleList.Add(ter);
+                    foreach (var hook in OguProcesser.Where(p => (int)p.OguType == oguType)) hook.ProcessOp(rule);
+                    foreach (var hook in OpProcesser.Where(p => (int)p.OpType == rule.OptType)) hook.ProcessOp(rule);
+                    ruleList.Add(rule);
                 }
             }
             return ruleList;
@@ -410,40 +410,40 @@ namespace VALRELIO.Auth.Biz.Fn.Per.Services
         /// <returns></returns>
         private OptUpIst ProcessList(IEnumerable<OptRule> list)
         {
-            OptUpIst target = new OptUpIst();
-            target.Insert = new List<OptRule>();
-            target.Update = new List<OptRule>();
+            OptUpIst result = new OptUpIst();
+            result.Insert = new List<OptRule>();
+            result.Update = new List<OptRule>();
 
             // A rule's identity is the combination of ObjectId, ObjectType, OptFullCode and
             // OptType. One OR-ed filter finds every stored rule that shares that combination with
             // any item in the batch.
             Filter[] filters = list.Select(item => Filter.Equal("ObjectId", item.ObjectId) & Filter.Equal("ObjectType", item.ObjectType) & Filter.Equal("OptFullCode", item.OptFullCode) & Filter.Equal("OptType", item.OptType)).ToArray();
-            Filter target1 = Filter.Group(GroupFilterType.Or, filters);
-            IQueryEntityService tmp = ServiceFactory.GetService("VALRELIO.Auth.Biz.Fn.Per.OptRuleMinQuery") as IQueryEntityService;
-            if (tmp == null)
+            Filter ruleFilter = Filter.Group(GroupFilterType.Or, filters);
+            IQueryEntityService minQueryService = ServiceFactory.GetService("VALRELIO.Auth.Biz.Fn.Per.OptRuleMinQuery") as IQueryEntityService;
+            if (minQueryService == null)
             {
-                return target;
+                return result;
             }
-            var querylist = tmp.GetEntityList(new Criteria().SetFilter(target1)) as List<OptRuleMinQuery>;
+            var querylist = minQueryService.GetEntityList(new Criteria().SetFilter(ruleFilter)) as List<OptRuleMinQuery>;
             if (querylist == null)
             {
-                return target;
+                return result;
             }
             // Stored rows matching an incoming item count as existing. Those rules are reloaded in
             // full and go to the Update list. Their incoming copies are dropped, so the stored
             // settings are kept rather than overwritten.
-            var rangeSource = querylist.Where(item => list.Any(q => q.ObjectId == item.ObjectId && q.ObjectType == item.ObjectType && q.OptFullCode == item.OptFullCode && q.OptType == item.OptType));
+            var existing = querylist.Where(item => list.Any(q => q.ObjectId == item.ObjectId && q.ObjectType == item.ObjectType && q.OptFullCode == item.OptFullCode && q.OptType == item.OptType));
             List<OptRule> updlist = new List<OptRule>();
-            if (rangeSource.Count() > 0)
+            if (existing.Count() > 0)
             {
-                updlist.AddRange(this.GetEntityList(new Criteria().SetFilter(Filter.In("RuleId", rangeSource.Select(item => item.RuleId).ToArray()))));
+                updlist.AddRange(this.GetEntityList(new Criteria().SetFilter(Filter.In("RuleId", existing.Select(item => item.RuleId).ToArray()))));
             }
             // Incoming items with no stored match become inserts. The same tuple repeated inside
             // one batch is inserted once per occurrence.
-            var rangeSource1 = list.Where(item => !querylist.Any(q => q.ObjectId == item.ObjectId && q.ObjectType == item.ObjectType && q.OptFullCode == item.OptFullCode && q.OptType == item.OptType));
-            target.Update.AddRange(updlist);
-            target.Insert.AddRange(rangeSource1);
-            return target;
+            var newRules = list.Where(item => !querylist.Any(q => q.ObjectId == item.ObjectId && q.ObjectType == item.ObjectType && q.OptFullCode == item.OptFullCode && q.OptType == item.OptType));
+            result.Update.AddRange(updlist);
+            result.Insert.AddRange(newRules);
+            return result;
         }
         /// <summary>
         /// 为Poco设置OptName,ObjName,ObjType属性
@@ -458,29 +458,29 @@ namespace VALRELIO.Auth.Biz.Fn.Per.Services
                                    // OptType 16 leaves OptName unchanged.
                                    if (item.Dept_DeptId > 0)
                                    {
-                                       item.ObjectType = 0;
+                                       item.ObjectType = (int)OguType.Dept;
                                        item.ObjName = item.Dept_Name;
                                    }
                                    else if (item.UserRel_OrgUser_UserId > 0)
                                    {
-                                       item.ObjectType = 1;
+                                       item.ObjectType = (int)OguType.User;
                                        item.ObjName = item.UserRel_OrgUser_Name;
                                    }
                                    else if (item.Role_RoleId > 0)
                                    {
-                                       item.ObjectType = 2;
+                                       item.ObjectType = (int)OguType.Role;
                                        item.ObjName = item.Role_Name;
                                    }
                                    else
                                    {
-                                       item.ObjectType = 3;
+                                       item.ObjectType = (int)OguType.RoleGroup;
                                        item.ObjName = item.RoleGroup_Name;
                                    }
-                                   if (item.OptType == 1)
+                                   if (item.OptType == (int)OptType.Function)
                                        item.OptName = item.FuncDisplayName;
-                                   else if (item.OptType == 2)
+                                   else if (item.OptType == (int)OptType.Group)
                                        item.OptName = item.FnGroup_Name;
-                                   else if (item.OptType == 8)
+                                   else if (item.OptType == (int)OptType.Module)
                                        item.OptName = item.ModuleTree_Name;
                                });
         }
@@ -501,7 +501,7 @@ namespace VALRELIO.Auth.Biz.Fn.Per.Services
             if (!range.DisObjectAll)
             {
                 // 1.1行政单位
-                range.OrgRangeList.Where(item => item.ObjType == 0).ToList().ForEach(item =>
+                range.OrgRangeList.Where(item => item.ObjType == (int)OguType.Dept).ToList().ForEach(item =>
                                                                                          {
                                                                                              OrgFilter.Add(
                                                                                                  Filter.Like(
@@ -512,7 +512,7 @@ namespace VALRELIO.Auth.Biz.Fn.Per.Services
                                                                                                      item.FullId));
                                                                                          });
                 // 1.2用户
-                range.OrgRangeList.Where(item => item.ObjType == 1).ToList().ForEach(item =>
+                range.OrgRangeList.Where(item => item.ObjType == (int)OguType.User).ToList().ForEach(item =>
                                                                                          {
                                                                                              OrgFilter.Add(
                                                                                                  Filter.Equal(
@@ -520,7 +520,7 @@ namespace VALRELIO.Auth.Biz.Fn.Per.Services
                                                                                                      item.Id));
                                                                                          });
                 // 1.3角色
-                range.OrgRangeList.Where(item => item.ObjType == 2).ToList().ForEach(item =>
+                range.OrgRangeList.Where(item => item.ObjType == (int)OguType.Role).ToList().ForEach(item =>
                                                                                          {
                                                                                              OrgFilter.Add(
                                                                                                  Filter.Equal(
@@ -528,7 +528,7 @@ namespace VALRELIO.Auth.Biz.Fn.Per.Services
                                                                                                      item.Id));
                                                                                          });
                 // 1.4角色组
-                range.OrgRangeList.Where(item => item.ObjType == 3).ToList().ForEach(item =>
+                range.OrgRangeList.Where(item => item.ObjType == (int)OguType.RoleGroup).ToList().ForEach(item =>
                                                                                          {
                                                                                              OrgFilter.Add(
                                                                                                  Filter.Like(
@@ -538,7 +538,7 @@ namespace VALRELIO.Auth.Biz.Fn.Per.Services
                                                                                                      "FullRoleGroupId",
                                                                                                      item.FullId));
                                                                                          });
-                result &= (Filter)Filter.Group(GroupFilterType.Or, OrgFilter.ToArray());
+                result &= Filter.Group(GroupFilterType.Or, OrgFilter.ToArray());
             }
             // When the dispense range does not cover all operations, each granted full code is
             // tried against function, group and module codes.
@@ -560,7 +560,7 @@ namespace VALRELIO.Auth.Biz.Fn.Per.Services
                                                         {
                                                             OptFilter.Add(Filter.Like("OptFullCode", item.FullCode));
                                                         });
-                result &= (Filter)Filter.Group(GroupFilterType.Or, OptFilter.ToArray());
+                result &= Filter.Group(GroupFilterType.Or, OptFilter.ToArray());
             }
             return result;
         }
@@ -585,37 +585,37 @@ namespace VALRELIO.Auth.Biz.Fn.Per.Services
             // ReSharper disable once SuggestVarOrType_SimpleTypes
             IList<OptRule> list = this.GetEntityList(new Criteria().SetFilter(Filter.In("RuleId", RuleId.ToArray())));
             // ReSharper disable once SuggestVarOrType_Elsewhere
-            IEnumerable<OptRule> t = list.Where(item => item.Functions != null && item.Functions.Template != null);
+            IEnumerable<OptRule> withFnTemplate = list.Where(item => item.Functions != null && item.Functions.Template != null);
             // A rule whose function carries a template takes that template directly.
-            List<OptRule> updList = t.Select(item => new OptRule { RuleId = item.RuleId, Template = new Template { TemplateId = item.Functions.Template.TemplateId } }).ToList();
+            List<OptRule> updList = withFnTemplate.Select(item => new OptRule { RuleId = item.RuleId, Template = new Template { TemplateId = item.Functions.Template.TemplateId } }).ToList();
             // ReSharper disable once SuggestVarOrType_Elsewhere
-            IEnumerable<OptRule> ivalidOptRule = list.Where(item => !updList.Any(finder => finder.RuleId == item.RuleId));
+            IEnumerable<OptRule> withoutFnTemplate = list.Where(item => !updList.Any(finder => finder.RuleId == item.RuleId));
             // ReSharper disable once SuggestVarOrType_Elsewhere
-            var tmp = GetDefaultResourceTemplate(ivalidOptRule);
-            ivalidOptRule.ToList().ForEach(item =>
+            var defaultTemplates = GetDefaultResourceTemplate(withoutFnTemplate);
+            withoutFnTemplate.ToList().ForEach(item =>
                                                {
                                                    // For the remaining rules, the default template is
                                                    // matched on the function's resource when there is
                                                    // one, and on the group's resource otherwise.
-                                                   var vm = tmp.Where(finder => { long i = finder.Resource.ResourceId; return item.Functions != null && item.Functions.Resource != null ? i == item.Functions.Resource.ResourceId : item.FnGroup != null && item.FnGroup.Resource != null && i == item.FnGroup.Resource.ResourceId; });
-                                                   if (vm.Count() > 0)
+                                                   var matches = defaultTemplates.Where(finder => { long i = finder.Resource.ResourceId; return item.Functions != null && item.Functions.Resource != null ? i == item.Functions.Resource.ResourceId : item.FnGroup != null && item.FnGroup.Resource != null && i == item.FnGroup.Resource.ResourceId; });
+                                                   if (matches.Count() > 0)
                                                    {
-                                                       OptRule ter = new OptRule { RuleId = item.RuleId, Template = new Template { TemplateId = vm.First().TemplateId } };
-                                                       updList.Add(ter);
+                                                       OptRule rule = new OptRule { RuleId = item.RuleId, Template = new Template { TemplateId = matches.First().TemplateId } };
+                                                       updList.Add(rule);
                                                    }
                                                });
             target.SaveChanges(updList.ToArray());
         }
 
-        private IEnumerable<Template> GetDefaultResourceTemplate(IEnumerable<OptRule> t)
+        private IEnumerable<Template> GetDefaultResourceTemplate(IEnumerable<OptRule> rules)
         {
             // ReSharper disable once SuggestVarOrType_SimpleTypes
-            IEnumerable<long> tmp = t.Select(item => item.FnGroup != null && item.FnGroup.Resource != null ? item.FnGroup.Resource.ResourceId : item.Functions != null && item.Functions.Resource != null ? item.Functions.Resource.ResourceId : -1).Where(item => item > 0);
+            IEnumerable<long> resourceIds = rules.Select(item => item.FnGroup != null && item.FnGroup.Resource != null ? item.FnGroup.Resource.ResourceId : item.Functions != null && item.Functions.Resource != null ? item.Functions.Resource.ResourceId : -1).Where(item => item > 0);
             List<Template> templateList = new List<Template>();
-            if (tmp.Count() > 0)
+            if (resourceIds.Count() > 0)
             {
                 // Only templates flagged IsDefault for the collected resources are loaded.
-                Filter filter = Filter.In("Resource", tmp.ToArray()) & Filter.Equal("IsDefault", true);
+                Filter filter = Filter.In("Resource", resourceIds.ToArray()) & Filter.Equal("IsDefault", true);
                 IList<Template> li = ServiceFactory.GetService<ITemplateService>().GetEntityList(new Criteria().SetFilter(filter));
                 templateList.AddRange(li);
             }
@@ -629,28 +629,28 @@ namespace VALRELIO.Auth.Biz.Fn.Per.Services
         /// <returns>返回已创建权限规则的ID列表</returns>
         private IEnumerable<long> RegRules(IEnumerable<OptRule> list, bool isAll, bool isDefRes, bool IsInherit)
         {
-            OptUpIst tmp = ProcessList(list);
-            var valist = tmp.Insert;
-            var gipvlist = tmp.Update;
+            OptUpIst upList = ProcessList(list);
+            var insertList = upList.Insert;
+            var updateList = upList.Update;
             DateTime time = DateTime.Now;
-            valist.ForEach(item =>
+            insertList.ForEach(item =>
                                {
                                    item.LastModifyTime = time;
                                    item.Status = -1;
                                    item.IsAudited = !AuthServiceUtil.NeedAccredit();
                                });
-            target.InsertEntityList(valist.ToArray());
+            target.InsertEntityList(insertList.ToArray());
             // Inserted rules are logged as Add and matched existing rules as Replace. Replace logs
             // feed the Status -1 paging filter.
-            WriteOptLog(valist, OptLogType.Add);
+            WriteOptLog(insertList, OptLogType.Add);
             //临时解决批量授权不予审核的BUG
-            if (gipvlist.Count > 0)
+            if (updateList.Count > 0)
             {
-                WriteOptLog(gipvlist, OptLogType.Replace);
+                WriteOptLog(updateList, OptLogType.Replace);
             }
             // Existing (replaced) rule IDs come first, followed by the IDs of the rows just
             // inserted. Callers receive the IDs in this order.
-            var retVal = gipvlist.Select(item => item.RuleId).Concat(valist.Select(item => item.RuleId)).ToArray();
+            var retVal = updateList.Select(item => item.RuleId).Concat(insertList.Select(item => item.RuleId)).ToArray();
             SetDefaultTemplate(retVal);
             return retVal;
         }
@@ -744,8 +744,7 @@ namespace VALRELIO.Auth.Biz.Fn.Per.Services
         private static List<OptRuleEventQuery> ReComplement(IEnumerable<OptRule> list)
         {
             IQueryEntityService service = ServiceFactory.GetQueryService("VALRELIO.Auth.Biz.Fn.Per.OptRuleEventQuery");
-            List<OptRuleEventQuery> result = service.GetEntityList(new Criteria().SetFilter(Filter.In("RuleId", list.Select(item => item.RuleId).ToArray()))) as List<OptRuleEventQuery>;
-            return result;
+            return service.GetEntityList(new Criteria().SetFilter(Filter.In("RuleId", list.Select(item => item.RuleId).ToArray()))) as List<OptRuleEventQuery>;
         }
 
         /// <summary>
@@ -820,7 +819,7 @@ namespace VALRELIO.Auth.Biz.Fn.Per.Services
                 // After registration, rules whose group resource or resource uses "#BoolAdapter",
                 // and all module rules (OptType 8), are moved to status 1. No value range is
                 // expected for these.
-                filters.Add(Filter.Equal("GrpResAdapterType", "#BoolAdapter") | Filter.Equal("Resource_AdapterType", "#BoolAdapter") | Filter.Equal("OptType", 8));
+                filters.Add(Filter.Equal("GrpResAdapterType", "#BoolAdapter") | Filter.Equal("Resource_AdapterType", "#BoolAdapter") | Filter.Equal("OptType", (int)OptType.Module));
                 var groupFilter = Filter.Group(GroupFilterType.And, filters.ToArray());
                 List<OptRuleQuery> boolRules = queryService.GetEntityList(new Criteria().SetFilter(groupFilter)) as List<OptRuleQuery>;
                 if (boolRules != null && boolRules.Count > 0)
@@ -885,7 +884,7 @@ namespace VALRELIO.Auth.Biz.Fn.Per.Services
                         filters.Add(Filter.LessEqual("Status", 0));
                     else if (con.Status == -1)
                     {
-                        Filter TemFilter = Filter.AlwaysFalse();
+                        Filter ruleIdFilter = Filter.AlwaysFalse();
                         // Status -1 means "rules the current user added or replaced after
                         // LastLogID". When LastLogID is not positive or no such log exists,
                         // AlwaysFalse stays in place and the page is empty.
@@ -901,11 +900,11 @@ namespace VALRELIO.Auth.Biz.Fn.Per.Services
                                                               Filter.Equal("LogType", OptLogType.Replace))));
                             if (logList.Count() > 0)
                             {
-                                TemFilter = Filter.In("RuleId", logList.Select(item => item.OptRuleID).Distinct().ToArray());
+                                ruleIdFilter = Filter.In("RuleId", logList.Select(item => item.OptRuleID).Distinct().ToArray());
 
                             }
                         }
-                        filters.Add(TemFilter);
+                        filters.Add(ruleIdFilter);
                     }
                     else
                     {
@@ -916,7 +915,7 @@ namespace VALRELIO.Auth.Biz.Fn.Per.Services
                 // The text search is OR-ed across six name columns and then AND-ed with the
                 // structural filters. An empty Filter string is passed with MatchMode.Anywhere.
                 var TargetFilter = Filter.Group(GroupFilterType.Or, targets.ToArray());
-                TargetFilter &= (Filter)Filter.Group(GroupFilterType.And, filters.ToArray());
+                TargetFilter &= Filter.Group(GroupFilterType.And, filters.ToArray());
                 //过滤用户分声明
                 if (SessionContext.Current.UserID != "0")
                 {
@@ -927,9 +926,9 @@ namespace VALRELIO.Auth.Biz.Fn.Per.Services
             var entityInfo = MetadataHelper.Instance.GetEntityInfo(typeof(OptRuleQuery));
             // The criteria are turned into query text so the paging and count run as named SQL.
             // The rows found are then reloaded as OptRuleQuery entities by RuleId.
-            string text = c.Filter.ToCondition().ToGSQLString(entityInfo);
-            var count = FnPerNamedSqlUtils.GetPagedListCount(text,"default");
-            DataTable dt=FnPerNamedSqlUtils.GetPagedList(pageIndex, pageSize, text, "default");
+            string filterText = c.Filter.ToCondition().ToGSQLString(entityInfo);
+            var count = FnPerNamedSqlUtils.GetPagedListCount(filterText,"default");
+            DataTable dt=FnPerNamedSqlUtils.GetPagedList(pageIndex, pageSize, filterText, "default");
             List<long> targetIDs=new List<long>();
             foreach (DataRow item in dt.Rows)
             {
@@ -937,23 +936,23 @@ namespace VALRELIO.Auth.Biz.Fn.Per.Services
                 // matches no rule for it.
                 targetIDs.Add(item["F_RULE_ID"].ToLong(0));
             }
-            IQueryEntityService TempTarget = ServiceFactory.GetService("VALRELIO.Auth.Biz.Fn.Per.OptRuleQuery") as IQueryEntityService;
-            if (TempTarget == null)
+            IQueryEntityService queryService = ServiceFactory.GetService("VALRELIO.Auth.Biz.Fn.Per.OptRuleQuery") as IQueryEntityService;
+            if (queryService == null)
             {
                 throw new AuthBizException(new NullReferenceException(), AuthBizException.NULL_SERVICE, new string[] { "VALRELIO.Auth.Biz.Fn.Per.OptRuleQuery" });
             }
-            var TempRetValList = new List<OptRuleQuery>();
+            var rules = new List<OptRuleQuery>();
             // The entity reload runs only when the page has rows. The total count still comes from
             // the SQL count.
             if (targetIDs != null && targetIDs.Count > 0)
-                TempRetValList.AddRange(TempTarget.GetEntityList(new Criteria().SetFilter(Filter.In("RuleId",targetIDs.ToArray()))) as List<OptRuleQuery>);
-            var TargetPagedList = new PagedList<OptRuleQuery>(TempRetValList, count, pageSize, pageIndex);
-            if (TargetPagedList == null)
+                rules.AddRange(queryService.GetEntityList(new Criteria().SetFilter(Filter.In("RuleId",targetIDs.ToArray()))) as List<OptRuleQuery>);
+            var pagedList = new PagedList<OptRuleQuery>(rules, count, pageSize, pageIndex);
+            if (pagedList == null)
             {
                 throw new AuthBizException(new NullReferenceException(), AuthBizException.NULL_SERVICE, new[] { "VALRELIO.Auth.Biz.Fn.Per.OptRuleQuery" });
             }
-            BuildObjType(TargetPagedList.Entities);
-            return TargetPagedList;
+            BuildObjType(pagedList.Entities);
+            return pagedList;
         }
 
         /// <summary>
@@ -967,9 +966,7 @@ namespace VALRELIO.Auth.Biz.Fn.Per.Services
             //触发事件
             FireDeleteAccreditEvent(list.ToList());
             WriteOptLog(list, OptLogType.Delete);
-            // ReSharper disable once SuggestVarOrType_SimpleTypes
-            int result = EntityServiceUtils.DeleteEntity(DataSourceName, METADATA_NAME, Condition.In("RuleId", IDs));
-            return result;
+            return EntityServiceUtils.DeleteEntity(DataSourceName, METADATA_NAME, Condition.In("RuleId", IDs));
         }
 
         /// <summary>
@@ -1030,8 +1027,8 @@ namespace VALRELIO.Auth.Biz.Fn.Per.Services
                                               accreditInfoList.Add(tmp);
                                           });
             accreditInfoList.ForEach(item => this.InnerSingleAccredit(item, BuildDetails(item, details)));
-            var rangeSource = accreditInfoList.Select(item => item.IDs.First());
-            IList<OptRule> list = this.GetEntityList(new Criteria().SetFilter(Filter.In("RuleId", rangeSource.ToArray())));
+            var ruleIds = accreditInfoList.Select(item => item.IDs.First());
+            IList<OptRule> list = this.GetEntityList(new Criteria().SetFilter(Filter.In("RuleId", ruleIds.ToArray())));
             // In the batch path, the Modify log is written after the updates, from the rows as
             // they were reloaded.
             WriteOptLog(list, OptLogType.Modify);
@@ -1099,16 +1096,16 @@ namespace VALRELIO.Auth.Biz.Fn.Per.Services
                 if (ValType == 1)
                 {
                     DateRange target = new DateRange();
-                    var t1 = VALRELIO.Auth.Serialization.JsonSerializer.ToObject(target, RuleData);
-                    authorizedStr = AuthorizeInfo.GetAuthorizeInfoJsonString(t1.EnableBegin ? t1.BeginDate.ToString() : string.Empty,
-                                                        t1.EnableEnd ? t1.EndDate.ToString() : string.Empty, Entity.AuthConstantType.Date);
+                    var dateRange = VALRELIO.Auth.Serialization.JsonSerializer.ToObject(target, RuleData);
+                    authorizedStr = AuthorizeInfo.GetAuthorizeInfoJsonString(dateRange.EnableBegin ? dateRange.BeginDate.ToString() : string.Empty,
+                                                        dateRange.EnableEnd ? dateRange.EndDate.ToString() : string.Empty, Entity.AuthConstantType.Date);
                 }
                 else if (ValType == 2)
                 {
                     LongRange target = new LongRange();
-                    var t2 = VALRELIO.Auth.Serialization.JsonSerializer.ToObject(target, RuleData);
-                    authorizedStr = AuthorizeInfo.GetAuthorizeInfoJsonString(t2.EnableBegin ? t2.BeginVal.ToString() : string.Empty,
-                                                        t2.EnableEnd ? t2.EndVal.ToString() : string.Empty, Entity.AuthConstantType.Long);
+                    var longRange = VALRELIO.Auth.Serialization.JsonSerializer.ToObject(target, RuleData);
+                    authorizedStr = AuthorizeInfo.GetAuthorizeInfoJsonString(longRange.EnableBegin ? longRange.BeginVal.ToString() : string.Empty,
+                                                        longRange.EnableEnd ? longRange.EndVal.ToString() : string.Empty, Entity.AuthConstantType.Long);
                 }
                 targetDic.Add("OptRuleXml", authorizedStr);
                 targetDic.Add("RuleData", RuleData);
@@ -1180,35 +1177,35 @@ namespace VALRELIO.Auth.Biz.Fn.Per.Services
         /// <returns></returns>
         protected override long[] RegAndAccredit(RegParam RegParam)
         {
-            RegRuleRetVal TempRuleIDs = this.RegRules(RegParam);
+            RegRuleRetVal regResult = this.RegRules(RegParam);
             // If registration yields no rule IDs, the call fails before any accreditation is
             // attempted.
-            if (TempRuleIDs == null || TempRuleIDs.RuleIDs.Count <= 0)
+            if (regResult == null || regResult.RuleIDs.Count <= 0)
             {
                 throw new AuthBizException(AuthBizException.REG_OPT_RULE_FAIL, null);
             }
-            DataResource[] TempTarget = GetResourceByRuleIDS(TempRuleIDs.RuleIDs.ToArray());
+            DataResource[] resources = GetResourceByRuleIDS(regResult.RuleIDs.ToArray());
             // Registration and accreditation together require that all the new rules resolve to
             // exactly one distinct resource. Its adapter is then copied into the accredit info.
-            if (TempTarget == null || TempTarget.Length != 1)
+            if (resources == null || resources.Length != 1)
             {
                 throw new AuthBizException(AuthBizException.IDENTICALLY_RESOURCE_REQUIRE, null);
             }
-            AccreditInfo Info = new AccreditInfo();
-            TempRuleIDs.RuleIDs.ToList().ForEach(item => Info.IDs.Add(item));
-            Info.IsAll = RegParam.isAll;
-            Info.IsDefRes = RegParam.isDefRes;
-            Info.IsInherit = RegParam.IsInherit;
-            Info.Adapter = new AdapterPoco { Descript = TempTarget.First().Descript, Type = TempTarget.First().AdapterType };
+            AccreditInfo info = new AccreditInfo();
+            regResult.RuleIDs.ToList().ForEach(item => info.IDs.Add(item));
+            info.IsAll = RegParam.isAll;
+            info.IsDefRes = RegParam.isDefRes;
+            info.IsInherit = RegParam.IsInherit;
+            info.Adapter = new AdapterPoco { Descript = resources.First().Descript, Type = resources.First().AdapterType };
             // A single rule takes the single path, which updates only the first ID. Several rules
             // take the batch path, which updates each ID in turn.
-            var value = Info.IDs.Count == 1 ? this.SingleAccredit(Info, RegParam.Details.ToArray()) :
-                this.BatchAccredit(Info, RegParam.Details.ToArray());
-            if (!value)
+            var accredited = info.IDs.Count == 1 ? this.SingleAccredit(info, RegParam.Details.ToArray()) :
+                this.BatchAccredit(info, RegParam.Details.ToArray());
+            if (!accredited)
             {
                 throw new AuthBizException(AuthBizException.OPT_RULE_ACCREDIT_FAIL, null);
             }
-            return TempRuleIDs.RuleIDs.ToArray();
+            return regResult.RuleIDs.ToArray();
         }
 
         /// <summary>
@@ -1218,24 +1215,24 @@ namespace VALRELIO.Auth.Biz.Fn.Per.Services
         /// <returns></returns>
         protected override DataResource[] GetResourceByRuleIDS(long[] ids)
         {
-            IQueryEntityService Target = ServiceFactory.GetService("VALRELIO.Auth.Biz.Fn.Per.OptRuleQuery") as IQueryEntityService;
-            if (Target == null)
+            IQueryEntityService queryService = ServiceFactory.GetService("VALRELIO.Auth.Biz.Fn.Per.OptRuleQuery") as IQueryEntityService;
+            if (queryService == null)
             {
                 return null;
             }
             // ReSharper disable once SuggestVarOrType_SimpleTypes
-            List<OptRuleQuery> RetlValue = Target.GetEntityList(new Criteria().SetFilter(Filter.In("RuleId", ids))) as List<OptRuleQuery>;
-            if (RetlValue == null)
+            List<OptRuleQuery> rules = queryService.GetEntityList(new Criteria().SetFilter(Filter.In("RuleId", ids))) as List<OptRuleQuery>;
+            if (rules == null)
             {
                 return null;
             }
             // ReSharper disable once SuggestVarOrType_SimpleTypes
-            List<long> rpvalist = RetlValue.Where(item => item.GroupResourceId > 0).Select(item => item.GroupResourceId).ToList();
-            rpvalist.AddRange(RetlValue.Where(item => item.ResourceId > 0).Select(item => item.ResourceId));
+            List<long> resourceIds = rules.Where(item => item.GroupResourceId > 0).Select(item => item.GroupResourceId).ToList();
+            resourceIds.AddRange(rules.Where(item => item.ResourceId > 0).Select(item => item.ResourceId));
             // ReSharper disable once SuggestVarOrType_SimpleTypes
-            IEnumerable<long> TemTarget = rpvalist.Distinct();
-            var TarResults = ServiceFactory.GetService<IDataResourceService>().GetEntityList(new Criteria().SetFilter(Filter.In("ResourceId", TemTarget.ToArray())));
-            return TarResults.ToArray();
+            IEnumerable<long> distinctIds = resourceIds.Distinct();
+            var resources = ServiceFactory.GetService<IDataResourceService>().GetEntityList(new Criteria().SetFilter(Filter.In("ResourceId", distinctIds.ToArray())));
+            return resources.ToArray();
         }
 
         /// <summary>
@@ -1258,30 +1255,30 @@ namespace VALRELIO.Auth.Biz.Fn.Per.Services
                 return MemoryCache.Default.Get(key) as Org.Entities.OrgUnit[];
             }
             List<Org.Entities.OrgUnit> results = new List<Org.Entities.OrgUnit>();
-            List<Filter> lfn1 = new List<Filter>();
-            lfn1.Add(Filter.Equal("ObjID", Details.ObjID));
-            lfn1.Add(Filter.Equal("FullType", Details.FullType));
-            var tFn = Filter.Group(GroupFilterType.And, lfn1.ToArray());
-            IList<OptRuleDetail> rpDetails = ServiceFactory.GetService<IOptRuleDetailService>().GetEntityList(new Criteria().SetFilter(tFn));
-            IQueryService tmpService = ServiceFactory.GetService("VALRELIO.Auth.Biz.Fn.Per.OptRuleQuery") as IQueryService;
-            if (tmpService == null)
+            List<Filter> detailFilters = new List<Filter>();
+            detailFilters.Add(Filter.Equal("ObjID", Details.ObjID));
+            detailFilters.Add(Filter.Equal("FullType", Details.FullType));
+            var detailFilter = Filter.Group(GroupFilterType.And, detailFilters.ToArray());
+            IList<OptRuleDetail> ruleDetails = ServiceFactory.GetService<IOptRuleDetailService>().GetEntityList(new Criteria().SetFilter(detailFilter));
+            IQueryService queryService = ServiceFactory.GetService("VALRELIO.Auth.Biz.Fn.Per.OptRuleQuery") as IQueryService;
+            if (queryService == null)
             {
                 throw new AuthBizException(AuthBizException.NULL_SERVICE, new string[] { "VALRELIO.Auth.Biz.Fn.Per.OptRuleQuery" });
             }
-            var tflist = new List<Filter>();
+            var ruleFilters = new List<Filter>();
             // Only rules that have a detail with this ObjID and FullType, and whose function or
             // function group code equals FnFullCode, are returned.
-            tflist.Add(Filter.In("RuleId", rpDetails.Select(item => item.OptRule.RuleId).ToArray()));
-            tflist.Add(Filter.Equal("FunctionsFullCode", FnFullCode) | Filter.Equal("FnGroup_Code", FnFullCode));
-            List<OptRuleQuery> RetVal = tmpService.GetEntityList(new Criteria().SetFilter(Filter.Group(GroupFilterType.And, tflist.ToArray()))) as List<OptRuleQuery>;
-            if (RetVal == null)
+            ruleFilters.Add(Filter.In("RuleId", ruleDetails.Select(item => item.OptRule.RuleId).ToArray()));
+            ruleFilters.Add(Filter.Equal("FunctionsFullCode", FnFullCode) | Filter.Equal("FnGroup_Code", FnFullCode));
+            List<OptRuleQuery> rules = queryService.GetEntityList(new Criteria().SetFilter(Filter.Group(GroupFilterType.And, ruleFilters.ToArray()))) as List<OptRuleQuery>;
+            if (rules == null)
             {
                 throw new AuthBizException(AuthBizException.NULL_SERVICE, new string[] { "VALRELIO.Auth.Biz.Fn.Per.OptRuleQuery" });
             }
-            results.AddRange(RetVal.Where(item => item.Dept_DeptId > 0).Select(item => new Org.Entities.OrgUnit { Id = item.Dept_DeptId, Name = item.Dept_Name }));
-            results.AddRange(RetVal.Where(item => item.Role_RoleId > 0).Select(item => new Org.Entities.OrgUnit { Id = item.Role_RoleId, Name = item.Role_Name }));
-            results.AddRange(RetVal.Where(item => item.RoleGroup_RoleGroupId > 0).Select(item => new Org.Entities.OrgUnit { Id = item.RoleGroup_RoleGroupId, Name = item.RoleGroup_Name }));
-            results.AddRange(RetVal.Where(item => item.UserRel_OrgUser_UserId > 0).Select(item => new Org.Entities.OrgUnit { Id = item.UserRel_OrgUser_UserId, Name = item.UserRel_OrgUser_Name }));
+            results.AddRange(rules.Where(item => item.Dept_DeptId > 0).Select(item => new Org.Entities.OrgUnit { Id = item.Dept_DeptId, Name = item.Dept_Name }));
+            results.AddRange(rules.Where(item => item.Role_RoleId > 0).Select(item => new Org.Entities.OrgUnit { Id = item.Role_RoleId, Name = item.Role_Name }));
+            results.AddRange(rules.Where(item => item.RoleGroup_RoleGroupId > 0).Select(item => new Org.Entities.OrgUnit { Id = item.RoleGroup_RoleGroupId, Name = item.RoleGroup_Name }));
+            results.AddRange(rules.Where(item => item.UserRel_OrgUser_UserId > 0).Select(item => new Org.Entities.OrgUnit { Id = item.UserRel_OrgUser_UserId, Name = item.UserRel_OrgUser_Name }));
             // Distinct runs on OrgUnit instances. It removes duplicates only as far as OrgUnit
             // defines equality.
             var ret = results.Distinct().ToArray();
